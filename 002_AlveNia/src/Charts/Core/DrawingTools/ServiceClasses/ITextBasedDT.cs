@@ -1,0 +1,6 @@
+namespace AlveNia.Charts.Core.DrawingTools.ServiceClasses
+{
+    internal interface ITextBasedDT {
+        TextLabelInfo LabelInfo { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlveNia.Indicators {
+    public enum IndicatorSet {
+        All,
+        Colorable
+    }
+}

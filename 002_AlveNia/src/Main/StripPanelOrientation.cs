@@ -1,0 +1,9 @@
+namespace AlveNia.Main
+{
+    public enum StripPanelOrientation {
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlveNia.Symbols.Brokers {
+    public enum ConnectionState {
+        Offline,
+        Online       
+    }
+}

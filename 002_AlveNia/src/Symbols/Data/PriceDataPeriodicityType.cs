@@ -1,0 +1,9 @@
+namespace AlveNia.Symbols.Data {
+    /// <summary>
+    /// Intraday covers bars shorter than one day.
+    /// </summary>
+    public enum PriceDataPeriodicityType  {
+        Intraday,
+        Daily
+    }
+}

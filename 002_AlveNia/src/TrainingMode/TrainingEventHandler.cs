@@ -1,0 +1,6 @@
+namespace AlveNia.TrainingMode {
+    /// <summary>
+    /// Handler for training-mode events.
+    /// </summary>
+    public delegate void TrainingEventHandler(TrainingEventArgs e);
+}
