@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Charts.Core;
 using AlveNia.Charts.Core.DrawingTools;
 using AlveNia.Charts.Core.WireFrameObjects;
@@ -16,11 +16,8 @@ using AlveNia.Indicators;
 using AlveNia.Charts.Relativity;
 using AlveNia.Main;
 using ReadWriteLib;
-using AlveNia.Charts.Drawings;
 using AlveNia.UsageStatistics;
 using AlveNia.Symbols.Brokers;
-using AlveNia.ExceptionManager;
-using AlveNia.CommonControls;
 
 
 namespace AlveNia.Charts

@@ -9,7 +9,7 @@ using AlveNia.Symbols;
 using AlveNia.Symbols.Brokers;
 using AlveNia.UsageStatistics;
 using ReadWriteLib;
-using Teltatix;
+using Tradecision;
 
 namespace AlveNia.Charts
 {

@@ -1,5 +1,4 @@
 using AlveNia.Symbols;
-using AlveNia.Symbols.IQFeedDataFeed;
 using AlveNia.Symbols.Data;
 using AlveNia.Symbols.Brokers;
 

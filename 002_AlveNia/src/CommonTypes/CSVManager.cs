@@ -4,8 +4,6 @@ using System.IO;
 using AlveNia.Symbols;
 using AlveNia.Symbols.Data;
 using AlveNia.Symbols.DataFeeds;
-using AlveNia.Symbols.DataLayer;
-using AlveNia.Symbols.Scanning;
 
 namespace AlveNia.CommonTypes
 {

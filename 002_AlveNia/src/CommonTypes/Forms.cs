@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using AlveNia.Charts.UI;
 using AlveNia.CommonTypes;
 using AlveNia.CommonTypes.UI;
-using AlveNia.Indicators.UI.DraggablePart;
 using AlveNia.Indicators.UI.IndicatorPalette;
 using AlveNia.Indicators.UI.MAPanel;
 using AlveNia.Main;

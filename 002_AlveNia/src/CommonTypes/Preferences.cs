@@ -3,18 +3,10 @@ using System.Drawing;
 using System.Xml.Serialization;
 using System.IO;
 using AlveNia.Symbols;
-using AlveNia.Streaming;
 using AlveNia.Charts;
-using AlveNia.DataAdapters.IQFeed;
 using AlveNia.Symbols.UI;
-using AlveNia.Services.InfluenceMaps;
-using AlveNia.Services.CustomIndex;
-using AlveNia.ImageSeries;
-using AlveNia.UI;
 using AlveNia.Symbols.Brokers.TWS;
-using AlveNia.Symbols.Brokers.Trades;
 using AlveNia.Symbols.Brokers.UI;
-using AlveNia.ChartControls;
 using AlveNia.Symbols.Brokers;
 
 

@@ -7,15 +7,12 @@ using AlveNia.Indicators.Library;
 using AlveNia.Charts.GraphicsEngine;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using Crad.Actions;
 using System.Drawing.Design;
 using AlveNia.Main;
 using AlveNia.CommonTypes;
 using AlveNia.RelStrength;
 using AlveNia.Symbols.UI;
-using AlveNia.CommonElements;
 using AlveNia.Symbols.Brokers;
-using AlveNia.Symbols.IQFeedDataFeed;
 
 namespace AlveNia.Indicators {
     /// <summary>

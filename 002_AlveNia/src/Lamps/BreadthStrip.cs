@@ -6,7 +6,6 @@ using System.ComponentModel;
 using AlveNia.Symbols.Data;
 using AlveNia.Symbols;
 using AlveNia.Charts.Core;
-using AlveNia.CommonElements;
 
 using Crad.Windows.Forms.Actions;
 using AlveNia.Symbols.UI;

@@ -7,11 +7,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml.Serialization;
-using Crad.Collections;
-using Crad.Windows.Forms.Data.TreeBinding;
 using AlveNia.Symbols;
-using Xceed.Editors;
-using Xceed.Grid.Editors;
 
 namespace AlveNia.Lamps
 {

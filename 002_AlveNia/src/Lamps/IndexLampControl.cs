@@ -7,8 +7,7 @@ using AlveNia.Symbols;
 using AlveNia.Symbols.Data;
 using AlveNia.Main;
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Forms;
-using AlveNia.CommonTypes.Configuration; 
+using static AlveNia.CommonTypes.Forms;
 
 using ReadWriteLib;
 #endregion

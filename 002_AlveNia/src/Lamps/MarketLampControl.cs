@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.Serialization;
 
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Data.Loaders.Vellemex;
-using AlveNia.CommonTypes.Forms;
-using AlveNia.CommonTypes.Requests;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Indicators;
 using AlveNia.Indicators.Library;
 using AlveNia.Symbols;

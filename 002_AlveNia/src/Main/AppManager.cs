@@ -1,7 +1,6 @@
 using System;
 using AlveNia.Charts.Core;
 using AlveNia.CommonTypes;
-using AlveNia.DataFeeds.Contracts;
 
 namespace AlveNia.Main
 {

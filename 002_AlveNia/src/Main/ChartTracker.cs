@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using AlveNia.Symbols;
 using AlveNia.Indicators;
-using WeifenLuo.WinFormsUI;
-using AlveNia.Properties;
-using AlveNia.Symbols.Events;
+using WeifenLuo.WinFormsUI.Docking;
 using pair = AlveNia.Symbols.Data.SymbolTimeFramePair;
 using System.Windows.Forms;
 

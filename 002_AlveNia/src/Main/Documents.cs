@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using AlveNia.CommonTypes.Forms;
-using WeifenLuo.WinFormsUI;
+using static AlveNia.CommonTypes.Forms;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace AlveNia.Main
 {
@@ -11,7 +11,7 @@ namespace AlveNia.Main
 	{
 		public static int Count
 		{
-			get {return AlveNia.CommonTypes.Forms.Main.DockPanel.Documents.Length;}
+			get {return AlveNia.CommonTypes.Forms.Main.DockPanel.DocumentsCount;}
 		}
 		public static void		CloseAll()
 		{

@@ -4,8 +4,7 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 using System.IO;
 using System.Text;
-using AlveNia.Diagnostic;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using Microsoft.Win32;
 using AlveNia.UsageStatistics;
 

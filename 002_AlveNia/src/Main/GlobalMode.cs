@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using AlveNia.Charts;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Symbols;
-using AlveNia.CommonTypes.SymbolInfo;
 
-using AlveNia.Symbols.Data.Export;
-using AlveNia.Generic;
 
 namespace AlveNia.Main
 {

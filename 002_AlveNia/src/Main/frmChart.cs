@@ -16,13 +16,9 @@ using AlveNia.Charts.Core;
 using AlveNia.CommonTypes.UI;
 using AlveNia.Charts.UI;
 using AlveNia.CommonTypes;
-using AlveNia.Charts.Errors;
 using ReadWriteLib;
 using AlveNia.Lamps;
-using AlveNia.Charts.Commands.Extremums;
-using AlveNia.CommonTypes.Entities;
 using AlveNia.Indicators;
-using AlveNia.HelpMan;
 using AlveNia.UsageStatistics;
 
 namespace AlveNia.Main

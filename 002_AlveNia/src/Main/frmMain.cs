@@ -15,7 +15,7 @@ using AlveNia.Symbols.Brokers.UI;
 using AlveNia.Symbols.Brokers.UI.TradingPanel;
 using AlveNia.Symbols.Brokers.UI.Controls;
 
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 using AlveNia.Charts;
 using AlveNia.Charts.UI;
@@ -390,7 +390,7 @@ namespace AlveNia.Main
         /// <summary>
         /// Returns whichever panel is current; RestoreWindowLayout replaces it.
         /// </summary>
-        public WeifenLuo.WinFormsUI.DockPanel DockPanel
+        public WeifenLuo.WinFormsUI.Docking.DockPanel DockPanel
         {
             get { return m_DockPanel; }
         }
@@ -1303,7 +1303,7 @@ namespace AlveNia.Main
 
         public void CloseAllDocuments()
         {
-            foreach (IDockContent d in m_DockPanel.Documents)
+            foreach (IDockContent d in m_DockPanel.DocumentsToArray())
                 if (d is frmChart)
                     d.DockHandler.Close();
         }
@@ -1313,7 +1313,7 @@ namespace AlveNia.Main
         /// </summary>
         public void CloseAllButDocument(IDockContent document)
         {
-            foreach (IDockContent d in m_DockPanel.Documents)
+            foreach (IDockContent d in m_DockPanel.DocumentsToArray())
                 if (d != document)
                     d.DockHandler.Close();
         }

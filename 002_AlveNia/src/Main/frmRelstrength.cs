@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using AlveNia.CommonTypes.Controls;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using AlveNia.RelStrength;
 using AlveNia.Symbols;
 using System.IO;

@@ -12,7 +12,6 @@ using ReadWriteLib;
 using AlveNia;
 using AlveNia.WatchLists;
 using AlveNia.WatchLists.Query;
-using AlveNia.WatchLists.Formating;
 using AlveNia.Symbols;
 using AlveNia.Symbols.UI;
 using AlveNia.Main;

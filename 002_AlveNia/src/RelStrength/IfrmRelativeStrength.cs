@@ -3,7 +3,6 @@ using AlveNia.Symbols;
 using AlveNia.Main;
 using AlveNia.Symbols.Brokers;
 using AlveNia.Lamps;
-using AlveNia.CommonTypes.DataAccess;
 using AlveNia.Symbols.DataFeeds;
 using AlveNia.UsageStatistics;
 

@@ -17,7 +17,7 @@ using AlveNia.Indicators;
 using AlveNia.Charts.Core;
 using AlveNia.Charts;
 using AlveNia.Symbols.Data;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Symbols;
 using AlveNia.Symbols.UI;
 using AlveNia.Main;

@@ -1,6 +1,5 @@
 using System; 
 using System.Collections.Generic; 
-using Mommo.Data.Sort; 
 
 using System.IO;
 using System.Drawing;

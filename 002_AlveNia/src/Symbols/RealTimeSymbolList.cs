@@ -5,7 +5,6 @@ using System.Text;
 using ReadWriteLib;
 using System.Runtime.Serialization;
 using AlveNia.CommonTypes;
-using AlveNia.Symbols.BarSeries;
 using AlveNia.Symbols.Data;
 using AlveNia.Symbols;
 

@@ -4,7 +4,7 @@ namespace AlveNia.Symbols
     using System.Collections.Generic;
     using ReadWriteLib;
     using AlveNia.Symbols.Data;
-    using AlveNia.Symbols.Data.PriceRange;
+    using static AlveNia.Symbols.Data.PriceRange;
     using AlveNia.Symbols.DataFeeds;
     using AlveNia.CommonTypes;
     using AlveNia.TrainingMode;

@@ -9,7 +9,6 @@ namespace AlveNia.WatchLists
     using System.Data;
     using ReadWriteLib;
 
-    using SES_Connectivity.RealTime.RealTimeData;
 
     [Serializable]
     public class QueryWatchList : WatchList, ICloneable, IReadWritable

@@ -5,7 +5,7 @@ using System.Data;
 using AlveNia.Symbols;
 using AlveNia.Lamps;
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 
 namespace AlveNia.WatchLists
 {

@@ -2,7 +2,6 @@ using System;
 using ReadWriteLib;
 
 using AlveNia.Symbols;
-using Valdelin.TDBrokers;
 using AlveNia.CommonTypes;
 
 namespace AlveNia.WatchLists

@@ -6,7 +6,7 @@ namespace AlveNia.WatchLists
 {
 	using Xceed.Grid;
 
-	using AlveNia.CommonTypes.Forms;
+	using static AlveNia.CommonTypes.Forms;
 	using AlveNia.WatchLists.UI;
 	using AlveNia.Symbols;
 	using System.Collections.Generic;

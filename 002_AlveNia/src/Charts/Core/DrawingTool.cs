@@ -5,7 +5,7 @@ using AlveNia.Charts.Core.WireFrameObjects;
 using AlveNia.Charts.GraphicsEngine;
 using AlveNia.Charts.Core.Fuzziness;
 using ReadWriteLib;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Symbols.Data;
 
 namespace AlveNia.Charts.Core

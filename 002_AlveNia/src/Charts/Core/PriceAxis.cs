@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using AlveNia.CommonTypes;
 using AlveNia.Symbols;
-using AlveNia.Drawing.Level2;
 
 namespace AlveNia.Charts.Core
 {

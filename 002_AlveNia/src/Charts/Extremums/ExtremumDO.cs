@@ -4,14 +4,11 @@ namespace AlveNia.Charts.Extremums
     using System.Drawing;
 
     using AlveNia;
-    using AlveNia.Forms;
     using AlveNia.Symbols;
-    using WeifenLuo.WinFormsUI;
-    using AlveNia.Core.Settings;
+    using WeifenLuo.WinFormsUI.Docking;
     using AlveNia.Charts;
     using AlveNia.Charts.Core;
 
-    using BrivoTor.CommonLib;
 
     /// <summary>
     /// Horizontal marker at the current symbol's 52-week high or low; it is not hit-testable, not

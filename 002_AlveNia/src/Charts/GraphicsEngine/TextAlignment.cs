@@ -1,4 +1,3 @@
-using AlveNia.CommonTypes.Exceptions;
 namespace AlveNia.Charts.GraphicsEngine {
     /// <summary>
     /// Values list the top row first and then the bottom row, each from left to right.

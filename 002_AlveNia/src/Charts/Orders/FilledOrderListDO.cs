@@ -6,7 +6,6 @@ using AlveNia.Symbols.Brokers;
 using AlveNia.Charts.Core;
 using AlveNia.CommonTypes;
 using AlveNia.Charts.GraphicsEngine;
-using AlveNia.Resources.Icons;
 
 using Xceed.Grid;
 

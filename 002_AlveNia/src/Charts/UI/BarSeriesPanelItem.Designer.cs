@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Grids;
 using AlveNia.Charts.Core;
 using AlveNia.Symbols;
-using AlveNia.Indicators.Core;
 
 namespace AlveNia.Charts.UI
 {

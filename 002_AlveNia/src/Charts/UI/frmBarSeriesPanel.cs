@@ -7,15 +7,11 @@ using System.Windows.Forms;
 using AlveNia;
 using AlveNia.CommonTypes;
 using AlveNia.CommonTypes.Controls;
-using AlveNia.CommonTypes.Grids;
 using AlveNia.Symbols;
-using AlveNia.Indicators.Core;
-using AlveNia.Indicators.Core.Configurators;
 using AlveNia.Charts.Core;
 using AlveNia.Charts.UI;
 using AlveNia.Main;
-using AlveNia.Scripting.Core;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace AlveNia.Charts.UI
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Symbols;
 
 using AlveNia.Charts.Core;

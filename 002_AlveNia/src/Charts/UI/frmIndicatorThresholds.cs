@@ -1,6 +1,6 @@
 #region Using Directives
 
-using AlveNia.Charts.Core.IndicatorDO;
+using static AlveNia.Charts.Core.IndicatorDO;
 
 using ColorButton;
 
@@ -14,8 +14,6 @@ using AlveNia.CommonTypes;
 using AlveNia.Symbols.Data;
 using AlveNia.Symbols;
 using AlveNia.Charts.Core;
-using AlveNia.Charts.DataIO;
-using AlveNia.Charts.Drawing;
 
 #endregion
 

@@ -13,9 +13,7 @@ using AlveNia.Charts.Core;
 using AlveNia.CommonTypes;
 using AlveNia.Symbols;
 using AlveNia.Symbols.Data;
-using AlveNia.Charts.DataIO;
 
-using AlveNia.Charts.Drawing;
 
 #endregion
 

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using System.ComponentModel;
 
 namespace AlveNia.CommonTypes.Controls
@@ -27,7 +27,7 @@ namespace AlveNia.CommonTypes.Controls
 		{
 			InitializeComponent();
 			SuspendLayout();
-			DockableAreas = DockAreas.Float | DockAreas.DockTop | DockAreas.DockLeft
+			DockAreas = DockAreas.Float | DockAreas.DockTop | DockAreas.DockLeft
 				| DockAreas.DockBottom | DockAreas.DockRight;
 			DockPadding.Bottom = 3;
 			DockPadding.Top = 3;

@@ -1,7 +1,6 @@
 using System;
 using AlveNia.CommonTypes;
 using AlveNia.Symbols;
-using AlveNia.Utils;
 
 #pragma warning disable
 namespace AlveNia.Indicators.Library

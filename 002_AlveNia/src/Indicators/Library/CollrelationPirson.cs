@@ -2,7 +2,6 @@ using System;
 using AlveNia.CommonTypes;
 using AlveNia.Symbols;
 using AlveNia.Indicators;
-using AlveNia.Utils;
 
 namespace AlveNia.Indicators.Library
 {

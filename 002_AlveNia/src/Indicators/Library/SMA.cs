@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using AlveNia.CommonTypes;
 using AlveNia.Symbols;
-using AlveNia.Diagnostic;
 using AlveNia.Lamps;
 using AlveNia.UsageStatistics;
 

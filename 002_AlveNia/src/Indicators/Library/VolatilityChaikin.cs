@@ -5,7 +5,6 @@ using AlveNia.CommonTypes;
 using AlveNia.Lamps;
 using AlveNia.Symbols;
 using AlveNia.UsageStatistics;
-using AlveNia.Diagnostic;
 
 namespace AlveNia.Indicators.Library
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using System.Windows.Forms;
 using System.Drawing;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using MLI = AlveNia.Main.DocLayout.MultiDocLI;
 using SLI = AlveNia.Main.DocLayout.SingleDocLI;
 

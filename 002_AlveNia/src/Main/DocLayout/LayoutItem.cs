@@ -1,6 +1,6 @@
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using System.Windows.Forms;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 
 namespace AlveNia.Main.DocLayout
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using WeifenLuo.WinFormsUI;
-using AlveNia.CommonTypes.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using static AlveNia.CommonTypes.Forms;
 
 namespace AlveNia.Main.DocLayout
 {
@@ -82,7 +82,7 @@ namespace AlveNia.Main.DocLayout
         /// <summary>
         /// Stands for the whole group by its first child, so the list must not be empty.
         /// </summary>
-        public override WeifenLuo.WinFormsUI.DockContent DockContent
+        public override WeifenLuo.WinFormsUI.Docking.DockContent DockContent
         {
             get 
             {

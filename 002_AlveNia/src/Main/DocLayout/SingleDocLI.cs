@@ -1,5 +1,5 @@
-using WeifenLuo.WinFormsUI;
-using AlveNia.CommonTypes.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using static AlveNia.CommonTypes.Forms;
 
 namespace AlveNia.Main.DocLayout
 {
@@ -42,7 +42,7 @@ namespace AlveNia.Main.DocLayout
             }
         }
 
-        public override WeifenLuo.WinFormsUI.DockContent DockContent
+        public override WeifenLuo.WinFormsUI.Docking.DockContent DockContent
         {
             get { return m_Document; }
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Symbols.Brokers;
 using Tradecision;
 namespace AlveNia.Symbols.Brokers

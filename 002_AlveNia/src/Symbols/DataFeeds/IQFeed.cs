@@ -13,11 +13,9 @@ namespace AlveNia.Symbols.DataFeeds
     using System.Text;
     using System.Threading;
     using AlveNia.CommonTypes;
-    using AlveNia.CommonTypes.Comparers;
     using AlveNia.Symbols;
     using AlveNia.Symbols.Data;
     using AlveNia.Symbols.Exceptions;
-    using AlveNia.Symbols.SupportiveModules;
     using ObvaVan;
 
     using IQFeedLib;

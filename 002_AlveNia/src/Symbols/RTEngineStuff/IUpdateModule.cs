@@ -1,5 +1,4 @@
 using System;
-using AlveNia.Symbols.IQFeedDataFeed;
 using AlveNia.Symbols.Data;
 using AlveNia.CommonTypes;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Xceed.Grid;
 using AlveNia.CommonTypes;
-using Xceed.Editors;
 using Xceed.UI;
 
 namespace AlveNia.Symbols.UI

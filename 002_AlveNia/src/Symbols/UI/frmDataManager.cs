@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Xceed.Grid;
-using Xceed.Utils.Collections;
-using Xceed.Editors;
-using Xceed.Grid.Collections;
 
 using AlveNia.WatchLists;
 

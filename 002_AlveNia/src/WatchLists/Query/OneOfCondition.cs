@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using AlveNia.Symbols;
 using ReadWriteLib;
 using AlveNia.Symbols.UI;
-using AlveNia.Configurator;
 
 namespace AlveNia.WatchLists.Query
 {

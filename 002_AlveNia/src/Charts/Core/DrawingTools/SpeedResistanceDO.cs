@@ -4,7 +4,6 @@ using System.Drawing;
 using AlveNia.Charts.Core;
 using AlveNia.Charts.Core.WireFrameObjects;
 using AlveNia.Charts.GraphicsEngine;
-using AlveNia.Charts.PanePrimitives;
 
 namespace AlveNia.Charts.Core.DrawingTools
 {

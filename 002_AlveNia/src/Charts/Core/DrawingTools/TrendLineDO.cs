@@ -3,7 +3,6 @@ using System.Drawing;
 using AlveNia.Charts.Core;
 using AlveNia.Charts.Core.WireFrameObjects;
 using AlveNia.Charts.Core.Fuzziness;
-using AlveNia.Charts.PanePrimitives;
 using AlveNia.Charts.GraphicsEngine;
 
 namespace AlveNia.Charts.Core.DrawingTools

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using AlveNia.Charts.Core;
 using AlveNia.Charts.Core.WireFrameObjects;
-using AlveNia.Charts.PanePrimitives;
 
 namespace AlveNia.Charts.Core.DrawingTools
 {

@@ -6,7 +6,7 @@ using System.Drawing;
 
 using Crad.Windows.Forms.Actions;
 
-using AlveNia.CommonTypes.Forms;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Symbols;
 using AlveNia.Main;
 

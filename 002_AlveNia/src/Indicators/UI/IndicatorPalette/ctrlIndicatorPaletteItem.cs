@@ -8,8 +8,7 @@ using System.ComponentModel;
 
 using AlveNia.CommonTypes;
 using AlveNia.CommonTypes.Controls;
-using AlveNia.CommonTypes.Forms;
-using AlveNia.CommonTypes.Miscellaneous;
+using static AlveNia.CommonTypes.Forms;
 
 using AlveNia.Main;
 using AlveNia.Charts;

@@ -9,7 +9,6 @@ using AlveNia.Main;
 using AlveNia.Symbols.Brokers.UI.Controls;
 using AlveNia.UsageStatistics;
 using Crad.Windows.Forms.Actions;
-using GeneralUtility.Patterns;
 using System.Linq;
 
 namespace AlveNia.Symbols.Brokers.UI
@@ -44,7 +43,7 @@ namespace AlveNia.Symbols.Brokers.UI
         {
             InitializeComponent();
             // Must come after InitializeComponent, which sets ShowHint to Unknown.
-            ShowHint = WeifenLuo.WinFormsUI.DockState.DockBottom;
+            ShowHint = WeifenLuo.WinFormsUI.Docking.DockState.DockBottom;
             // Read after InitializeComponent sets Text and before ActiveConnectionChanged rewrites
             // it.
             m_InitialFormText = Text;
@@ -625,7 +624,7 @@ namespace AlveNia.Symbols.Brokers.UI
             this.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.Name = "OrderWindow";
             this.Padding = new System.Windows.Forms.Padding(0, 4, 0, 4);
-            this.ShowHint = WeifenLuo.WinFormsUI.DockState.Unknown;
+            this.ShowHint = WeifenLuo.WinFormsUI.Docking.DockState.Unknown;
             this.TabText = "Order Window";
             this.Text = "Order Window";
             this.toolStrip1.ResumeLayout(false);

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AlveNia.CommonTypes.Forms;
-using AlveNia.Grids;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Symbols;
 using AlveNia.Symbols.Brokers.UI.Controls;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using ReadWriteLib;
-using AlveNia.Charts.Bars;
 using AlveNia.Charts.Core.DrawingTools;
 using AlveNia.Charts.GraphicsEngine;
 using AlveNia.Charts.Core.WireFrameObjects;

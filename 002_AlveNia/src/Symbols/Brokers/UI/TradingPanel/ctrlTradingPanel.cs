@@ -4,11 +4,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using AlveNia.Main.BackUpRestore;
 using AlveNia.CommonTypes;
-using AlveNia.CommonTypes.Forms;
-using AlveNia.Main.OpenDocuments;
-using Mommo.Data.Services;
+using static AlveNia.CommonTypes.Forms;
 using AlveNia.Main;
 using AlveNia.UsageStatistics;
 
