@@ -98,9 +98,19 @@ namespace Valdelin.LicenceValidation.Public
 		{
 			string id = string.Empty;
 
-			SelectQuery spQuery = new SelectQuery( "Win32_DiskDrive" );
-			ManagementObjectSearcher MOS = new ManagementObjectSearcher( spQuery );
-			foreach( ManagementBaseObject disk in MOS.Get() )
+			ManagementObjectCollection disks;
+			try
+			{
+				SelectQuery spQuery = new SelectQuery( "Win32_DiskDrive" );
+				ManagementObjectSearcher MOS = new ManagementObjectSearcher( spQuery );
+				disks = MOS.Get();
+			}
+			catch( NotImplementedException )
+			{
+				// No WMI here (Mono): the machine reports no disk id.
+				return id;
+			}
+			foreach( ManagementBaseObject disk in disks )
 			{
 				foreach( System.Management.PropertyData queryObj in disk.Properties )
 				{

@@ -15,6 +15,24 @@ namespace IQFEEDYLib {
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
     public class IQFeedYClass : _DIQFeedY, IQFeedY, _DIQFeedYEvents_Event {
         
+        [DispIdAttribute(1)]
+        public virtual extern string LoginID { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispIdAttribute(2)]
+        public virtual extern string Cookie { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispIdAttribute(3)]
+        public virtual extern string ServiceCodes { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        
+        public virtual extern event _DIQFeedYEvents_IQConnectStatusEventHandler IQConnectStatus;
+        public virtual extern event _DIQFeedYEvents_NewsMessageEventHandler NewsMessage;
+        public virtual extern event _DIQFeedYEvents_SystemMessageEventHandler SystemMessage;
+        public virtual extern event _DIQFeedYEvents_TimeStampMessageEventHandler TimeStampMessage;
+        public virtual extern event _DIQFeedYEvents_QuoteMessageEventHandler QuoteMessage;
+        public virtual extern event _DIQFeedYEvents_SummaryMessageEventHandler SummaryMessage;
+        public virtual extern event _DIQFeedYEvents_RegionalMessageEventHandler RegionalMessage;
+        public virtual extern event _DIQFeedYEvents_FundamentalMessageEventHandler FundamentalMessage;
+        
         /// <summary>
         /// Dispatch IDs 4 to 16 must match the type library exactly, because calls go through
         /// IDispatch by number and not by name.

@@ -13,6 +13,15 @@ namespace IQFEEDYLib {
     [TypeLibTypeAttribute((TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable))]
     public interface _DIQFeedY {
         
+        [DispIdAttribute(1)]
+        string LoginID { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispIdAttribute(2)]
+        string Cookie { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        
+        [DispIdAttribute(3)]
+        string ServiceCodes { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        
         /// <summary>
         /// The three BSTR strings pass by reference and may be changed by the native side; a null
         /// string marshals as a null BSTR.

@@ -16,6 +16,17 @@ namespace ObvaVan
     [ComImport]
     public class HistoryLookupClass : IHistoryLookup, HistoryLookup, _IHistoryLookupEvents_Event
     {
+        public virtual extern event _IHistoryLookupEvents_TickProgressEventHandler TickProgress;
+        public virtual extern event _IHistoryLookupEvents_MinuteProgressEventHandler MinuteProgress;
+        public virtual extern event _IHistoryLookupEvents_DayProgressEventHandler DayProgress;
+        public virtual extern event _IHistoryLookupEvents_WeekProgressEventHandler WeekProgress;
+        public virtual extern event _IHistoryLookupEvents_TickCompletedEventHandler TickCompleted;
+        public virtual extern event _IHistoryLookupEvents_MinuteCompletedEventHandler MinuteCompleted;
+        public virtual extern event _IHistoryLookupEvents_DayCompletedEventHandler DayCompleted;
+        public virtual extern event _IHistoryLookupEvents_WeekCompletedEventHandler WeekCompleted;
+        public virtual extern event _IHistoryLookupEvents_AbortedLoadEventHandler AbortedLoad;
+        public virtual extern event _IHistoryLookupEvents_MonthProgressEventHandler MonthProgress;
+        public virtual extern event _IHistoryLookupEvents_MonthCompletedEventHandler MonthCompleted;
         /// <summary>
         /// The method bodies run in the COM object. The DispId values must stay equal to those in
         /// IHistoryLookup, because late-bound callers dispatch by number, not by name.
@@ -86,6 +97,17 @@ namespace ObvaVan
     [ClassInterface(ClassInterfaceType.None)]
     public class HistoryLookup2Class : IHistoryLookup2, HistoryLookup2, _IHistoryLookup2Events_Event
     {
+        public virtual extern event _IHistoryLookup2Events_TickReceivedEventHandler TickReceived;
+        public virtual extern event _IHistoryLookup2Events_MinuteReceivedEventHandler MinuteReceived;
+        public virtual extern event _IHistoryLookup2Events_DayReceivedEventHandler DayReceived;
+        public virtual extern event _IHistoryLookup2Events_WeekReceivedEventHandler WeekReceived;
+        public virtual extern event _IHistoryLookup2Events_MonthReceivedEventHandler MonthReceived;
+        public virtual extern event _IHistoryLookup2Events_AbortedLoadEventHandler AbortedLoad;
+        public virtual extern event _IHistoryLookup2Events_TickRequestCompletedEventHandler TickRequestCompleted;
+        public virtual extern event _IHistoryLookup2Events_MinuteRequestCompletedEventHandler MinuteRequestCompleted;
+        public virtual extern event _IHistoryLookup2Events_DayRequestCompletedEventHandler DayRequestCompleted;
+        public virtual extern event _IHistoryLookup2Events_WeekRequestCompletedEventHandler WeekRequestCompleted;
+        public virtual extern event _IHistoryLookup2Events_MonthRequestCompletedEventHandler MonthRequestCompleted;
         /// <summary>
         /// Unlike HistoryLookupClass, the int parameters carry no I4 marshalling attribute and fall
         /// back to the default 32-bit marshalling.

@@ -7,7 +7,7 @@ namespace ObvaVan
 
     
     // Provider class for interface _IHistoryLookupEvents
-    internal sealed class _IHistoryLookupEvents_EventProvider : ObvaVan._IHistoryLookupEvents_Event, System.IDisposable
+    internal sealed partial class _IHistoryLookupEvents_EventProvider : ObvaVan._IHistoryLookupEvents_Event, System.IDisposable
     {
         /// <summary>
         /// Source of the connection point. Set once by the constructor and never changed; the cast

@@ -12,6 +12,33 @@ namespace MiteZo
     [global::System.Runtime.InteropServices.GuidAttribute("4A0DD8DE-25D5-419D-A8E7-3615B98ADB0B")]
     public class HooksClass : IHooks, Hooks, _IHooksEvents_Event, IBrokerGUI, _IBrokerGUIEvents_Event
     {
+        public virtual extern event _IHooksEvents_OnSymbolChangedEventHandler OnSymbolChanged;
+        public virtual extern event _IHooksEvents_OnQuoteChangedEventHandler OnQuoteChanged;
+        public virtual extern event _IHooksEvents_OnBarsChangedEventHandler OnBarsChanged;
+        public virtual extern event _IHooksEvents_OnBarsReceivedEventHandler OnBarsReceived;
+        public virtual extern event _IHooksEvents_OnPlaceOrderEventHandler OnPlaceOrder;
+        public virtual extern event _IHooksEvents_OnCancelAllOrdersEventHandler OnCancelAllOrders;
+        public virtual extern event _IHooksEvents_OnCancelOrderByOrderIDEventHandler OnCancelOrderByOrderID;
+        public virtual extern event _IHooksEvents_OnCancelOrderEventHandler OnCancelOrder;
+        public virtual extern event _IHooksEvents_OnClosePositionEventHandler OnClosePosition;
+        public virtual extern event _IHooksEvents_OnCloseAllPositionsEventHandler OnCloseAllPositions;
+        public virtual extern event _IHooksEvents_OnCancelAndReplaceEventHandler OnCancelAndReplace;
+        public virtual extern event _IHooksEvents_OnTimeSalesChangedEventHandler OnTimeSalesChanged;
+        public virtual extern event _IHooksEvents_OnWindowOpenEventHandler OnWindowOpen;
+        public virtual extern event _IHooksEvents_OnWindowClosingEventHandler OnWindowClosing;
+        public virtual extern event _IHooksEvents_OnWindowPosChangingEventHandler OnWindowPosChanging;
+        public virtual extern event _IHooksEvents_OnSavingLayoutOrPageEventHandler OnSavingLayoutOrPage;
+        public virtual extern event _IHooksEvents_OnLoadingLayoutOrPageEventHandler OnLoadingLayoutOrPage;
+        public virtual extern event _IHooksEvents_OnAppClosingEventHandler OnAppClosing;
+        public virtual extern event _IHooksEvents_OnSymbolGroupChangeEventEventHandler OnSymbolGroupChangeEvent;
+        public virtual extern event _IHooksEvents_OnIntervalGroupChangeEventEventHandler OnIntervalGroupChangeEvent;
+        public virtual extern event _IHooksEvents_OnWindowSymbolChangeEventHandler OnWindowSymbolChange;
+        public virtual extern event _IHooksEvents_OnTimeSalesAbsoluteBaseChangedEventHandler OnTimeSalesAbsoluteBaseChanged;
+        public virtual extern event _IHooksEvents_OnEntitledValidEventHandler OnEntitledValid;
+        public virtual extern event _IHooksEvents_OnAlertEventHandler OnAlert;
+        public virtual extern event _IBrokerGUIEvents_OnBrokerMainMenuCommandEventHandler OnBrokerMainMenuCommand;
+        public virtual extern event _IBrokerGUIEvents_OnBrokerContextMenuCommandEventHandler OnBrokerContextMenuCommand;
+        public virtual extern event _IBrokerGUIEvents_OnBrokerRowDblClickEventHandler OnBrokerRowDblClick;
         /// <summary>
         /// Each member is InternalCall and virtual extern, so the runtime dispatches it through the
         /// COM interface. Making a member non-virtual or giving it a body would break that

@@ -15,7 +15,7 @@ namespace MiteZo
     /// fetched on the first add and released when the last sink of any event kind is removed, so
     /// the connection point and the helper list are either both null or both set.
     /// </summary>
-    internal sealed class _IHooksEvents_EventProvider : 
+    internal sealed partial class _IHooksEvents_EventProvider : 
         _IHooksEvents_Event, 
         IDisposable
     {
