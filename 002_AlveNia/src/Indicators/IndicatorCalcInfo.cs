@@ -13,6 +13,7 @@ using AlveNia.CommonTypes;
 using AlveNia.RelStrength;
 using AlveNia.Symbols.UI;
 using AlveNia.Symbols.Brokers;
+using AlveNia.CommonTypes.Attributes;
 
 namespace AlveNia.Indicators {
     /// <summary>

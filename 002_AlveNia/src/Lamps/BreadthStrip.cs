@@ -11,6 +11,7 @@ using Crad.Windows.Forms.Actions;
 using AlveNia.Symbols.UI;
 using AlveNia.Main;
 using AlveNia.CommonTypes;
+using AlveNia.CommonTypes.Attributes;
 
 namespace AlveNia.Lamps
 {

@@ -1,5 +1,6 @@
 using AlveNia.Symbols.UI;
 using System;
+using AlveNia.CommonTypes.Attributes;
 
 namespace AlveNia.Symbols {
     /// <summary>

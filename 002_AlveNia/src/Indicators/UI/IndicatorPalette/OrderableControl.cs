@@ -1,4 +1,5 @@
 using AlveNia.Symbols.UI;
+using AlveNia.CommonTypes.Attributes;
 
 namespace AlveNia.Indicators.UI.IndicatorPalette
 {
