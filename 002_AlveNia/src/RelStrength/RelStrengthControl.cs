@@ -319,7 +319,7 @@ namespace AlveNia.RelStrength
 				ht.Add(t, tb);
 				string str = t.Name;
 				if (tb != null && tb.Count > 1)
-					headers_row.Add(new Pair<string, InfoType>(str, tb[0].Close < tb[tb.Count-1].Close ? InfoType.Up : InfoType.Down));
+					headers_row.Add(new Pair<string, InfoType>(str, tb[0].Close < tb[tb.Count-1].Close ? InfoType.Inc : InfoType.Dec));
 				else
 					headers_row.Add(new Pair<string, InfoType>(str, InfoType.Err));
 			}
@@ -331,7 +331,7 @@ namespace AlveNia.RelStrength
 					ht.Add(t, tb);
 				string str = t.Name;
 				if (tb != null && tb.Count > 1)
-					headers_col.Add(new Pair<string, InfoType>(str, tb[0].Close < tb[tb.Count-1].Close ? InfoType.Up : InfoType.Down));
+					headers_col.Add(new Pair<string, InfoType>(str, tb[0].Close < tb[tb.Count-1].Close ? InfoType.Inc : InfoType.Dec));
 				else
 					headers_col.Add(new Pair<string, InfoType>(str, InfoType.Err));
 			}
