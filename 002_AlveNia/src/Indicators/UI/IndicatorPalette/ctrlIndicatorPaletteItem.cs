@@ -751,7 +751,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
 			// 
 			// m_StripColorsMenuItem
 			// 
-			this.m_StripColorsMenuItem.Image = global::AlveNia.Indicators.UI.IndicatorPalette.Icons._9_preferences;
+			this.m_StripColorsMenuItem.Image = global::AlveNia.Icons._9_preferences;
 			this.m_StripColorsMenuItem.ImageTransparentColor = System.Drawing.Color.Yellow;
 			this.m_StripColorsMenuItem.Name = "m_StripColorsMenuItem";
 			this.m_StripColorsMenuItem.Size = new System.Drawing.Size(156, 22);
@@ -767,7 +767,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
 			// 
 			// removeToolStripMenuItem
 			// 
-			this.removeToolStripMenuItem.Image = global::AlveNia.Indicators.UI.IndicatorPalette.Icons.del_indicator_16;
+			this.removeToolStripMenuItem.Image = global::AlveNia.Icons.del_indicator_16;
 			this.removeToolStripMenuItem.Name = "removeToolStripMenuItem";
 			this.removeToolStripMenuItem.Size = new System.Drawing.Size(156, 22);
 			this.removeToolStripMenuItem.Text = "Remove";

@@ -88,7 +88,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             this.m_actionList.SetAction( this.tsbAddGroup, this.actAddGroup );
             this.tsbAddGroup.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbAddGroup.Image = global::AlveNia.Resources.Images.Icons.add_group_16;
+            this.tsbAddGroup.Image = global::AlveNia.Icons.add_group_16;
             this.tsbAddGroup.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAddGroup.Name = "tsbAddGroup";
             this.tsbAddGroup.Size = new System.Drawing.Size( 23, 22 );
@@ -103,7 +103,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             this.m_actionList.SetAction( this.tsbAddIndicator, this.actAddIndicator );
             this.tsbAddIndicator.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbAddIndicator.Image = global::AlveNia.Resources.Images.Icons.add_indicator_16;
+            this.tsbAddIndicator.Image = global::AlveNia.Icons.add_indicator_16;
             this.tsbAddIndicator.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAddIndicator.Name = "tsbAddIndicator";
             this.tsbAddIndicator.Size = new System.Drawing.Size( 23, 22 );
@@ -113,7 +113,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             this.m_actionList.SetAction( this.tsbRemoveSelected, this.actRemove );
             this.tsbRemoveSelected.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbRemoveSelected.Image = global::AlveNia.Resources.Images.Icons.del_indicator_16;
+            this.tsbRemoveSelected.Image = global::AlveNia.Icons.del_indicator_16;
             this.tsbRemoveSelected.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbRemoveSelected.Name = "tsbRemoveSelected";
             this.tsbRemoveSelected.Size = new System.Drawing.Size( 23, 22 );
@@ -123,7 +123,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             this.m_actionList.SetAction( this.toolStripButton2, this.actSelectAll );
             this.toolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton2.Image = global::AlveNia.Resources.Images.Icons.select_all_indicators_16;
+            this.toolStripButton2.Image = global::AlveNia.Icons.select_all_indicators_16;
             this.toolStripButton2.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButton2.Name = "toolStripButton2";
             this.toolStripButton2.Size = new System.Drawing.Size( 23, 22 );
@@ -138,7 +138,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             this.m_actionList.SetAction( this.tsbOpenAll, this.actOpenAll );
             this.tsbOpenAll.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbOpenAll.Image = global::AlveNia.Resources.Images.Icons.expand_16;
+            this.tsbOpenAll.Image = global::AlveNia.Icons.expand_16;
             this.tsbOpenAll.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbOpenAll.Name = "tsbOpenAll";
             this.tsbOpenAll.Size = new System.Drawing.Size( 23, 22 );
@@ -148,7 +148,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             this.m_actionList.SetAction( this.tsbCloseAll, this.actCloseAll );
             this.tsbCloseAll.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.tsbCloseAll.Image = global::AlveNia.Resources.Images.Icons.collapse_16;
+            this.tsbCloseAll.Image = global::AlveNia.Icons.collapse_16;
             this.tsbCloseAll.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbCloseAll.Name = "tsbCloseAll";
             this.tsbCloseAll.Size = new System.Drawing.Size( 23, 22 );
@@ -163,7 +163,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             this.m_actionList.SetAction( this.toolStripButton1, this.actOrderControls );
             this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton1.Image = global::AlveNia.Resources.Images.Icons.order_elements_16;
+            this.toolStripButton1.Image = global::AlveNia.Icons.order_elements_16;
             this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButton1.Name = "toolStripButton1";
             this.toolStripButton1.Size = new System.Drawing.Size( 23, 22 );
@@ -182,49 +182,49 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // 
             // actAddGroup
             // 
-            this.actAddGroup.Image = global::AlveNia.Resources.Images.Icons.add_group_16;
+            this.actAddGroup.Image = global::AlveNia.Icons.add_group_16;
             this.actAddGroup.Text = "Add Group...";
             this.actAddGroup.ToolTipText = "Add Group...";
             this.actAddGroup.Execute += new System.EventHandler( this.actAddGroup_Execute );
             // 
             // actAddIndicator
             // 
-            this.actAddIndicator.Image = global::AlveNia.Resources.Images.Icons.add_indicator_16;
+            this.actAddIndicator.Image = global::AlveNia.Icons.add_indicator_16;
             this.actAddIndicator.Text = "Add Indicator...";
             this.actAddIndicator.ToolTipText = "Add Indicator...";
             this.actAddIndicator.Execute += new System.EventHandler( this.actAddIndicator_Execute );
             // 
             // actRemove
             // 
-            this.actRemove.Image = global::AlveNia.Resources.Images.Icons.del_indicator_16;
+            this.actRemove.Image = global::AlveNia.Icons.del_indicator_16;
             this.actRemove.Text = "Remove Selected Indicator(s)";
             this.actRemove.ToolTipText = "Remove Selected Indicator(s)";
             this.actRemove.Execute += new System.EventHandler( this.actRemove_Execute );
             // 
             // actOpenAll
             // 
-            this.actOpenAll.Image = global::AlveNia.Resources.Images.Icons.expand_16;
+            this.actOpenAll.Image = global::AlveNia.Icons.expand_16;
             this.actOpenAll.Text = "Expand All Groups";
             this.actOpenAll.ToolTipText = "Expand All Groups";
             this.actOpenAll.Execute += new System.EventHandler( this.actOpenAll_Execute );
             // 
             // actCloseAll
             // 
-            this.actCloseAll.Image = global::AlveNia.Resources.Images.Icons.collapse_16;
+            this.actCloseAll.Image = global::AlveNia.Icons.collapse_16;
             this.actCloseAll.Text = "Collaps All Groups";
             this.actCloseAll.ToolTipText = "Collaps All Groups";
             this.actCloseAll.Execute += new System.EventHandler( this.actCloseAll_Execute );
             // 
             // actOrderControls
             // 
-            this.actOrderControls.Image = global::AlveNia.Resources.Images.Icons.order_elements_16;
+            this.actOrderControls.Image = global::AlveNia.Icons.order_elements_16;
             this.actOrderControls.Text = "Order Elements...";
             this.actOrderControls.ToolTipText = "Order Elements...";
             this.actOrderControls.Execute += new System.EventHandler( this.actOrderControls_Execute );
             // 
             // actSelectAll
             // 
-            this.actSelectAll.Image = global::AlveNia.Resources.Images.Icons.select_all_indicators_16;
+            this.actSelectAll.Image = global::AlveNia.Icons.select_all_indicators_16;
             this.actSelectAll.Text = "Select All";
             this.actSelectAll.ToolTipText = "Select All";
             this.actSelectAll.Execute += new System.EventHandler( this.actSelectAll_Execute );
@@ -232,7 +232,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // toolStripMenuItem2
             // 
             this.m_actionList.SetAction( this.toolStripMenuItem2, this.actAddGroup );
-            this.toolStripMenuItem2.Image = global::AlveNia.Resources.Images.Icons.add_group_16;
+            this.toolStripMenuItem2.Image = global::AlveNia.Icons.add_group_16;
             this.toolStripMenuItem2.Name = "toolStripMenuItem2";
             this.toolStripMenuItem2.Size = new System.Drawing.Size( 172, 22 );
             this.toolStripMenuItem2.Text = "Add Group...";
@@ -240,7 +240,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // toolStripMenuItem3
             // 
             this.m_actionList.SetAction( this.toolStripMenuItem3, this.actAddIndicator );
-            this.toolStripMenuItem3.Image = global::AlveNia.Resources.Images.Icons.add_indicator_16;
+            this.toolStripMenuItem3.Image = global::AlveNia.Icons.add_indicator_16;
             this.toolStripMenuItem3.Name = "toolStripMenuItem3";
             this.toolStripMenuItem3.Size = new System.Drawing.Size( 172, 22 );
             this.toolStripMenuItem3.Text = "Add Indicator...";
@@ -248,7 +248,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // toolStripMenuItem5
             // 
             this.m_actionList.SetAction( this.toolStripMenuItem5, this.actOpenAll );
-            this.toolStripMenuItem5.Image = global::AlveNia.Resources.Images.Icons.expand_16;
+            this.toolStripMenuItem5.Image = global::AlveNia.Icons.expand_16;
             this.toolStripMenuItem5.Name = "toolStripMenuItem5";
             this.toolStripMenuItem5.Size = new System.Drawing.Size( 172, 22 );
             this.toolStripMenuItem5.Text = "Expand All Groups";
@@ -256,7 +256,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // toolStripMenuItem6
             // 
             this.m_actionList.SetAction( this.toolStripMenuItem6, this.actCloseAll );
-            this.toolStripMenuItem6.Image = global::AlveNia.Resources.Images.Icons.collapse_16;
+            this.toolStripMenuItem6.Image = global::AlveNia.Icons.collapse_16;
             this.toolStripMenuItem6.Name = "toolStripMenuItem6";
             this.toolStripMenuItem6.Size = new System.Drawing.Size( 172, 22 );
             this.toolStripMenuItem6.Text = "Collaps All Groups";
@@ -264,7 +264,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // toolStripMenuItem7
             // 
             this.m_actionList.SetAction( this.toolStripMenuItem7, this.actOrderControls );
-            this.toolStripMenuItem7.Image = global::AlveNia.Resources.Images.Icons.order_elements_16;
+            this.toolStripMenuItem7.Image = global::AlveNia.Icons.order_elements_16;
             this.toolStripMenuItem7.Name = "toolStripMenuItem7";
             this.toolStripMenuItem7.Size = new System.Drawing.Size( 172, 22 );
             this.toolStripMenuItem7.Text = "Order Elements...";
@@ -272,7 +272,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
             // toolStripMenuItem1
             // 
             this.m_actionList.SetAction( this.toolStripMenuItem1, this.actSelectAll );
-            this.toolStripMenuItem1.Image = global::AlveNia.Resources.Images.Icons.select_all_indicators_16;
+            this.toolStripMenuItem1.Image = global::AlveNia.Icons.select_all_indicators_16;
             this.toolStripMenuItem1.Name = "toolStripMenuItem1";
             this.toolStripMenuItem1.Size = new System.Drawing.Size( 172, 22 );
             this.toolStripMenuItem1.Text = "Select All";
