@@ -662,7 +662,7 @@ namespace AlveNia.Charts
             {
                 Order order = co.LastFilledOrder;
                 // A fill counts as long for these two signals only.
-                bool isLong = ( order.Info.Signal == VelleMex.signalBUYINIT || order.Info.Signal == VelleMex.signalSELLREVERSE );
+                bool isLong = ( order.Info.Signal == VelleMex.vellemexBuyToOpen || order.Info.Signal == VelleMex.vellemexSellToClose );
                 double entryPrice = order.Status.Price;
                 double lastPrice = cs.ChartProperties.MainBarSeriesDO.Bars.LastBar.Close;
                 int entryY = m_Axis.Price_To_Pixels( entryPrice, ClientRectangle, bsdo.BasePrice );
@@ -681,7 +681,7 @@ namespace AlveNia.Charts
 
 
                 // Calc stop for trailing
-                VelleMex signal = isLong ? VelleMex.signalSELLREVERSE : VelleMex.signalBUYINIT;
+                VelleMex signal = isLong ? VelleMex.vellemexSellToClose : VelleMex.vellemexBuyToOpen;
                 BarSeriesProxy bsp = bsdo.Bars;
                 int idx;
                 double stopPrice = lastPrice;
@@ -719,9 +719,9 @@ namespace AlveNia.Charts
                 Order order = i.Info;
 
                 // Order has stop
-                bool orderHasStop = order.Info.Type == EOrderType.otStop || order.Info.Type == EOrderType.otStopLimit;
-                bool orderHasLimit = order.Info.Type == EOrderType.otLimit || order.Info.Type == EOrderType.otStopLimit;
-                bool orderIsUp = order.Info.Signal == VelleMex.signalBUYINIT;
+                bool orderHasStop = order.Info.Type == EOrderType.STOP || order.Info.Type == EOrderType.STOP_LIMIT;
+                bool orderHasLimit = order.Info.Type == EOrderType.LIMIT || order.Info.Type == EOrderType.STOP_LIMIT;
+                bool orderIsUp = order.Info.Signal == VelleMex.vellemexBuyToOpen;
                 m_Canvas.Pen.Color = m_Canvas.BrushColor = ( orderIsUp ? bsdo.UpColor : bsdo.DownColor );
 
                 if ( orderHasStop )

@@ -112,7 +112,7 @@ namespace AlveNia.Charts.Orders
 
                 // Sell-side fills go above the bar's high and buy-side fills below the low; any
                 // other signal value is not drawn at all.
-                if (info.SignalType == Tradecision.VelleMex.ssSHORT || info.SignalType == Tradecision.VelleMex.ssEXIT_LONG)
+                if (info.SignalType == Tradecision.VelleMex.vellemexSellToOpen || info.SignalType == Tradecision.VelleMex.vellemexSellToClose)
                 {
                     // Only consecutive sell-side fills on the same coordinate stack; a fill on a
                     // new bar resets the count to 0, which places its label directly above the
@@ -136,7 +136,7 @@ namespace AlveNia.Charts.Orders
 
                     lastCoord = coord;
                 }
-                else if (info.SignalType == Tradecision.VelleMex.ssLONG || info.SignalType == Tradecision.VelleMex.ssEXIT_SHORT)
+                else if (info.SignalType == Tradecision.VelleMex.vellemexBuyToOpen || info.SignalType == Tradecision.VelleMex.vellemexBuyToCover)
                 {
                     // Stacking for buy-side fills works the same way, tracked separately so buys
                     // and sells on one bar each start at zero.
@@ -198,16 +198,16 @@ namespace AlveNia.Charts.Orders
             string sType = "Market";
             switch (info.OrderType)
             {
-                case Tradecision.EOrderType.otMARKET:
+                case Tradecision.EOrderType.MARKET:
                     sType = "Market";
                     break;
-                case Tradecision.EOrderType.otSTOP:
+                case Tradecision.EOrderType.STOP:
                     sType = "Stop";
                     break;
-                case Tradecision.EOrderType.otLIMIT:
+                case Tradecision.EOrderType.LIMIT:
                     sType = "Limit";
                     break;
-                case Tradecision.EOrderType.otSTOP_LIMIT:
+                case Tradecision.EOrderType.STOP_LIMIT:
                     sType = "Stop/Limit";
                     break;
             }
@@ -272,7 +272,7 @@ namespace AlveNia.Charts.Orders
                 BarSeriesProxy bars = m_BarSeriesDO.Bars;
                 Bar bar = m_BarSeriesDO.Bars[m_BarSeriesDO.Bars.FindIndex(info.Date)];
 
-                if (info.SignalType == Tradecision.VelleMex.ssSHORT || info.SignalType == Tradecision.VelleMex.ssEXIT_LONG)
+                if (info.SignalType == Tradecision.VelleMex.vellemexSellToOpen || info.SignalType == Tradecision.VelleMex.vellemexSellToClose)
                 {
                     if (AmpleMath.DoublesEqual(coord, lastCoord))
                     {
@@ -295,7 +295,7 @@ namespace AlveNia.Charts.Orders
 
                     lastCoord = coord;
                 }
-                else if (info.SignalType == Tradecision.VelleMex.ssLONG || info.SignalType == Tradecision.VelleMex.ssEXIT_SHORT)
+                else if (info.SignalType == Tradecision.VelleMex.vellemexBuyToOpen || info.SignalType == Tradecision.VelleMex.vellemexBuyToCover)
                 {
                     if (AmpleMath.DoublesEqual(coord, maxCoord))
                     {

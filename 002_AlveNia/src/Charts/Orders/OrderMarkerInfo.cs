@@ -90,9 +90,9 @@ namespace AlveNia.Charts.Orders
         {
             get
             {
-                // True only for ssLONG; ssEXIT_SHORT also counts as a buy when drawn, but not
+                // True only for vellemexBuyToOpen; vellemexBuyToCover also counts as a buy when drawn, but not
                 // here.
-                return m_Order.Info.Signal == Tradecision.VelleMex.ssLONG;
+                return m_Order.Info.Signal == Tradecision.VelleMex.vellemexBuyToOpen;
             }
         }
 

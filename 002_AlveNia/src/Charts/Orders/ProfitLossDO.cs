@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using AlveNia.Symbols;
 using AlveNia.Symbols.Brokers;
 using AlveNia.Charts.Core;
+using AlveNia.Charts.GraphicsEngine;
 using Tradecision;
 
 namespace AlveNia.Charts.Orders
@@ -106,7 +108,7 @@ namespace AlveNia.Charts.Orders
             if (bsDO.Empty)
                 return 2;
             
-            bool bBull = ChartSet.ChartOrders.LastFilledOrder.Info.Signal == VelleMex.ssLONG;
+            bool bBull = ChartSet.ChartOrders.LastFilledOrder.Info.Signal == VelleMex.vellemexBuyToOpen;
 
             double currentPrice = bars.LastBar.Close;
 

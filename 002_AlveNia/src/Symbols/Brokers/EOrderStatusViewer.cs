@@ -32,25 +32,16 @@ namespace AlveNia.Symbols.Brokers
             string res = string.Empty;
             switch (m_Status)
             {
-                case EOrderStatus.esCanceled:
+                case EOrderStatus.OS_Cancelled:
                     res = "Canceled";
                     break;
-                case EOrderStatus.esError:
+                case EOrderStatus.OS_Rejected:
                     res = "Error";
                     break;
-                case EOrderStatus.esErrorOnCancel:
-                    res = "Error on cancel";
-                    break;
-                case EOrderStatus.esErrorOnModify:
-                    res = "Error on modify";
-                    break;
-                case EOrderStatus.esFilled:
+                case EOrderStatus.OS_Executed:
                     res = "Filled";
                     break;
-                case EOrderStatus.esModified:
-                    res = "Modified";
-                    break;
-                case EOrderStatus.esSubmitted:
+                case EOrderStatus.OS_BrokerPlacingAndAcknowledgingOrder:
                     res = "Submitted";
                     break;
             }

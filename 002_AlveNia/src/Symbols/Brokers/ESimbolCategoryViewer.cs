@@ -36,19 +36,19 @@ namespace AlveNia.Symbols.Brokers
                 string sResult = string.Empty;
                 switch (m_Category)
                 {
-                    case ESymbolCategory.EforexSymbol:
+                    case ESymbolCategory.SC_Forex:
                         sResult = "Forex";
                         break;
 
-                    case ESymbolCategory.EfuturesSymbol:
+                    case ESymbolCategory.SC_Future:
                         sResult = "Futures";
                         break;
 
-                    case ESymbolCategory.EindexSymbol:
+                    case ESymbolCategory.SC_Index:
                         sResult = "Index";
                         break;
 
-                    case ESymbolCategory.EstockSymbol:
+                    case ESymbolCategory.SC_Stock:
                         sResult = "Stock";
                         break;
                 }

@@ -189,7 +189,7 @@ namespace AlveNia.Symbols.Brokers
                 {
                     o = kvp.Key;
                     // A null symbol matches every order.
-                    if (o.Status.EOrderStatus == Tradecision.EOrderStatus.EostFilled &&
+                    if (o.Status.EOrderStatus == Tradecision.EOrderStatus.OS_Executed &&
                         (symbol == null || o.Symbol == symbol))
                     {
                         ret.Add(o);
@@ -214,8 +214,8 @@ namespace AlveNia.Symbols.Brokers
                     o = kvp.Key;
                     // Delayed orders are those that are not market orders and are still Submitted.
                     // A null symbol matches all of them.
-                    if (o.Info.Type != Tradecision.EOrderType.orderMarket &&
-                        o.Status.EOrderStatus == Tradecision.EOrderStatus.EostSubmitted &&
+                    if (o.Info.Type != Tradecision.EOrderType.MARKET &&
+                        o.Status.EOrderStatus == Tradecision.EOrderStatus.OS_BrokerPlacingAndAcknowledgingOrder &&
                         (symbol == null || o.Symbol == symbol))
                     {
                         ret.Add(o);
@@ -304,7 +304,7 @@ namespace AlveNia.Symbols.Brokers
                 dr[ExchangeColumnName] = order.SymbolInfo.Exchange;
                 // Filled orders show the executed quantity from the status. Other orders show the
                 // requested quantity.
-                dr[PositionColumnName] = order.Status.EOrderStatus == EOrderStatus.EostFilled ?
+                dr[PositionColumnName] = order.Status.EOrderStatus == EOrderStatus.OS_Executed ?
                                                 order.Status.Position : order.Info.Position;
                 dr[StatusColumnName] = new EOrderStatusViewer(order.Status.EOrderStatus);
                 dr[ActionColumnName] = new VelleMexActionViewer(order.Info.Signal);

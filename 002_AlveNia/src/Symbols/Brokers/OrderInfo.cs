@@ -29,8 +29,8 @@ namespace AlveNia.Symbols.Brokers
             ETimeInForce tif)
         {
             m_OrderType = orderType;
-            m_LimitPrice = (m_OrderType == EOrderType.OT_Limit || m_OrderType == EOrderType.OT_Stop_limit) ? limitPrice : 0;
-            m_StopPrice = (m_OrderType == EOrderType.OT_Stop || m_OrderType == EOrderType.OT_Stop_limit) ? stopPrice : 0;
+            m_LimitPrice = (m_OrderType == EOrderType.LIMIT || m_OrderType == EOrderType.STOP_LIMIT) ? limitPrice : 0;
+            m_StopPrice = (m_OrderType == EOrderType.STOP || m_OrderType == EOrderType.STOP_LIMIT) ? stopPrice : 0;
             m_TimeInForce = tif;
             m_Position = position;
         }

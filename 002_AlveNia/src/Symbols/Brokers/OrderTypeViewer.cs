@@ -37,16 +37,16 @@ namespace AlveNia.Symbols.Brokers
                 string sRes = string.Empty;
                 switch (m_Type)
                 {
-                    case EOrderType.orderLimit :
+                    case EOrderType.LIMIT :
                         sRes = "LIMIT";
                         break;
-                    case EOrderType.orderMarket :
+                    case EOrderType.MARKET :
                         sRes = "MARKET";
                         break;
-                    case EOrderType.orderStop :
+                    case EOrderType.STOP :
                         sRes = "STOP";
                         break;
-                    case EOrderType.orderStopLimit :
+                    case EOrderType.STOP_LIMIT :
                         sRes = "STOP LIMIT";
                         break;
                 }

@@ -296,7 +296,7 @@ namespace AlveNia.Symbols.Brokers
             // Orders from this callback are always marked open, and the reported position and date
             // are used as the status.
             OrderStatus os = new OrderStatus(
-                    EOrderStatus.PSIsOpen,
+                    EOrderStatus.OS_BrokerPlacingAndAcknowledgingOrder,
                     position,
                     symbolDate);
 

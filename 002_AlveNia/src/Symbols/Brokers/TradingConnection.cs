@@ -39,8 +39,8 @@ namespace AlveNia.Symbols.Brokers
 			m_Broker.PortfolioItemArrived+=new EventHandler<PortfolioItemEventArgs>(m_Broker_PortfolioItemArrived);
 			// History is loaded per broker name, so each broker keeps its own history file.
 			m_HistoryOrders=OrderDataTable.LoadOrDefault(HistoryFileName);	
-			if (Preferences.Instance.AutoClearTradeHistory)
-				m_HistoryOrders.RemoveOldOrders(Preferences.Instance.TradeHistory_DaysToStore);
+			if (CommonTypes.Preferences.Instance.AutoClearTradeHistory)
+				m_HistoryOrders.RemoveOldOrders(CommonTypes.Preferences.Instance.TradeHistory_DaysToStore);
 		}
 		#endregion
 
@@ -116,7 +116,7 @@ namespace AlveNia.Symbols.Brokers
                 }
                 // A closing market order for the absolute size, on the opposite side: a quantity
                 // of -100 gives Buy 100, a quantity of 100 gives Sell 100.
-                OrderInfo info = new OrderInfo(EOrderType.OT_MARKET, Math.Abs(item.Quantity), 0, 0, ETimeInForce.TIF_DAY);
+                OrderInfo info = new OrderInfo(EOrderType.MARKET, Math.Abs(item.Quantity), 0, 0, ETimeInForce.inforDAY);
                 TradingAction action = (item.Quantity < 0) ? TradingAction.Buy : TradingAction.Sell;
                 PlaceOrder(s, info, action);
             }
@@ -271,9 +271,9 @@ namespace AlveNia.Symbols.Brokers
             // Any other action leaves the signal already on oi unchanged.
             switch (action)
 		    {
-                case TradingAction.Buy: oi.Signal = VelleMex.BUY;
+                case TradingAction.Buy: oi.Signal = VelleMex.vellemexBuyToOpen;
                     break;
-                case TradingAction.Sell: oi.Signal = VelleMex.SELL;
+                case TradingAction.Sell: oi.Signal = VelleMex.vellemexSellToOpen;
                     break;
 		    }
 			SymbolInfo sInfo=GetSymbolInfoForSymbol(symbol);
@@ -348,7 +348,7 @@ namespace AlveNia.Symbols.Brokers
 			{
 			   if (Messenger.Qustion(SymbolDescr.SymbolOrExchangeNotFound))
 			   {
-			   		Symbol s=Main.TradingPanel.ActiveTradingSymbol;
+			   		Symbol s=Forms.Main.TradingPanel.ActiveTradingSymbol;
 			   		SymbolNameMapEditor.EditSymbol(s);
 			   		CancelMarketDataRequest(s);
 			   		RequestMarketData(s);

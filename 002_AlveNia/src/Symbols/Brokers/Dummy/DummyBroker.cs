@@ -188,15 +188,15 @@ namespace AlveNia.Symbols.Brokers.Dummy
                 // Order types not listed here are only stored. They get no status event at all.
                 switch (orderInfo.Type)
                 {
-                    case EOrderType.orderMarket:
+                    case EOrderType.MARKET:
                         {
                             // Order will be filled in another thread, so there is no need to invoke actions
                             ThreadPool.QueueUserWorkItem(new WaitCallback(ProcessMarketOrder), order);
                         }
                         break;
-                    case EOrderType.orderLimit:
-                    case EOrderType.orderStop:
-                    case EOrderType.orderStopLimit:
+                    case EOrderType.LIMIT:
+                    case EOrderType.STOP:
+                    case EOrderType.STOP_LIMIT:
                         {
                             // Limit, stop and stop-limit orders only receive a Submitted status
                             // here. Nothing in this class fills them later.
@@ -215,13 +215,13 @@ namespace AlveNia.Symbols.Brokers.Dummy
             {
                 Order order = null;
                 // An unknown or already filled ID is ignored. A known one is removed and reported
-                // as Inactive with position 0.
+                // as Cancelled with position 0.
                 if(m_Orders.TryGetValue(orederID, out order))
                 {
                     m_Orders.Remove(order.ID);
 
                     OrderStatus status = new OrderStatus(
-                                EOrderStatus.EostInactive, 0, Time.CurrentTime);
+                                EOrderStatus.OS_Cancelled, 0, Time.CurrentTime);
 
                     OnOrderStatusUpdated(new OrderStatusEventArgs(order.ID, status));
                 }
@@ -386,7 +386,7 @@ namespace AlveNia.Symbols.Brokers.Dummy
 
                 // Events go in this order: Filled status, then the portfolio item. The order is
                 // removed from the open set only after both have been raised.
-                OrderStatus status = new OrderStatus(EOrderStatus.EostFilled, pos, price, Time.CurrentTime);
+                OrderStatus status = new OrderStatus(EOrderStatus.OS_Executed, pos, price, Time.CurrentTime);
                 OnOrderStatusUpdated(new OrderStatusEventArgs(order.ID, status));
                 OnPortfolioItemArrived(new PortfolioItemEventArgs(item));
 
@@ -416,7 +416,7 @@ namespace AlveNia.Symbols.Brokers.Dummy
             /// </summary>
             private void SubmitOrder(Order order)
             {
-                OrderStatus status = new OrderStatus(EOrderStatus.EostSubmitted, order.Info.Position, Time.CurrentTime);
+                OrderStatus status = new OrderStatus(EOrderStatus.OS_BrokerPlacingAndAcknowledgingOrder, order.Info.Position, Time.CurrentTime);
                 OnOrderStatusUpdated(new OrderStatusEventArgs(order.ID, status));
             }
         #endregion

@@ -22,7 +22,7 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
 
 		public TradeSettings() 
 		{ 
-			OrderType = EOrderType.EOT_MARKET; 
+			OrderType = EOrderType.MARKET; 
 			Position = 100; 
 			// -1 is the value used here for a stop or limit price that has not been set.
 			StopPrice = -1; 
