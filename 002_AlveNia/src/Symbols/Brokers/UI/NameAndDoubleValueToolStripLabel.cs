@@ -23,7 +23,7 @@ namespace AlveNia.Symbols.Brokers.UI
         {
             set
             {
-                Text = string.Format("{0}: {1}", m_NameText, new AlveNia.CommonTypes.DoubleValueViewer(value));                
+                Text = string.Format("{0}: {1}", m_NameText, new DoubleValueViewer(value));                
             }
         }
     }    

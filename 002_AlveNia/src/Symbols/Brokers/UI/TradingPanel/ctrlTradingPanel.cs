@@ -150,9 +150,9 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
 
         private void actBrokerSymbolNameMapEdit_Execute(object sender, EventArgs e)
         {
-            if (SymbolNameMapEditor.ShowDialog() == DialogResult.OK)
+            if (Forms.SymbolNameMapEditor.ShowDialog() == DialogResult.OK)
             {
-                m_TradingConnection.ReRequestMDForSymbols(SymbolNameMapEditor.ModifiedSymbols);
+                m_TradingConnection.ReRequestMDForSymbols(Forms.SymbolNameMapEditor.ModifiedSymbols);
                 Stats.Instance.IncCounter("Broker").IncCounter("SyncroSymbols");
             }
         }
