@@ -114,8 +114,8 @@ namespace AlveNia.Charts.UI.BarSeriesPanel
 		{
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
-			this.cbDownColor = new AlveNia.Charts.UI.BarSeriesPanel.ColorButton.ColorButton();
-			this.cbUpColor = new AlveNia.Charts.UI.BarSeriesPanel.ColorButton.ColorButton();
+			this.cbDownColor = new global::ColorButton.ColorButton();
+			this.cbUpColor = new global::ColorButton.ColorButton();
 			this.SuspendLayout();
 			// 
 			// label1
