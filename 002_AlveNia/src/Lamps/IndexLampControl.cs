@@ -149,7 +149,7 @@ namespace AlveNia.Lamps
             g.DrawString(text, font, SolidBlackBrush, Width - sizeF.Width, 0);
 
             //Draw the periodicity name
-            text = m_Parameters.Periodicity.ToShortString();
+            text = m_Parameters.Periodicity.ShortName();
             font = GetFontForLegends();
             rf = new RectangleF(0, 0, Width, Height);
             stringFormat = new StringFormat();

@@ -256,7 +256,7 @@ namespace AlveNia.Lamps
                 Width - txtSize.Width, Height - txtSize.Height);
 
             //Draw Periodicity text
-            strLetter = m_Params.Periodicity.ToShortString();
+            strLetter = m_Params.Periodicity.ShortName();
             indicatorFont = GetFontForLegends(true);
             SizeF txtSize1 = e.Graphics.MeasureString(strLetter, indicatorFont);
             // The periodicity sits just above the exchange text in the bottom-right corner. Its y

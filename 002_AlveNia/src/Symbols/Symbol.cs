@@ -260,9 +260,9 @@ namespace AlveNia.Symbols
         /// <summary>
         /// load all cached data from cache file
         /// </summary>
-        public void LoadAllCache()
+        public CacheKeeper LoadAllCache()
         {
-            m_Cache.LoadAllCahce();
+            return m_Cache.LoadAllCahce();
         }
         public BarList GetCachedBarListClone( TimeFrame tf )
         {
@@ -535,8 +535,7 @@ namespace AlveNia.Symbols
                         // rebuilt from the updated minute list.
                         switch (key)
                         {
-                            case TimeFrame.TF_MINUTE:
-                            case TimeFrame.TF_DAILY:
+                            case TimeFrame tf when tf == TimeFrame.TF_MINUTE || tf == TimeFrame.TF_DAILY:
                                 break;
                             default:
                                 keysToRemove.Add(key);
