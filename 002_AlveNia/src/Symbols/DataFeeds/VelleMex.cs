@@ -184,6 +184,7 @@ namespace AlveNia.Symbols.DataFeeds
         private const int TRUE = 1;
         readonly TimeSpan ConnectionTimeOut = new TimeSpan(0, 0, 30);
         readonly object m_getDataLockObject = new object();
+        readonly object m_connectionLockObject = new object();
         private const string m_appName = "YOUR_VELLEMEX_APPLICATION_ID";
         private static VelleMex m_Instance;
         private HooksClass m_velleMex;
@@ -248,7 +249,7 @@ namespace AlveNia.Symbols.DataFeeds
             try
             {
                 requestID = m_velleMex.get_RequestHistory(bsInfo.Symbol.Name, periodicity,
-                    MiteZo.barType.IS_DATABAR, interval, 0, 0);
+                    MiteZo.barType.btBARS, interval, 0, 0);
                 // An ID below 1 or one already in use is retried every 100 ms, giving up after
                 // 1500 tries, about 150 seconds.
                 if (requestID < 1 || m_HistoricalRequests.ContainsKey(requestID))
@@ -260,7 +261,7 @@ namespace AlveNia.Symbols.DataFeeds
                         if (i > 1500) throw new DataFeedException(this, "unable to request data for the " + bsInfo.Symbol.Name + " symbol.");
                         System.Threading.Thread.Sleep(100);
                         requestID = m_velleMex.get_RequestHistory(bsInfo.Symbol.Name, periodicity,
-                            MiteZo.barType.IS_DATABAR, interval, 0, 0);
+                            MiteZo.barType.btBARS, interval, 0, 0);
                     }
                 }
                 m_HistoricalRequests.Add(requestID, new HistoricalRequest(bsInfo));
@@ -324,13 +325,13 @@ namespace AlveNia.Symbols.DataFeeds
             // Gives velleMex time to check entitlement; if still not entitled, it waits up to 30 s
             // for the entitlement event.
             System.Threading.Thread.Sleep(5000);
-            if (m_velleMex.IsEntitled != TRUE)
+            if (IsEntitled != TRUE)
             {
                 m_Connecting = true;
                 m_ConnectionARE.WaitOne(ConnectionTimeOut, false);
                 m_Connecting = false;
             }
-            if (m_velleMex.IsEntitled == TRUE)
+            if (IsEntitled == TRUE)
             {
                 // After connecting, anything left over from an earlier session is released.
                 m_velleMex.ReleaseAllHistory();
@@ -338,6 +339,67 @@ namespace AlveNia.Symbols.DataFeeds
                 m_velleMex.ClearSymbolCache();
             }
             SetStateByEntitled();
+        }
+
+        /// <summary>
+        /// Makes the velleMex object on first use and connects it when not online. Throws when the
+        /// object cannot be made (the feed becomes NotAvailable) or velleMex does not entitle us.
+        /// </summary>
+        private void CheckConnection()
+        {
+            lock (m_connectionLockObject)
+            {
+                if (m_velleMex == null && !CreateVelleMex())
+                {
+                    State = DataFeedState.NotAvailable;
+                    throw new DataFeedException(this, SymbolDescr.DataFeedNotAvailable);
+                }
+                if (!IsConnected) Connect();
+            }
+            if (!IsConnected) throw new DataFeedException(this, SymbolDescr.DataFeedErrorConnectionHanged);
+        }
+
+        /// <summary>
+        /// False when the COM object cannot be made: velleMex is not installed, or there is no COM.
+        /// </summary>
+        private bool CreateVelleMex()
+        {
+            try
+            {
+                HooksClass hooks = new HooksClass();
+                hooks.OnEntitledValid += new _IHooksEvents_OnEntitledValidEventHandler(m_velleMex_OnEntitledValid);
+                hooks.OnBarsReceived += new _IHooksEvents_OnBarsReceivedEventHandler(m_velleMex_OnBarsReceived);
+                hooks.OnTimeSalesChanged += new _IHooksEvents_OnTimeSalesChangedEventHandler(m_velleMex_OnTimeSalesChanged);
+                hooks.OnAppClosing += new _IHooksEvents_OnAppClosingEventHandler(m_velleMex_OnAppClosing);
+                m_velleMex = hooks;
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Releases every history and time-and-sales request; the next request connects again.
+        /// </summary>
+        protected override void Disconnect()
+        {
+            if (m_velleMex == null || !IsConnected) return;
+            m_SendCachedDataRunning = false;
+            m_velleMex.ReleaseAllHistory();
+            m_velleMex.ReleaseAllTimeSales();
+            m_HistoricalRequests.Clear();
+            m_TimeSalesRequests.Clear();
+            State = DataFeedState.Offline;
+        }
+
+        /// <summary>
+        /// TRUE when velleMex reports no entitlement error.
+        /// </summary>
+        private int IsEntitled
+        {
+            get { return string.IsNullOrEmpty(m_velleMex.GetIsEntitledError()) ? TRUE : FALSE; }
         }
 
 
@@ -414,7 +476,7 @@ namespace AlveNia.Symbols.DataFeeds
                         {
                             // Forex ticks come only from quotes, each counted as volume 1, since
                             // trades carry no usable size there.
-                            if (tsd.DataType == MiteZo.timeSalesDataFlags.IS_QUOTE)
+                            if ((tsd.DataType & (MiteZo.timeSalesDataFlags.tsdBID | MiteZo.timeSalesDataFlags.tsdASK)) != 0)
                                 t = new Tick(tsd.dtTime, tsd.dPrice, 0, 0, 1);
                         }
                         else
@@ -441,7 +503,7 @@ namespace AlveNia.Symbols.DataFeeds
 
         private void SetStateByEntitled()
         {
-            switch (m_velleMex.IsEntitled)
+            switch (IsEntitled)
             {
                 case TRUE:
                     State = DataFeedState.Online;
