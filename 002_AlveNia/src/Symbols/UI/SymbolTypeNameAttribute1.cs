@@ -1,4 +1,5 @@
 using System;
+using AlveNia.CommonTypes.Attributes;
 
 namespace AlveNia.Symbols.UI
 {
@@ -28,7 +29,7 @@ namespace AlveNia.Symbols.UI
             System.Reflection.MemberInfo memberInfo = type.GetField(value.ToString());
             EnumElementNameAttribute attr = (EnumElementNameAttribute)
                                          Attribute.GetCustomAttribute(memberInfo, typeof(EnumElementNameAttribute));
-            return attr != null ? attr.DisplayName : string.Empty;
+            return attr != null ? attr.Name : string.Empty;
         }
         /// <summary>
         /// Same lookup as GetName, but reads SymbolTypeNameAttribute1.
