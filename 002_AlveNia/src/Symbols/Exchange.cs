@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using ReadWriteLib;
 
 namespace AlveNia.Symbols
@@ -70,6 +71,10 @@ namespace AlveNia.Symbols
             get { return new RW_Version(1); }
         }
 
+        /// <summary>
+        /// Hidden from XmlSerializer, which would write the whole list inside each exchange.
+        /// </summary>
+        [XmlIgnore]
         public ExchangeList Factory
         {
             get { return ExchangeList.Instance; }
