@@ -19,7 +19,7 @@ namespace AlveNia.WatchLists
         /// Symbols added here get price bars at the preferences' watch list timeframe; each
         /// OnGetRealData recomputes dynamic columns from that bar series.
         /// </summary>
-        private RealTimeSymbolList m_SymbolList = new RealTimeSymbolList(Preferences.Instance.WatchListIndicatorTF, 200);
+        private RealTimeSymbolList m_SymbolList = new RealTimeSymbolList(CommonTypes.Preferences.Instance.WatchListIndicatorTF, 200);
         /// <summary>
         /// Maps each DataColumn to the WLField it was built from; WLFields reads its values, so the
         /// Name column is included too.

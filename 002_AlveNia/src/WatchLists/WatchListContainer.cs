@@ -255,11 +255,11 @@ namespace AlveNia.WatchLists
             }
 
             // create Selected Symbols list
-            sw = new SelectedWatchList();
-            sw.Name = "Marked Symbols";            
+            WatchList marked = new SelectedWatchList();
+            marked.Name = "Marked Symbols";            
             // Marked Symbols is a SelectedWatchList and is always added to System, even when no
             // symbols are marked.
-            AddToGroup(WatchListGrop.System, sw);
+            AddToGroup(WatchListGrop.System, marked);
             // Favorites list
             List<string> names = new List<string>();
             foreach (string name in m_Favorite )
