@@ -8,6 +8,7 @@ using AlveNia.Symbols.UI;
 using AlveNia.Symbols.Brokers.TWS;
 using AlveNia.Symbols.Brokers.UI;
 using AlveNia.Symbols.Brokers;
+using TradingPanel = AlveNia.Symbols.Brokers.UI.TradingPanel;
 
 
 namespace AlveNia.CommonTypes
