@@ -42,6 +42,20 @@ namespace AlveNia.Main.DocLayout
             }
         }
 
+        /// <summary>
+        /// A leaf has no children, so, as in MultiDocLI for a child not in its list, there is no
+        /// pane to give and the share is 0.
+        /// </summary>
+        public override DockPane GetPreviousPane(LayoutItem item)
+        {
+            return null;
+        }
+
+        public override double GetPortion(LayoutItem childItem)
+        {
+            return 0;
+        }
+
         public override WeifenLuo.WinFormsUI.Docking.DockContent DockContent
         {
             get { return m_Document; }
