@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using IndDescr = AlveNia.Indicators.UI.IndicatorPalette.IndDescriptor;
+using IndDescr = AlveNia.Indicators.IndDescriptor;
 using AlveNia.UsageStatistics;
 using CommonTypes = AlveNia.CommonTypes;
 
