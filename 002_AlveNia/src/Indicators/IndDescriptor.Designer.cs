@@ -61,6 +61,18 @@ namespace AlveNia.Indicators {
             }
         }
         
+        internal static string GroupAlreadyExists {
+            get {
+                return ResourceManager.GetString("GroupAlreadyExists", resourceCulture);
+            }
+        }
+        
+        internal static string GroupNameEmpty {
+            get {
+                return ResourceManager.GetString("GroupNameEmpty", resourceCulture);
+            }
+        }
+        
         internal static string IndStrip {
             get {
                 return ResourceManager.GetString("IndStrip", resourceCulture);
@@ -124,6 +136,12 @@ namespace AlveNia.Indicators {
         internal static string PleaseAddGroupFirst {
             get {
                 return ResourceManager.GetString("PleaseAddGroupFirst", resourceCulture);
+            }
+        }
+        
+        internal static string RemoveGroupWarning {
+            get {
+                return ResourceManager.GetString("RemoveGroupWarning", resourceCulture);
             }
         }
         

@@ -268,7 +268,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
 			while (controls.Count > 0)
 				controls.RemoveAt(0);
 
-			IPItemControlOrder items=IPItemControlOrder.ControlsOrder;
+			IPItemContolsOrder items=IPItemControlOrder.ControlsOrder;
 
 			foreach(IPItemControlDescriptor item in items)
 			{
