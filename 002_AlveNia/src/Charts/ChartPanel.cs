@@ -989,7 +989,7 @@ namespace AlveNia.Charts
 							case ChartSet.ModeType.Zoom:
 								m_ZoomRectangle = new RectangleWireFrame( this, e.Location, e.Location );
 								m_ZoomRectangle.Pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
-								m_ZoomRectangle.SetResizeMode( WireFrame.ResizeMode.PressedMouseButton );
+								m_ZoomRectangle.SetResizeMode( 1 );
 								break;
 							case ChartSet.ModeType.ApplyDrawingTool:
 								// These checks throw so that the catch below shows the reason and
@@ -1179,7 +1179,7 @@ namespace AlveNia.Charts
 
 			// The cursor is reset on every move. The hit test below refines it only in default
 			// mode.
-			Cursor = ( ChartSet.Mode == ChartSet.ModeType.Default ? Cursors.Default : Main.GlobalMode.ModeCursor );
+			Cursor = ( ChartSet.Mode == ChartSet.ModeType.Normal ? Cursors.Default : Main.GlobalMode.ModeCursor );
 
 			HitTestResult htr;
 			if( Cursor == Cursors.Default )

@@ -6,6 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
 using static AlveNia.CommonTypes.Forms;
+using Preferences = AlveNia.CommonTypes.Preferences;
 using AlveNia.Charts.Core;
 using AlveNia.Charts.Core.DrawingTools;
 using AlveNia.Charts.Core.WireFrameObjects;

@@ -5,6 +5,7 @@ using AlveNia.Charts.Core;
 using System.Drawing;
 using AlveNia.CommonTypes;
 using static AlveNia.CommonTypes.Forms;
+using Preferences = AlveNia.CommonTypes.Preferences;
 using AlveNia.Indicators;
 using AlveNia.Symbols;
 using AlveNia.Symbols.Data;

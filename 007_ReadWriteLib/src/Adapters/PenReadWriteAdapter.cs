@@ -10,7 +10,7 @@ namespace ReadWriteLib.Adapters
     /// </summary>
     public class PenReadWriteAdapter
     {
-        public enum FieldsToWrite {Color = 1, Width = 2, DashStyle = 4, ColorWidth = Color | Width, ColorWidthDash = Color | Width | DashStyle};
+        public enum FieldsToWrite {Color = 1, Width = 2, DashStyle = 4, ColorWidth = Color | Width, All = Color | Width | DashStyle};
 
         public static void Write(ReadWriter rw, string name, Pen pen, FieldsToWrite ftw)
         {

@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using AlveNia.Symbols;
 using AlveNia.Symbols.Brokers;
 using AlveNia.Charts.Core;
+using AlveNia.Charts.GraphicsEngine;
 using Tradecision;
 
 namespace AlveNia.Charts.Orders

@@ -267,7 +267,7 @@ namespace AlveNia.Charts.UI
             // 
             this.chartSet.AllowSubwindowManagement = true;
             this.chartSet.BackColor = System.Drawing.SystemColors.ButtonFace;
-            this.chartSet.BackImageMode = AlveNia.Charts.UI.ChartSet.BackImageModeType.Stretch;
+            this.chartSet.BackImageMode = AlveNia.Charts.ChartSet.BackImageModeType.Stretch;
             this.chartSet.Dock = System.Windows.Forms.DockStyle.Fill;
             this.chartSet.Form = null;
             this.chartSet.Location = new System.Drawing.Point(0, 0);

@@ -119,7 +119,7 @@ namespace AlveNia.Charts.Core.DrawingTools.Fibonacci
                         (int)textBlockSize.Height));
 
 
-                    Color textColor = (m_State == State.Default)?levelInfo.Pen.Color:DrawColor;
+                    Color textColor = (m_State == State.Static)?levelInfo.Pen.Color:DrawColor;
                     Canvas.DrawString( level, new Point(x, y), textColor);
 
                     // The 7-point font is only for labels, so the previous font is put back for

@@ -113,9 +113,9 @@ namespace AlveNia.Charts.Core.DrawingTools.Fibonacci
                     int x = line.Point1.X - (int)textBlockSize.Height;
                     int y = drawRect.Bottom - 2 ;
 
-                    // Unlike the price tool, the default state uses the tool pen colour, not the
+                    // Unlike the price tool, the static state uses the tool pen colour, not the
                     // level pen colour.
-                    Color textColor = (m_State == State.Default)?  Pen.Color : DrawColor;
+                    Color textColor = (m_State == State.Static)?  Pen.Color : DrawColor;
                     Canvas.DrawStringRotated(level, new Point(x, y),
                        textColor , -90.0f);
 
