@@ -108,7 +108,7 @@ namespace AlveNia.Charts.Orders
             if (bsDO.Empty)
                 return 2;
             
-            bool bBull = ChartSet.ChartOrders.LastFilledOrder.Info.Signal == VelleMex.ssLONG;
+            bool bBull = ChartSet.ChartOrders.LastFilledOrder.Info.Signal == VelleMex.vellemexBuyToOpen;
 
             double currentPrice = bars.LastBar.Close;
 
