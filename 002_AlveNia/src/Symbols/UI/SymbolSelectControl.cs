@@ -7,11 +7,11 @@ using AlveNia.CommonTypes;
 
 namespace AlveNia.Symbols.UI
 {
-    public class SymbolSelectControl : ComboBox
+    public class ctrlSymbolSelect : ComboBox
     {
         private System.ComponentModel.IContainer components = null;
 
-        public SymbolSelectControl()
+        public ctrlSymbolSelect()
             : base()
         {
             InitializeComponent();
@@ -39,6 +39,14 @@ namespace AlveNia.Symbols.UI
             // The symbol is looked up from the current text each time. It is null when the text
             // names no known symbol.
             get { return SymbolProvider.Instance.GetSymbol(Text); }
+        }
+
+        /// <summary>
+        /// Selects the typed text, so typing replaces it.
+        /// </summary>
+        public void SelectTextBoxContents()
+        {
+            SelectAll();
         }
 
         private void SymbolSelectControl_Leave(object sender, EventArgs e)
