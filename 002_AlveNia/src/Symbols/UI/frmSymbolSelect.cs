@@ -9,7 +9,7 @@ namespace AlveNia.Symbols.UI
     /// </summary>
     public class frmSymbolSelect : Form
     {
-        private SymbolSelectControl m_SymbolSelect;
+        private ctrlSymbolSelect m_SymbolSelect;
         private Button m_OkButton;
         private Button m_CancelButton;
 
@@ -40,7 +40,7 @@ namespace AlveNia.Symbols.UI
 
         private void InitializeComponent()
         {
-            m_SymbolSelect = new SymbolSelectControl();
+            m_SymbolSelect = new ctrlSymbolSelect();
             m_OkButton = new Button();
             m_CancelButton = new Button();
             SuspendLayout();
