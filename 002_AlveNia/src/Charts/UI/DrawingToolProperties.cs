@@ -88,8 +88,9 @@ namespace AlveNia.Charts.UI
 			}
 
 			IFibonacciDT fib = tool as IFibonacciDT;
-			gbFibLevels.Visible = fib != null && fib.FibonacciLevels != null;
-			if (gbFibLevels.Visible)
+			bool hasLevels = fib != null && fib.FibonacciLevels != null;
+			gbFibLevels.Visible = hasLevels;
+			if (hasLevels)
 				// The control edits the levels in place, so it gets a copy that Cancel can drop.
 				fibLevelProperties.FibonacciLevels = (FibonacciLevels)fib.FibonacciLevels.Clone();
 		}
@@ -143,7 +144,7 @@ namespace AlveNia.Charts.UI
 			}
 
 			IFibonacciDT fib = m_Tool as IFibonacciDT;
-			if (fib != null && gbFibLevels.Visible)
+			if (fib != null && fib.FibonacciLevels != null)
 				fib.FibonacciLevels = fibLevelProperties.FibonacciLevels;
 
 			m_Tool.RedrawChartset();
