@@ -1270,6 +1270,7 @@ namespace AlveNia.Main
         private void AddDockPanel()
         {
             m_DockPanel = new DockPanel();
+            m_DockPanel.Theme = new DockTheme.PlainDockTheme();
             m_DockPanel.Dock = DockStyle.Fill;
             // A value below 1 is a fraction of the panel width. Example: 0.28 of 1049 pixels is
             // about 294 pixels for left-docked windows.

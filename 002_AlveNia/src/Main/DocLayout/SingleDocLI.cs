@@ -42,6 +42,19 @@ namespace AlveNia.Main.DocLayout
             }
         }
 
+        /// <summary>
+        /// A single window has no child items, so it has no pane and no share for any.
+        /// </summary>
+        public override DockPane GetPreviousPane(LayoutItem item)
+        {
+            return null;
+        }
+
+        public override double GetPortion(LayoutItem childItem)
+        {
+            return 0;
+        }
+
         public override WeifenLuo.WinFormsUI.Docking.DockContent DockContent
         {
             get { return m_Document; }
