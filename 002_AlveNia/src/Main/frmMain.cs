@@ -1258,7 +1258,7 @@ namespace AlveNia.Main
             m_DockPanel.LoadFromXml(fs, m_DeserializeDockContent);
 
             m_DockPanel.ResumeLayout(false);
-            ResumeLayout(false);
+            ResumeLayout(true);
 
             // The tracker re-subscribes to the document events of the new panel.
             ChartTracker.Instance.ResubscribeOnDocumentsChanged();
