@@ -75,9 +75,10 @@ namespace AlveNia.Lamps
 			get
 			{
 				// Created lazily, so a fresh or cloned object gets a helper bound to its own
-				// methods on first use.
+				// methods on first use. The delegates call them rather than point at them: Mono
+				// binds a delegate to a derived class's Write or Read_v1 of the same name.
 				if(m_RW == null)
-					m_RW = new ReadWriteLib.ReadWriteHelper(new ReadWriteLib.WriteDelegate(Write) , new ReadWriteLib.ReadDelegate(Read_v1));
+					m_RW = new ReadWriteLib.ReadWriteHelper(delegate(ReadWriteLib.ReadWriter rw) { Write(rw); }, delegate(ReadWriteLib.ReadWriter rw) { Read_v1(rw); });
 				return m_RW;
 			}
 		}

@@ -51,8 +51,9 @@ namespace AlveNia.WatchLists
 				if (m_RW == null)
 				{
                     // The helper is created once per instance. Write and Read_v1 must use the same
-                    // "Name" key.
-                    m_RW = new ReadWriteHelper(new WriteDelegate(Write), new ReadDelegate(Read_v1));
+                    // "Name" key. The delegates call them rather than point at them: Mono binds a
+                    // delegate to a derived class's Write or Read_v1 of the same name.
+                    m_RW = new ReadWriteHelper(delegate(ReadWriter rw) { Write(rw); }, delegate(ReadWriter rw) { Read_v1(rw); });
 				}
 				return m_RW;
 			}
