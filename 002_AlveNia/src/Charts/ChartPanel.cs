@@ -1480,6 +1480,9 @@ namespace AlveNia.Charts
 		{
 			// Paint order matters. The back image goes first, price ranges are updated before
 			// objects draw, the grid is drawn over the objects, and titles are drawn last.
+			// A paint can start inside another one (under Mono a child's Visible change paints at once):
+			// the outer paint's Graphics is given back to the canvas when this one ends.
+			Graphics outerGraphics = m_Canvas.Graphics;
 			m_Canvas.Graphics = pe.Graphics;
 
 			m_Canvas.BrushColor = Color.White;
@@ -1519,6 +1522,7 @@ namespace AlveNia.Charts
 
 			DrawTitles();
 			
+			m_Canvas.Graphics = outerGraphics;
 			base.OnPaint( pe );
 		}
 

@@ -125,6 +125,8 @@ namespace AlveNia.Charts.GraphicsEngine
             // While the HDC is held, the Graphics must not be used, so every GDI+ call waits until
             // ReleaseHdc.
             IntPtr hDC = grp.GetHdc();
+            try
+            {
             
             //
             // Set the drawing mode to R2_XORPEN.
@@ -151,6 +153,15 @@ namespace AlveNia.Charts.GraphicsEngine
             // Clean up.
             DeleteObject(hPen);
 
+            }
+            catch (TypeLoadException)
+            {
+                // No gdi32 on this system (Mono): the HDC is given back and the shape is drawn
+                // with GDI+, without XOR.
+                grp.ReleaseHdc(hDC);
+                grp.DrawLine(pen, pt1, pt2);
+                return;
+            }
             grp.ReleaseHdc(hDC);
         }
 
@@ -158,6 +169,8 @@ namespace AlveNia.Charts.GraphicsEngine
             Pen pen, Color brushColor, Rectangle rect)
         {
             IntPtr hDC = grp.GetHdc();
+            try
+            {
 
             //
             // Set the drawing mode to R2_XORPEN.
@@ -183,6 +196,15 @@ namespace AlveNia.Charts.GraphicsEngine
             // Brush and pen are deleted only after the originals are selected back in.
             DeleteObject(hPen);
 
+            }
+            catch (TypeLoadException)
+            {
+                // No gdi32 on this system (Mono): the HDC is given back and the shape is drawn
+                // with GDI+, without XOR.
+                grp.ReleaseHdc(hDC);
+                grp.DrawRectangle(pen, rect);
+                return;
+            }
             grp.ReleaseHdc(hDC);
         }
 
