@@ -15,6 +15,19 @@ namespace AlveNia.Tests
     {
         static frmMain m_Main;
 
+        /// <summary>
+        /// Lets the message loop run for the given time, so that posted work and paints happen.
+        /// </summary>
+        public static void Pump(int milliseconds = 300)
+        {
+            System.DateTime end = System.DateTime.Now.AddMilliseconds(milliseconds);
+            do
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            } while (System.DateTime.Now < end);
+        }
+
         public static frmMain Main
         {
             get
@@ -24,6 +37,9 @@ namespace AlveNia.Tests
                     Initializer.Instance.Start();
                     Assert.True(Initializer.Instance.IsSuccess, Initializer.Instance.ErrorMessage);
                     m_Main = Forms.Main;
+                    // The test run ends without the "save workspace?" question on closing.
+                    m_Main.FormClosing -= (FormClosingEventHandler)System.Delegate.CreateDelegate(
+                        typeof(FormClosingEventHandler), m_Main, "frmMain_FormClosing");
                     m_Main.Show();
                     Application.DoEvents();
                 }
