@@ -578,12 +578,16 @@ namespace AlveNia.Symbols
         }
         /// <summary>
         /// Only a CSV feed loads synchronously, and it replaces the whole list for the time frame.
-        /// A null or empty result leaves the cache as it was.
+        /// Like the online feeds it fills the base lists, minute or daily by the request's
+        /// periodicity; the other time frames are built from the minute list. A null or empty
+        /// result leaves the cache as it was.
         /// </summary>
         public virtual void GetLatestData(BarSeriesInfo bsInfo)
         {            
             if(DataFeed is CSVFile)
             {                  
+                bsInfo = (BarSeriesInfo)bsInfo.Clone();
+                bsInfo.TimeFrame = bsInfo.PeriodicityType == PriceDataPeriodicityType.Daily ? TimeFrame.TF_DAILY : TimeFrame.TF_MINUTE;
                 BarList barList = m_DataFeed.GetBarData( bsInfo );
                 if (barList != null && barList.Count > 0)
                 {

@@ -7,7 +7,8 @@ namespace AlveNia.Symbols
 {
     /// <summary>
     /// Length of one bar, in minutes. Daily bars are 1440 minutes long and are stamped with their
-    /// date; intraday bars are stamped with the end of their interval, counted from midnight.
+    /// date by the feeds; bars built by BarList.Transform are stamped with the end of their
+    /// interval, counted from midnight.
     /// Time frames compare by length, so a deserialized copy equals the static instance.
     /// It is stored by reference: only its id (the number of minutes) is written.
     /// </summary>
@@ -112,11 +113,12 @@ namespace AlveNia.Symbols
 
         /// <summary>
         /// The end of the interval that holds time, e.g. 10:05 gives 10:15 for 15 minutes and
-        /// 10:15 stays 10:15. A daily frame gives the date of time.
+        /// 10:15 stays 10:15. A daily frame gives the last moment of the date of time, so that
+        /// BarList.Transform puts all bars of one date in one daily bar.
         /// </summary>
         public DateTime ClosestLaterTime(DateTime time)
         {
-            if (IsDaily) return time.Date;
+            if (IsDaily) return time.Date.AddDays(1).AddTicks(-1);
             if (m_Minutes <= 0) return time;
             long rest = (time - time.Date).Ticks % TimeSpan.Ticks;
             return rest == 0 ? time : time.AddTicks(TimeSpan.Ticks - rest);

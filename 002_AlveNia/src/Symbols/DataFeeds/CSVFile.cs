@@ -117,9 +117,9 @@ namespace AlveNia.Symbols.DataFeeds
                 }
                 if (fileExists)
                 {
-                    // Returns null when this symbol's file content has already been loaded once,
-                    // so callers must treat null as nothing new.
-                    if (ContainsNewData(s.Name, filename))
+                    // Returns null when this symbol's file content has already been loaded once
+                    // for this time frame, so callers must treat null as nothing new.
+                    if (ContainsNewData(s.Name + ", " + bsInfo.TimeFrame, filename))
                     {
                         BarList retVal = ReadData(filename);
                         // For example, a 5-minute request gets the minute bars from the file
