@@ -284,6 +284,8 @@ namespace AlveNia.Symbols
         /// </summary>
         public virtual BarSeriesProxy CreateBarProxy(BarSeriesInfo bsInfo)
         {
+            // The bars an earlier session saved are read once, before the lists are first used.
+            lock (m_cacheLockObject) m_Cache.LoadAllCahce();
             PrepareDataForTimeFrame(bsInfo.TimeFrame);
             BarSeriesProxy barListProxy = null;
             DateTime dt;
@@ -568,6 +570,8 @@ namespace AlveNia.Symbols
             lock (m_cacheLockObject)
             {
                 this.SetDirty();
+                // New bars join the bars an earlier session saved.
+                m_Cache.LoadAllCahce();
 
                 if (!m_Cache.TryGetValue(barList.TimeFrame, out listInCache))
                     m_Cache.Add(barList.TimeFrame, barList);
@@ -594,6 +598,8 @@ namespace AlveNia.Symbols
                     lock (m_cacheLockObject)
                     {
                         SetDirty();
+                        // Saved bars are read first, so no later read puts them under the new list.
+                        m_Cache.LoadAllCahce();
                         m_Cache.Remove(bsInfo.TimeFrame);
                         m_Cache.Add(bsInfo.TimeFrame, barList);                       
                     }
