@@ -182,7 +182,8 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
 				m_PeriodPicker.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
 				m_PeriodPicker.Name = "m_PeriodPicker";
 				m_PeriodPicker.Parameters = null;
-				m_PeriodPicker.Size = new System.Drawing.Size(36, 21);
+				// 22 high: under Mono a button of 21 pixels or less draws no text.
+				m_PeriodPicker.Size = new System.Drawing.Size(36, 22);
 				m_PeriodPicker.TabIndex = 8;
 				// m_IndicatorStrip
 				m_IndicatorStrip.AllowDrop = true;
