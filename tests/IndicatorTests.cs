@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using AlveNia.Charts;
 using AlveNia.Charts.Core;
@@ -205,6 +206,16 @@ namespace AlveNia.Tests
                 Assert.Equal("IND0", read.BarSeriesInfo.Symbol.Name);
                 Assert.True(read.bUseMainSymbol);
                 Assert.False(read.bUseMainTimeFrame);
+                // The chart's strip panel keeps its strips' calc infos with the BinaryFormatter.
+                MemoryStream ms = new MemoryStream();
+                new BinaryFormatter().Serialize(ms, info);
+                ms.Position = 0;
+                IndicatorCalcInfo copy = (IndicatorCalcInfo)new BinaryFormatter().Deserialize(ms);
+                Assert.Same(ema, copy.Indicator);
+                Assert.Equal(par.Values.Cast<object>(), copy.Params.Values.Cast<object>());
+                Assert.Equal("IND0", copy.BarSeriesInfo.Symbol.Name);
+                Assert.Equal(300, copy.BarSeriesInfo.Number);
+
                 Assert.Equal("G", readGroup.Name);
                 IndicatorPaletteItemProperties readProps = readGroup.Items.Single().Properties;
                 Assert.Same(ema, readProps.Indicator);
@@ -280,6 +291,15 @@ namespace AlveNia.Tests
             Assert.Same(cs.ChartProperties.MainBarSeriesDO.ChartPanel.Subwindow, ind.ChartPanel.Subwindow);
             Assert.Equal(100, ind.Values.Length);
             Near(148, ind.Values.Last());
+
+            // Any other indicator gets a subwindow of its own. Closes only rise: RSI(14) is 100.
+            ctrlIndicatorPaletteItem rsiRow = All<ctrlIndicatorPaletteItem>(palette).First(i => i.Indicator is RSI);
+            rsiRow.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(m => m.Text == "Show on Chart").PerformClick();
+            App.Pump(300);
+            IndicatorDO rsi = cs.IndicatorList.Single(i => i != ind);
+            Assert.NotSame(ind.ChartPanel.Subwindow, rsi.ChartPanel.Subwindow);
+            Assert.Equal(86, rsi.Values.Length);
+            Assert.All(rsi.Values, v => Assert.Equal(100, v));
 
             item.RemoveFromCurrentGroup();
             item.Dispose();

@@ -174,13 +174,19 @@ namespace AlveNia.Indicators {
         #region ISerializable Members
 
         /// <summary>
-        /// The indicator is stored by name and found again in the indicator dictionary.
+        /// The indicator is stored by name and found again in the indicator dictionary; the bar
+        /// series, which is not serializable, by its symbol name, time frame and range.
         /// </summary>
         protected IndicatorCalcInfo(SerializationInfo info, StreamingContext context)
         {
             m_Indicator = (IIndicator)info.GetValue("Indicator", typeof(object));
             m_Params = (FormalParameters)info.GetValue("Params", typeof(FormalParameters));
-            m_BarSeriesInfo = (BarSeriesInfo)info.GetValue("BarSeriesInfo", typeof(BarSeriesInfo));
+            m_BarSeriesInfo = new BarSeriesInfo();
+            string symbolName = info.GetString("SymbolName");
+            if (symbolName != null)
+                m_BarSeriesInfo.Symbol = SymbolProvider.Instance.GetSymbol(symbolName);
+            m_BarSeriesInfo.TimeFrame = (TimeFrame)info.GetValue("TimeFrame", typeof(TimeFrame));
+            m_BarSeriesInfo.PriceRange = (PriceRange)info.GetValue("PriceRange", typeof(PriceRange));
             bUseMainSymbol = info.GetBoolean("bUseMainSymbol");
             bUseMainTimeFrame = info.GetBoolean("bUseMainTimeFrame");
         }
@@ -189,7 +195,9 @@ namespace AlveNia.Indicators {
         {
             info.AddValue("Indicator", m_Indicator != null ? new IndicatorRefSerializer(m_Indicator) : null);
             info.AddValue("Params", m_Params);
-            info.AddValue("BarSeriesInfo", m_BarSeriesInfo);
+            info.AddValue("SymbolName", m_BarSeriesInfo.Symbol != null ? m_BarSeriesInfo.Symbol.Name : null);
+            info.AddValue("TimeFrame", m_BarSeriesInfo.TimeFrame);
+            info.AddValue("PriceRange", m_BarSeriesInfo.PriceRange);
             info.AddValue("bUseMainSymbol", bUseMainSymbol);
             info.AddValue("bUseMainTimeFrame", bUseMainTimeFrame);
         }
