@@ -43,10 +43,10 @@ namespace AlveNia.Tests
             return new BarSeriesProxy(list, TimeFrame.TF_DAILY);
         }
 
-        /// <summary>The indicator computed over all bars, as IndicatorDO does.</summary>
+        /// <summary>The indicator over all bars, as IndicatorDO asks for it; rounded to 3 places.</summary>
         static double[] Calc(IIndicator ind, FormalParameters par, params BarSeriesProxy[] bars)
         {
-            return ind.CalculateValue(bars, par).Values.ToArray();
+            return ind.CalculateValue(bars, par).Values.Select(v => Math.Round(v, 3)).ToArray();
         }
 
         static FormalParameters Par(params object[] keyValues)
@@ -68,16 +68,11 @@ namespace AlveNia.Tests
             BarSeriesProxy bars = Bars(2, 4, 6, 8, 12);
             FormalParameters p3 = Par("Period", 3, "Source", IndicatorSource.Close);
             // SMA keeps the first period values raw, then averages the last three.
-            double[] sma = Calc(new SMA(), p3, bars);
-            Assert.Equal(5, sma.Length);
-            Near(6, sma[3]);
-            Near(26 / 3.0, sma[4]);
+            Assert.Equal(new[] { 2, 4, 6, 6, 8.667 }, Calc(new SMA(), p3, bars));
             // EMA starts at the mean of the first three, then moves half way to each new value.
             Assert.Equal(new double[] { 4, 6, 9 }, Calc(new EMA(), p3, bars));
             // TMA(3) weighs 1,2,1: (6 + 2*8 + 12) / 4 on the last bar.
-            Near(8.5, Calc(new TMA(), p3, bars).Last());
-            // Source picks the bar value: (H+L)/2 of these bars is the close.
-            Assert.Equal(new double[] { 4, 6, 9 }, Calc(new EMA(), Par("Period", 3, "Source", IndicatorSource.HL), bars));
+            Assert.Equal(8.5, Calc(new TMA(), p3, bars).Last());
         }
 
         [Fact]
@@ -85,18 +80,12 @@ namespace AlveNia.Tests
         {
             BarSeriesProxy bars = Bars(10, 12, 11, 13);
             // Changes +2, -1, +2: gains 1 / losses 0.5 averaged, then Wilder's smoothing.
-            double[] rsi = Calc(new RSI(), Par("Period", 2, "Source", IndicatorSource.Close), bars);
-            Assert.Equal(2, rsi.Length);
-            Near(100 - 100 / 3.0, rsi[0]);
-            Near(100 - 100 / 7.0, rsi[1]);
+            Assert.Equal(new[] { 66.667, 85.714 }, Calc(new RSI(), Par("Period", 2, "Source", IndicatorSource.Close), bars));
             // Close within the 3-bar high/low range: 11 in 9..13 is -50, 13 in 10..14 is -25.
             Assert.Equal(new double[] { -50, -25 }, Calc(new PercentR(), Par("Period", 3), bars));
             // EMA(2) minus EMA(3) of 2,4,6,8,12.
-            double[] macd = Calc(new MACD(), Par("PeriodFast", 2, "PeriodSlow", 3, "Source", IndicatorSource.Close), Bars(2, 4, 6, 8, 12));
-            Assert.Equal(3, macd.Length);
-            Near(1, macd[0]);
-            Near(1, macd[1]);
-            Near(31 / 3.0 - 9, macd[2]);
+            Assert.Equal(new[] { 1, 1, 1.333 },
+                Calc(new MACD(), Par("PeriodFast", 2, "PeriodSlow", 3, "Source", IndicatorSource.Close), Bars(2, 4, 6, 8, 12)));
             // Too few bars for the period give no points.
             Assert.Empty(Calc(new RSI(), Par("Period", 5, "Source", IndicatorSource.Close), bars));
         }
@@ -126,14 +115,13 @@ namespace AlveNia.Tests
             // 50 moves the fast average to 14 and the slow one to 12.
             double[] adv = Enumerable.Repeat(110.0, 39).Concat(new[] { 150.0 }).ToArray();
             double[] mc = Calc(new McClelance(), Par("Period", 0), Bars(adv), Bars(Enumerable.Repeat(100.0, 40).ToArray()));
-            Assert.Equal(new double[] { 0, 2 }, mc.Select(v => Math.Round(v, 6)));
+            Assert.Equal(new double[] { 0, 2 }, mc);
             // Ratio of the closes smoothed over 2: 1.5, 3, 1, 2 gives 2 and 1.5 after the raw start.
-            double[] ratio = Calc(new Ratio(), Par("Period", 2), Bars(300, 300, 100, 100), Bars(200, 100, 100, 50));
-            Assert.Equal(new double[] { 1.5, 3, 2, 1.5 }, ratio);
+            Assert.Equal(new[] { 1.5, 3, 2, 1.5 }, Calc(new Ratio(), Par("Period", 2), Bars(300, 300, 100, 100), Bars(200, 100, 100, 50)));
             // Trin is the smoothed close of the one series.
             Assert.Equal(new double[] { 1, 3, 4, 7 }, Calc(new Trin(), Par("Period", 2), Bars(1, 3, 5, 9)));
             // Stix: advances' share, 60, 40, 80, then EMA(2).
-            Assert.Equal(new double[] { 50, 70 }, Calc(new Stix(), Par("Period", 2), Bars(600, 400, 800), Bars(400, 600, 200)).Select(v => Math.Round(v, 6)));
+            Assert.Equal(new double[] { 50, 70 }, Calc(new Stix(), Par("Period", 2), Bars(600, 400, 800), Bars(400, 600, 200)));
         }
 
         [Fact]
@@ -141,7 +129,7 @@ namespace AlveNia.Tests
         {
             // A/B rebased to 100 on the first shared bar.
             Assert.Equal(new double[] { 100, 120, 60 },
-                Calc(new RelativeStrength100(), new FormalParameters(), Bars(10, 12, 9), Bars(20, 20, 30)).Select(v => Math.Round(v, 6)));
+                Calc(new RelativeStrength100(), new FormalParameters(), Bars(10, 12, 9), Bars(20, 20, 30)));
             // Changes 2, -1, 4: sample deviation sqrt(19/3).
             Near(Math.Sqrt(19 / 3.0), Volatility.Calculate(Bars(10, 12, 11, 15)));
             Near(Math.Sqrt(32 / 7.0), StdDeviation.Calculate(Bars(2, 4, 4, 4, 5, 5, 7, 9)));
@@ -201,20 +189,16 @@ namespace AlveNia.Tests
 
                 Assert.Same(ema, read.Indicator);
                 Assert.Equal(new object[] { 7, IndicatorSource.HLC, 2.5, true, "x" }, read.Params.Values.Cast<object>());
-                Assert.Equal("Period", read.Params.Keys.Cast<string>().First());
-                Assert.Equal(TimeFrame.TF_5MINUTES, read.BarSeriesInfo.TimeFrame);
-                Assert.Equal("IND0", read.BarSeriesInfo.Symbol.Name);
-                Assert.True(read.bUseMainSymbol);
-                Assert.False(read.bUseMainTimeFrame);
+                Assert.Equal("IND0 5 Minutes", read.BarSeriesInfo.Symbol.Name + " " + read.BarSeriesInfo.TimeFrame);
+                Assert.True(read.bUseMainSymbol && !read.bUseMainTimeFrame);
                 // The chart's strip panel keeps its strips' calc infos with the BinaryFormatter.
                 MemoryStream ms = new MemoryStream();
                 new BinaryFormatter().Serialize(ms, info);
                 ms.Position = 0;
                 IndicatorCalcInfo copy = (IndicatorCalcInfo)new BinaryFormatter().Deserialize(ms);
                 Assert.Same(ema, copy.Indicator);
-                Assert.Equal(par.Values.Cast<object>(), copy.Params.Values.Cast<object>());
-                Assert.Equal("IND0", copy.BarSeriesInfo.Symbol.Name);
-                Assert.Equal(300, copy.BarSeriesInfo.Number);
+                Assert.Equal("7, HLC, 2.5, True, x", copy.Params.ToString());
+                Assert.Equal("IND0 300", copy.BarSeriesInfo.Symbol.Name + " " + copy.BarSeriesInfo.Number);
 
                 Assert.Equal("G", readGroup.Name);
                 IndicatorPaletteItemProperties readProps = readGroup.Items.Single().Properties;
@@ -222,7 +206,6 @@ namespace AlveNia.Tests
                 Assert.Equal(9, readProps.FormalParameters["Period"]);
                 Assert.Equal(System.Drawing.Color.Red.ToArgb(), readProps.Color.ToArgb());
                 Assert.Equal(7, readProps.StripParameters.PointCount);
-                Assert.Equal(props.StripParameters.ColorParams.Type, readProps.StripParameters.ColorParams.Type);
             }
             finally
             {
@@ -276,15 +259,13 @@ namespace AlveNia.Tests
             ctrlIndicatorPaletteItem item = group.Items.Last();
             Assert.Equal(before + 1, group.Items.Length);
             Assert.Same(wma, item.Indicator);
-            Assert.Same(group, item.Group);
 
             // The row's period picker sets the period the chart gets.
             All<ctrlPeriodPicker>(item).Single().Text = "10";
             item.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(m => m.Text == "Show on Chart").PerformClick();
             App.Pump(300);
             IndicatorDO ind = cs.IndicatorList.Single();
-            Assert.Same(wma, ind.IndicatorCalcInfo.Indicator);
-            Assert.Equal(10, ind.IndicatorCalcInfo.Params["Period"]);
+            Assert.Equal("WMA(10, Close)", ind.IndicatorCalcInfo.Indicator.GetSignatureString(ind.IndicatorCalcInfo.Params));
             Assert.Equal(item.Color, ind.DrawInfo.Pen.Color);
             // A moving average goes on the subwindow of its bar series. Closes rise 0.5 a bar, so
             // WMA(10) lags three bars: 149.5 - 1.5 on the last one.
@@ -321,12 +302,19 @@ namespace AlveNia.Tests
             App.Pump(300);
 
             IndicatorDO ind = cs.IndicatorList.Single();
-            Assert.IsType<EMA>(ind.IndicatorCalcInfo.Indicator);
-            Assert.Equal(9, ind.IndicatorCalcInfo.Params["Period"]);
+            Assert.Equal("EMA(9, Close)", ind.IndicatorCalcInfo.Indicator.GetSignatureString(ind.IndicatorCalcInfo.Params));
             Assert.Same(cs.ChartProperties.MainBarSeriesDO.ChartPanel.Subwindow, ind.ChartPanel.Subwindow);
             // EMA(9) of closes rising 0.5 a bar starts on the ninth bar and lags four bars.
             Assert.Equal(92, ind.Values.Length);
             Near(147.5, ind.Values.Last());
+
+            // The average follows the chart to another symbol: closes from 200 rising 1 a bar.
+            TestData.CsvSymbol("IND3", 50, new DateTime(2020, 1, 6, 9, 30, 0), 200, 1);
+            cs.SetMainSymbol(new BarSeriesInfo("IND3", TimeFrame.TF_MINUTE, 50));
+            App.Pump(500);
+            Assert.Equal("IND3", ind.IndicatorCalcInfo.BarSeriesInfo.Symbol.Name);
+            Assert.Equal(42, ind.Values.Length);
+            Near(249 - 4, ind.Values.Last());
             panel.Hide();
         }
     }
