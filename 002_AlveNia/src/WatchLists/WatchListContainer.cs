@@ -329,14 +329,7 @@ namespace AlveNia.WatchLists
             m_Container.Add(WatchListGrop.Personal, wl );
             if (CREATE_PSEUDO)
             {
-                string name = "";
-                // A list with a ticker name gets a pseudo symbol named "&" plus that ticker.
-                // Without one, the personal pseudo name derived from the list name is used. An
-                // empty ticker counts as absent.
-                if( ((StaticWatchList)wl).TickerName != "" )
-                    name = "&" + ((StaticWatchList)wl).TickerName;
-                else
-                    name = SymbolProvider.Instance.GetPersonalPseudoSymbolName(wl.Name);
+                string name = PersonalPseudoName(wl);
 
                 List<Symbol> l = new List<Symbol>();
                 foreach (ISymbol sym in ((StaticWatchList)wl).Symbols)
@@ -351,12 +344,20 @@ namespace AlveNia.WatchLists
             m_Container.Remove(WatchListGrop.Personal, wl );
             if (CREATE_PSEUDO)
             {
-                // The pseudo symbol to remove is found by the name derived from the list name. A
-                // list created with a ticker name was registered under "&" plus the ticker
-                // instead.
-                string psName = SymbolProvider.Instance.GetPersonalPseudoSymbolName(wl.Name);
+                // The pseudo symbol to remove is found by the name it was created with.
+                string psName = PersonalPseudoName(wl);
                 SymbolProvider.Instance.RemoveSymbol(psName);
             }
+        }
+        private string PersonalPseudoName(WatchList wl)
+        {
+            // A list with a ticker name gets a pseudo symbol named "&" plus that ticker.
+            // Without one, the personal pseudo name derived from the list name is used. An
+            // empty ticker counts as absent.
+            if( ((StaticWatchList)wl).TickerName != "" )
+                return "&" + ((StaticWatchList)wl).TickerName;
+            else
+                return SymbolProvider.Instance.GetPersonalPseudoSymbolName(wl.Name);
         }
 
         public IList<WatchList> GetRecentWatchlistList()
@@ -519,20 +520,23 @@ namespace AlveNia.WatchLists
                 WatchListNameEditorResult wlr = frmWatchListNameEditor.DoEditWLName( wl.Name, ((StaticWatchList) wl).TickerName, false );                
                 if (wlr != null)
                 {
-                    // The entry that is removed and re-added is the new name, not the old one, so
-                    // after a rename the old name stays in the favourites and recents.
+                    // The pseudo symbol is made again under the new name or ticker.
+                    if (CREATE_PSEUDO)
+                        SymbolProvider.Instance.RemoveSymbol(PersonalPseudoName(wl));
+                    // The old name is replaced by the new one in the favourites and recents.
                     if (m_Favorite.Contains(wl.Name))
                     {
-                        m_Favorite.Remove(wlr.m_Name);
+                        m_Favorite.Remove(wl.Name);
                         m_Favorite.Add(wlr.m_Name);
                     }
                     if (m_Recent.Contains(wl.Name))
                     {
-                        m_Recent.Remove(wlr.m_Name);
+                        m_Recent.Remove(wl.Name);
                         m_Recent.Add(wlr.m_Name);
                     }
                     wl.Name = wlr.m_Name;
                     ((StaticWatchList)wl).TickerName = wlr.m_TickerName;
+                    AddPersonalWatchlist(wl);
                     // save on change persnonalLists
                     Save();
                     return true;
@@ -619,9 +623,9 @@ namespace AlveNia.WatchLists
             if (WatchListContainer.CREATE_PSEUDO)
             {                
                 SymbolProvider p = SymbolProvider.Instance;
-                // Only the pseudo symbol found under the list's personal name is refreshed. If
+                // Only the pseudo symbol found under the list's pseudo name is refreshed. If
                 // there is none, nothing happens.
-                PseudoSymbol s = p.GetSymbol(p.GetPersonalPseudoSymbolName(wl.Name)) as PseudoSymbol;
+                PseudoSymbol s = p.GetSymbol(PersonalPseudoName(wl)) as PseudoSymbol;
                 if (s != null)
                 {
                     List<Symbol> l = new List<Symbol>();

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using AlveNia.CommonTypes;
+using AlveNia.Indicators;
+using AlveNia.Main;
+using AlveNia.Symbols;
+using AlveNia.WatchLists;
+using AlveNia.WatchLists.Query;
+using Xunit;
+
+namespace AlveNia.Tests
+{
+    public class WatchListTests
+    {
+        /// <summary>
+        /// A personal list of three CSV symbols, name0..name2, closing near 130, 170 and 210, with
+        /// PE 5, 15 and 25.
+        /// </summary>
+        internal static StaticWatchList ThreeSymbols(string name)
+        {
+            DateTime start = DateTime.Today.AddDays(-2).AddHours(9.5);
+            List<ISymbol> l = new List<ISymbol>();
+            string[] sectors = { "Energy", "Energy", "Finance" };
+            for (int i = 0; i < 3; i++)
+            {
+                Symbol s = TestData.CsvSymbol(name + i, 300, start, 100 + 10 * i, 0.1 * (i + 1));
+                s.Properties.MarketSector = sectors[i];
+                s.Properties.PE = 5 + 10 * i;
+                l.Add(s);
+            }
+            StaticWatchList wl = new StaticWatchList();
+            wl.Name = name;
+            wl.Symbols = l;
+            WatchListContainer.Instance.AddToGroup(WatchListGrop.Personal, wl);
+            return wl;
+        }
+
+        internal static WLField Field(string staticField, string indicator)
+        {
+            WLField f = new WLField();
+            f.Type = indicator == null ? WLField.ColumnType.Static : WLField.ColumnType.Dynamic;
+            f.StaicField = staticField;
+            if (indicator != null)
+                f.Indicator = IndicatorDictionary.Instance.GetIndicatorByName(indicator);
+            return f;
+        }
+
+        /// <summary>
+        /// Answers the next dialog of type T that opens, through its own controls.
+        /// </summary>
+        internal static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            DateTime end = DateTime.Now.AddSeconds(20);
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is T && f.Visible)
+                    {
+                        timer.Stop();
+                        answer((T)f);
+                        return;
+                    }
+                if (DateTime.Now > end)
+                    timer.Stop();
+            };
+            timer.Start();
+        }
+
+        internal static object Get(object o, string field)
+        {
+            return o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        internal static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        [Fact]
+        public void StaticAndQueryListsShowRowsAndComputedColumns()
+        {
+            App.Main.ShowWatchListPanel();
+            frmWatchListView panel = Forms.WatchListPanel;
+            StaticWatchList wl = ThreeSymbols("WLS");
+            panel.SelectWatchlist(wl);
+            // Add Column, as the panel's menu does it
+            Call(panel, "AddColumn", Field(null, "SMA"));
+            App.Pump(1500);
+            RealTimeTable t = panel.RTTable;
+            Assert.Equal(3, t.Rows.Count);
+            DataRow r0 = t.Rows.Find("WLS0");
+            Assert.Equal("Energy", r0["MarketSector"]);
+            // SMA(5) of closes 129.5..129.9
+            Assert.Equal(129.7, ((CellContentIndicator)r0["SMA(5, Close)"]).Value, 6);
+            Assert.Equal(209.1, ((CellContentIndicator)t.Rows.Find("WLS2")["SMA(5, Close)"]).Value, 6);
+
+            // the query keeps the rows of its parent whose PE is over 10
+            QueryWatchList q = new QueryWatchList();
+            q.Name = "WLQ";
+            q.Parent = wl;
+            QueryCondition c = new QueryCondition();
+            c.Field = Field("PE", null);
+            c.Condition = new BetweenCondition(BetweenCondition.ConditionType.Greater, 10, 0);
+            q.Conditions.Add(c);
+            panel.SelectWatchlist(q);
+            App.Pump(1000);
+            List<string> names = panel.GetCurrentSymbols().ConvertAll(s => s.Name);
+            names.Sort();
+            Assert.Equal(new[] { "WLS1", "WLS2" }, names);
+            Assert.IsType<CellContentIndicator>(panel.RTTable.DefaultView[0]["SMA(5, Close)"]);
+        }
+    
+        [Fact]
+        public void ListsAreRenamedGroupedSavedAndLoaded()
+        {
+            App.Main.ToString();
+            WatchListContainer c = WatchListContainer.Instance;
+            WatchList wl = ThreeSymbols("WLR");
+            c.AddToGroup(WatchListGrop.Favorite, wl);
+
+            // renamed through the name editor
+            Answer<frmWatchListNameEditor>(f => { ((TextBox)Get(f, "edName")).Text = "WLR2"; ((TextBox)Get(f, "edTicker")).Text = "WLRT"; ((Button)f.AcceptButton).PerformClick(); });
+            Assert.True(c.EditWatchList(ref wl));
+            Assert.Equal("WLR2", wl.Name);
+            Assert.Same(wl, c.GetByGroupAndName(WatchListGrop.Personal, "WLR2"));
+            Assert.Equal(WatchListGrop.Personal, c.GetWatchlistGroup(wl));
+            // its average index now goes by the ticker
+            Assert.Null(SymbolProvider.Instance.GetSymbol("&WLR"));
+            Assert.IsType<PseudoSymbol>(SymbolProvider.Instance.GetSymbol("&WLRT"));
+            Assert.Contains(wl, c.GetByGroup(WatchListGrop.Favorite));
+            // a new list under the old name is no favourite
+            StaticWatchList other = new StaticWatchList();
+            other.Name = "WLR";
+            c.AddToGroup(WatchListGrop.Personal, other);
+            Assert.DoesNotContain(other, c.GetByGroup(WatchListGrop.Favorite));
+            c.Remove(WatchListGrop.Personal, other);
+
+            // saved, changed, and loaded back, with a query on the list
+            QueryWatchList q = new QueryWatchList();
+            q.Name = "WLRQ";
+            q.Parent = wl;
+            QueryCondition qc = new QueryCondition();
+            qc.Field = Field("MarketSector", null);
+            qc.Condition = new OneOfCondition(new List<string> { "Energy" });
+            q.Conditions.Add(qc);
+            c.AddToGroup(WatchListGrop.Query, q);
+            c.Save();
+            c.Remove(WatchListGrop.Personal, wl);
+            c.Remove(WatchListGrop.Query, q);
+            Assert.Null(c.GetByName("WLR2"));
+            Assert.Null(SymbolProvider.Instance.GetSymbol("&WLRT"));
+            Call(c, "Load");
+            StaticWatchList back = (StaticWatchList)c.GetByGroupAndName(WatchListGrop.Personal, "WLR2");
+            Assert.Equal(3, back.Count);
+            Assert.Contains(back, c.GetByGroup(WatchListGrop.Favorite));
+            QueryWatchList qback = (QueryWatchList)c.GetByGroupAndName(WatchListGrop.Query, "WLRQ");
+            Assert.Same(back, qback.Parent);
+            Assert.Equal(2, qback.Table.DefaultView.Count);
+            Assert.NotNull(c.GetByGroupAndName(WatchListGrop.System, "All Symbols"));
+        }
+}
+}
