@@ -53,13 +53,18 @@ namespace AlveNia.Tests
         /// </summary>
         internal static void Answer<T>(Action<T> answer) where T : Form
         {
+            Answer<T>(f => true, answer);
+        }
+
+        internal static void Answer<T>(Predicate<T> match, Action<T> answer) where T : Form
+        {
             Timer timer = new Timer();
             timer.Interval = 100;
             DateTime end = DateTime.Now.AddSeconds(20);
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
-                    if (f is T && f.Visible)
+                    if (f is T && f.Visible && match((T)f))
                     {
                         timer.Stop();
                         answer((T)f);

@@ -395,7 +395,8 @@ namespace AlveNia.Lamps
             bsInfo.Number = m_Interval;
             // Handles and error messages are cleared for the new parameters, so an error from an
             // earlier subscription does not keep the lamp yellow. Slot 1 stays -1 for Arms, which
-            // subscribes to one symbol only.
+            // subscribes to one symbol only. A breadth symbol missing from the symbol base leaves
+            // its slot at -1, and the lamp stays yellow waiting for data.
             m_Handles[0] = m_Handles[1] = -1;
             m_ErrorMessage[0] = m_ErrorMessage[1] = null;
 
@@ -446,13 +447,15 @@ namespace AlveNia.Lamps
                     // Slot 0 always holds the advancing series and slot 1 the declining series.
                     // GetVellemexSymbol passes them to the indicator in that order, which matters
                     // for Ratio and Difference.
-                    m_Handles[0] = SymbolProvider.Instance.RegisterSubscriber(
-                        bsInfo, new BarsArrived(OnGetRealData), false);
+                    if (bsInfo.Symbol != null)
+                        m_Handles[0] = SymbolProvider.Instance.RegisterSubscriber(
+                            bsInfo, new BarsArrived(OnGetRealData), false);
 
                     // get data to calculate the symbol
                     bsInfo.Symbol = decliens;
-                    m_Handles[1] = SymbolProvider.Instance.RegisterSubscriber(
-                        bsInfo, new BarsArrived(OnGetRealData), false);
+                    if (bsInfo.Symbol != null)
+                        m_Handles[1] = SymbolProvider.Instance.RegisterSubscriber(
+                            bsInfo, new BarsArrived(OnGetRealData), false);
                     break;
                 case MarketIndices.Arms:
                     AlveNia.Symbols.ISymbol sym = null;
@@ -477,8 +480,9 @@ namespace AlveNia.Lamps
 
                     // get data to calculate the symbol
                     bsInfo.Symbol = sym;
-                    m_Handles[0] = SymbolProvider.Instance.RegisterSubscriber(
-                        bsInfo, new BarsArrived(OnGetRealData), false);
+                    if (bsInfo.Symbol != null)
+                        m_Handles[0] = SymbolProvider.Instance.RegisterSubscriber(
+                            bsInfo, new BarsArrived(OnGetRealData), false);
                     break;
 
                 case MarketIndices.UpsideDownsideRatio:
@@ -517,13 +521,15 @@ namespace AlveNia.Lamps
 
                     // get data to calculate the symbol
                     bsInfo.Symbol = actives;
-                    m_Handles[0] = SymbolProvider.Instance.RegisterSubscriber(
-                        bsInfo, new BarsArrived(OnGetRealData), false);
+                    if (bsInfo.Symbol != null)
+                        m_Handles[0] = SymbolProvider.Instance.RegisterSubscriber(
+                            bsInfo, new BarsArrived(OnGetRealData), false);
 
                     // get data to calculate the symbol
                     bsInfo.Symbol = decliens;
-                    m_Handles[1] = SymbolProvider.Instance.RegisterSubscriber(
-                        bsInfo, new BarsArrived(OnGetRealData), false);
+                    if (bsInfo.Symbol != null)
+                        m_Handles[1] = SymbolProvider.Instance.RegisterSubscriber(
+                            bsInfo, new BarsArrived(OnGetRealData), false);
                     break;
             }
         }
