@@ -85,9 +85,8 @@ namespace AlveNia.Tests
             BeaconItem(main, t => t is MarketIndices && (MarketIndices)t == MarketIndices.AdvanceDeclineRatio).PerformClick();
             App.Pump(500);
             Assert.True((bool)Get((MarketLampControl)tabs.ActiveTab.Lamps[0], "m_IsWaitingData"));
-            System.Diagnostics.Process.Start("xwd", "-root -silent -out /tmp/t10/beacons.xwd").WaitForExit();
         }
-    
+
         /// <summary>
         /// Answers the next message box.
         /// </summary>
@@ -152,5 +151,5 @@ namespace AlveNia.Tests
             Assert.Equal(3, tc.TabPages.Count);
             Assert.False(tabs.IsNameUsed("Mine NYSE", null));
         }
-}
+    }
 }

@@ -31,7 +31,6 @@ namespace AlveNia.Tests
             // relative strength over 10 bars: 249.5 against 245 is 1.84 %
             Assert.Equal(1.8367, (double)grid[0, 0].Value, 3);
             Assert.Equal(0.0, (double)grid[1, 0].Value, 6);
-            System.Diagnostics.Process.Start("xwd", "-root -silent -out /tmp/t10/rel.xwd").WaitForExit();
         }
 
         [Fact]
@@ -58,7 +57,6 @@ namespace AlveNia.Tests
             Assert.Equal(1, cells[0, 0]);
             Assert.Equal(1, cells[0, (numY - 1) / 2]);
             Assert.Equal(1, cells[1, numY - 1]);
-            System.Diagnostics.Process.Start("xwd", "-root -silent -out /tmp/t10/mm.xwd").WaitForExit();
         }
     }
 }

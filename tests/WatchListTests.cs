@@ -49,7 +49,8 @@ namespace AlveNia.Tests
         }
 
         /// <summary>
-        /// Answers the next dialog of type T that opens, through its own controls.
+        /// Answers the next dialog of type T that opens, through its own controls; a dialog that
+        /// does not open within 20 s is not waited for.
         /// </summary>
         internal static void Answer<T>(Action<T> answer) where T : Form
         {
@@ -67,7 +68,16 @@ namespace AlveNia.Tests
                     if (f is T && f.Visible && match((T)f))
                     {
                         timer.Stop();
-                        answer((T)f);
+                        try
+                        {
+                            answer((T)f);
+                        }
+                        catch (Exception ex)
+                        {
+                            // a failed answer closes the dialog, so the test goes on to fail
+                            Console.WriteLine(ex);
+                            f.DialogResult = DialogResult.Cancel;
+                        }
                         return;
                     }
                 if (DateTime.Now > end)
@@ -84,6 +94,14 @@ namespace AlveNia.Tests
         internal static object Call(object o, string method, params object[] args)
         {
             return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        static Xceed.Grid.DataRow Row(frmWatchListGroups f, WatchList wl)
+        {
+            foreach (Xceed.Grid.DataRow row in ((Xceed.Grid.GridControl)Get(f, "m_Grid")).DataRows)
+                if (row.Cells["Name"].Value == wl)
+                    return row;
+            return null;
         }
 
         [Fact]
@@ -104,29 +122,43 @@ namespace AlveNia.Tests
             Assert.Equal(129.7, ((CellContentIndicator)r0["SMA(5, Close)"]).Value, 6);
             Assert.Equal(209.1, ((CellContentIndicator)t.Rows.Find("WLS2")["SMA(5, Close)"]).Value, 6);
 
-            // the query keeps the rows of its parent whose PE is over 10
+            // the query keeps the rows of its parent whose SMA is over 150 and PE under 20
             QueryWatchList q = new QueryWatchList();
             q.Name = "WLQ";
             q.Parent = wl;
             QueryCondition c = new QueryCondition();
+            c.Field = Field(null, "SMA");
+            c.Condition = new BetweenCondition(BetweenCondition.ConditionType.Greater, 150, 0);
+            q.Conditions.Add(c);
+            c = new QueryCondition();
             c.Field = Field("PE", null);
-            c.Condition = new BetweenCondition(BetweenCondition.ConditionType.Greater, 10, 0);
+            c.Condition = new BetweenCondition(BetweenCondition.ConditionType.Less, 20, 0);
             q.Conditions.Add(c);
             panel.SelectWatchlist(q);
             App.Pump(1000);
-            List<string> names = panel.GetCurrentSymbols().ConvertAll(s => s.Name);
-            names.Sort();
-            Assert.Equal(new[] { "WLS1", "WLS2" }, names);
-            Assert.IsType<CellContentIndicator>(panel.RTTable.DefaultView[0]["SMA(5, Close)"]);
+            List<ISymbol> rows = panel.GetCurrentSymbols();
+            Assert.Equal("WLS1", Assert.Single(rows).Name);
+            Assert.Equal(169.4, ((CellContentIndicator)panel.RTTable.DefaultView[0]["SMA(5, Close)"]).Value, 6);
         }
-    
+
         [Fact]
         public void ListsAreRenamedGroupedSavedAndLoaded()
         {
             App.Main.ToString();
             WatchListContainer c = WatchListContainer.Instance;
             WatchList wl = ThreeSymbols("WLR");
-            c.AddToGroup(WatchListGrop.Favorite, wl);
+
+            // in the watch list chooser the list is made a favourite, then picked from the favourites
+            Answer<frmWatchListGroups>(f =>
+            {
+                Call(f, "btGroup_Click", Get(f, "btPesonal"), EventArgs.Empty);
+                Call(f, "CellF_Click", Row(f, wl).Cells["F"], EventArgs.Empty);
+                Call(f, "btGroup_Click", Get(f, "btFavorite"), EventArgs.Empty);
+                Call(f, "CellName_Click", Row(f, wl).Cells["Name"], EventArgs.Empty);
+            });
+            Call(Forms.WatchListPanel, "miSelect_Click", null, EventArgs.Empty);
+            Assert.Same(wl, Forms.WatchListPanel.SelectedWatchlist);
+            Assert.Contains(wl, c.GetByGroup(WatchListGrop.Favorite));
 
             // renamed through the name editor
             Answer<frmWatchListNameEditor>(f => { ((TextBox)Get(f, "edName")).Text = "WLR2"; ((TextBox)Get(f, "edTicker")).Text = "WLRT"; ((Button)f.AcceptButton).PerformClick(); });
@@ -168,5 +200,5 @@ namespace AlveNia.Tests
             Assert.Equal(2, qback.Table.DefaultView.Count);
             Assert.NotNull(c.GetByGroupAndName(WatchListGrop.System, "All Symbols"));
         }
-}
+    }
 }
