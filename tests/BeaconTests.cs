@@ -78,6 +78,13 @@ namespace AlveNia.Tests
             Assert.Equal(1.5, (double)Get(breadth, "m_LastPoint"), 6);
             Assert.Equal("BCIX", ((IndexLampParameters)index.GetParameters()).Symbol.Name);
             Assert.True((float)Get(index, "m_Factor") > 0);
+            // the small size takes 60 %
+            ToolStripComboBox size = (ToolStripComboBox)Get(panel, "m_BeaconSizeSelector");
+            int normal = index.Width;
+            size.SelectedIndex = 0;
+            Assert.Equal(normal * 6 / 10, index.Width);
+            size.SelectedIndex = 1;
+            Assert.Equal(normal, index.Width);
 
             // without the breadth symbols of its exchange a beacon waits for data
             ((TabControl)Get(panel, "m_tabControl")).SelectedIndex = 1;
