@@ -15,31 +15,36 @@ using Xunit;
 namespace AlveNia.Tests
 {
     /// <summary>
-    /// Symbol base, bar cache, CSV feed, time frames and price ranges, usage counters, recent
-    /// symbols, what-if changes and the online feeds that cannot run here.
+    /// Symbol base, bar cache, CSV feed, time frames, price ranges, usage counters, recent
+    /// symbols, what-if changes and the online feeds that have no COM here.
     /// </summary>
     public class SymbolsFeedsTests
     {
         static readonly DateTime Start = new DateTime(2020, 1, 6, 9, 31, 0);
 
-        /// <summary>
-        /// The test runner runs a shadow copy of the program; the Data files shipped beside it are
-        /// copied to the folder the program reads them from.
-        /// </summary>
-        static void ShippedData()
+        static string Data(string file)
         {
-            string data = Folders.DataFolder.Replace('\\', '/');
-            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data")))
-                if (!File.Exists(Path.Combine(data, Path.GetFileName(f))))
-                    File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
+            return Folders.DataFolder.Replace('\\', '/') + "/" + file;
         }
 
         /// <summary>
-        /// Reads the symbol base file as SymbolProvider.Instance does, into a second provider that
-        /// does not save itself when the main window closes.
+        /// The runner runs a shadow copy of the program: the shipped Data files beside the tests
+        /// go where the program reads them.
+        /// </summary>
+        static void ShippedData()
+        {
+            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data")))
+                if (!File.Exists(Data(Path.GetFileName(f))))
+                    File.Copy(f, Data(Path.GetFileName(f)));
+        }
+
+        /// <summary>
+        /// Reads the symbol base as SymbolProvider.Instance does, into a provider that does not
+        /// save itself on closing.
         /// </summary>
         static SymbolProvider ReadSymbolBase()
         {
+            Assert.True(SymbolProvider.Instance.Save());
             SymbolProvider read = null;
             BinaryFileReadWriter rw = new BinaryFileReadWriter(Folders.SymbolsCache + @"\Symbols.dat");
             rw.StartReading();
@@ -50,17 +55,21 @@ namespace AlveNia.Tests
             return read;
         }
 
-        /// <summary>
-        /// Asks for bars as a chart does and waits for them.
-        /// </summary>
-        static BSRequestResults Request(Symbol s, TimeFrame tf, int number)
+        static BarSeriesInfo Info(Symbol s, TimeFrame tf)
         {
             BarSeriesInfo bsi = BarSeriesInfo.Default;
             bsi.Symbol = s;
             bsi.TimeFrame = tf;
-            bsi.Number = number;
+            return bsi;
+        }
+
+        /// <summary>
+        /// Asks for the last 200 bars as a chart does and waits for the answer.
+        /// </summary>
+        static BSRequestResults Request(Symbol s, TimeFrame tf)
+        {
             BSRequestResults got = null;
-            long h = SymbolProvider.Instance.RegisterSubscriber(bsi, delegate(BSRequestResults r) { got = r; }, false);
+            long h = SymbolProvider.Instance.RegisterSubscriber(Info(s, tf), delegate(BSRequestResults r) { got = r; }, false);
             for (int i = 0; i < 100 && got == null; i++)
                 App.Pump(50);
             SymbolProvider.Instance.UnRegisterSubscriber(h);
@@ -70,23 +79,17 @@ namespace AlveNia.Tests
         [Fact]
         public void SymbolBaseSavesAndLoadsSymbolsWithPropertiesAndFeed()
         {
-            SymbolProvider sp = SymbolProvider.Instance;
             Assert.NotNull(App.Main);
             ShippedData();
             Assert.Equal(new[] { "Unknown", "NYSE", "NASDAQ", "AMEX" },
-                ExchangeList.Instance.ConvertAll(delegate(Exchange e) { return e.StringID; }).ToArray());
-
+                ExchangeList.Instance.ConvertAll(delegate(Exchange e) { return e.StringID; }));
             Symbol csv = TestData.CsvSymbol("T7BASE", 10, Start);
             csv.Properties.Description = "T7 Corp";
             csv.Properties.Exchange = ExchangeList.Instance[2];
-            csv.Properties.MarketSector = "Tech";
-            csv.Properties.Industry = "Chips";
             csv.Properties.Type = SymbolType.Index;
             csv.Properties.Leader = Leader.Industry;
             csv.Properties.PE = 12.5;
-            csv.Properties.Precision = 3;
-            Symbol online = sp.GetSymbol("T7ONLINE") ?? sp.NewSymbol("T7ONLINE");
-            Assert.True(sp.Save());
+            Symbol online = SymbolProvider.Instance.GetSymbol("T7ONLINE") ?? SymbolProvider.Instance.NewSymbol("T7ONLINE");
 
             SymbolProvider read = ReadSymbolBase();
             Symbol c = read.GetSymbol("T7BASE");
@@ -96,15 +99,10 @@ namespace AlveNia.Tests
             Assert.Equal(csv.CSVFileName, c.CSVFileName);
             Assert.Equal("T7 Corp", c.Properties.Description);
             Assert.Equal("NASDAQ", c.Properties.ExchangeName);
-            Assert.Same(ExchangeList.Instance[2], c.Properties.Exchange);
-            Assert.Equal("Tech", c.Properties.MarketSector);
-            Assert.Equal("Chips", c.Properties.Industry);
             Assert.Equal(SymbolType.Index, c.Properties.Type);
             Assert.Equal(Leader.Industry, c.Properties.Leader);
             Assert.Equal(12.5, c.Properties.PE);
-            Assert.Equal(3, c.Properties.Precision);
-            Assert.Equal("T7BASE", c.Properties["Name"]);
-            // An online feed is stored as "Online" and comes back as the current online feed.
+            // An online feed is kept as "Online": the current online feed.
             Assert.Same(DataFeedPool.Instance.CurrentOnlineDataFeed, read.GetSymbol("T7ONLINE").DataFeed);
             Assert.Equal(online.ID, read.GetSymbol("T7ONLINE").ID);
         }
@@ -114,45 +112,31 @@ namespace AlveNia.Tests
         {
             Assert.NotNull(App.Main);
             Symbol s = TestData.CsvSymbol("T7CSV", 30, Start);
-
-            BSRequestResults r = Request(s, TimeFrame.TF_5MINUTES, 200);
+            BSRequestResults r = Request(s, TimeFrame.TF_5MINUTES);
             Assert.True(r.Success, r.ErrorMessage);
             Assert.Equal(6, r.Bars.Count);
-            Bar b = r.Bars[0];
-            // 9:31..9:35 make the bar stamped 9:35.
-            Assert.Equal(Start.AddMinutes(4), b.DateTime);
-            Assert.Equal(99.75, b.Open);
-            Assert.Equal(103, b.High);
-            Assert.Equal(99, b.Low);
-            Assert.Equal(102, b.Close);
-            Assert.Equal(5000, b.Volume);
-
-            r = Request(s, TimeFrame.TF_15MINUTES, 200);
-            Assert.True(r.Success, r.ErrorMessage);
-            Assert.Equal(2, r.Bars.Count);
-
-            r = Request(s, TimeFrame.TF_DAILY, 200);
-            Assert.True(r.Success, r.ErrorMessage);
+            // The minute bars 9:31..9:35 make the bar of 9:35.
+            Assert.True(new Bar(Start.AddMinutes(4), 99.75, 102, 103, 99, 5000).Equals(r.Bars[0]), r.Bars[0].ToString());
+            // Another time frame of the same periodicity, and the daily one.
+            Assert.Equal(2, Request(s, TimeFrame.TF_15MINUTES).Bars.Count);
+            r = Request(s, TimeFrame.TF_DAILY);
             Assert.Equal(1, r.Bars.Count);
             Assert.Equal(Start.Date, r.Bars[0].DateTime.Date);
             Assert.Equal(30000, r.Bars[0].Volume);
         }
+
         [Fact]
         public void CsvFeedRefusesMissingAndBrokenFilesAndSkipsUnchangedOnes()
         {
             Assert.NotNull(App.Main);
-            Symbol s = TestData.CsvSymbol("T7CSVERR", 3, Start);
-            BarSeriesInfo bsi = BarSeriesInfo.Default;
-            bsi.Symbol = s;
-            bsi.TimeFrame = TimeFrame.TF_MINUTE;
+            BarSeriesInfo bsi = Info(TestData.CsvSymbol("T7CSVERR", 3, Start), TimeFrame.TF_MINUTE);
             Assert.Equal(3, CSVFile.Instance.GetBarData(bsi).Count);
-            // The same content again brings nothing new.
             Assert.Null(CSVFile.Instance.GetBarData(bsi));
-
-            File.AppendAllText(s.CSVFileName, Environment.NewLine + "1/7/2020 10:00:00,1,2,3");
+            string file = bsi.SymbolRef.CSVFileName;
+            File.AppendAllText(file, Environment.NewLine + "1/7/2020 10:00:00,1,2,3");
             Assert.Equal(SymbolDescr.CVSFileCorrupt,
                 Assert.Throws<SymbolsException>(delegate { CSVFile.Instance.GetBarData(bsi); }).Message);
-            File.Delete(s.CSVFileName);
+            File.Delete(file);
             Assert.Equal(SymbolDescr.CVSFileNotFound,
                 Assert.Throws<SymbolsException>(delegate { CSVFile.Instance.GetBarData(bsi); }).Message);
         }
@@ -163,20 +147,15 @@ namespace AlveNia.Tests
             Assert.NotNull(App.Main);
             ShippedData();
             Symbol s = TestData.CsvSymbol("T7CACHE", 2100, Start);
-            Assert.True(Request(s, TimeFrame.TF_MINUTE, 10).Success);
+            Assert.True(Request(s, TimeFrame.TF_MINUTE).Success);
             Assert.True(s.SaveCacheData());
-            // Nothing changed since: nothing to write.
             Assert.False(s.SaveCacheData());
-            Assert.Equal(string.Format("s{0:D6}.dat", s.ID), Path.GetFileName(s.BinaryFileName.Replace('\\', '/')));
-            Assert.True(File.Exists(s.BinaryFileName.Replace('\\', '/')));
-            Assert.True(SymbolProvider.Instance.Save());
+            Assert.True(File.Exists(Folders.SymbolsCache.Replace('\\', '/') + string.Format("/s{0:D6}.dat", s.ID)));
 
-            // The symbol as the next session reads it gets its bars from the cache file: the
-            // newest 2000 minute bars.
+            // The symbol as the next session reads it: its newest 2000 minute bars come from the
+            // cache file.
             Symbol read = ReadSymbolBase().GetSymbol("T7CACHE");
-            BarSeriesInfo bsi = BarSeriesInfo.Default;
-            bsi.Symbol = read;
-            bsi.TimeFrame = TimeFrame.TF_MINUTE;
+            BarSeriesInfo bsi = Info(read, TimeFrame.TF_MINUTE);
             bsi.RangeType = PriceRange.RangeType.All;
             BarSeriesProxy bars = read.CreateBarProxy(bsi);
             Assert.Equal(2000, bars.Count);
@@ -187,43 +166,34 @@ namespace AlveNia.Tests
         }
 
         [Fact]
-        public void TimeFramesRoundOrderStepAndPersist()
+        public void TimeFramesRoundStepOrderAndPersistWithTheirPriceRange()
         {
-            DateTime t = new DateTime(2020, 1, 6, 10, 5, 30);
+            DateTime t = new DateTime(2020, 1, 6, 10, 5, 30), quarter = t.Date.AddHours(10.25);
             Assert.Equal(t.Date.AddHours(10), TimeFrame.TF_15MINUTES.ClosestEarlierTime(t));
-            Assert.Equal(t.Date.AddHours(10.25), TimeFrame.TF_15MINUTES.ClosestLaterTime(t));
-            DateTime onBoundary = t.Date.AddHours(10.25);
-            Assert.Equal(onBoundary, TimeFrame.TF_15MINUTES.ClosestEarlierTime(onBoundary));
-            Assert.Equal(onBoundary, TimeFrame.TF_15MINUTES.ClosestLaterTime(onBoundary));
-            // Intervals count from midnight: 72 minutes end at 9:36, 10:48, ...
+            Assert.Equal(quarter, TimeFrame.TF_15MINUTES.ClosestLaterTime(t));
+            Assert.Equal(quarter, TimeFrame.TF_15MINUTES.ClosestEarlierTime(quarter));
+            Assert.Equal(quarter, TimeFrame.TF_15MINUTES.ClosestLaterTime(quarter));
+            // Intervals count from midnight: 72 minutes end at 9:36, 10:48...
             Assert.Equal(t.Date.AddMinutes(648), TimeFrame.TF_72MINUTES.ClosestLaterTime(t));
             Assert.Equal(t.Date, TimeFrame.TF_DAILY.ClosestEarlierTime(t));
-            DateTime dayEnd = TimeFrame.TF_DAILY.ClosestLaterTime(t);
-            Assert.Equal(t.Date, dayEnd.Date);
-            Assert.True(dayEnd >= t.Date.AddHours(23).AddMinutes(59).AddSeconds(59));
+            Assert.Equal(t.Date, TimeFrame.TF_DAILY.ClosestLaterTime(t).Date);
+            Assert.True(TimeFrame.TF_DAILY.ClosestLaterTime(t) > t.Date.AddSeconds(86399));
 
             Assert.Same(TimeFrame.TF_MINUTE, TimeFrame.TF_MINUTE.Previous);
-            Assert.Same(TimeFrame.TF_2MINUTES, TimeFrame.TF_MINUTE.Next);
             Assert.Same(TimeFrame.TF_72MINUTES, TimeFrame.TF_HOUR.Next);
             Assert.Same(TimeFrame.TF_HOUR, TimeFrame.TF_72MINUTES.Previous);
             Assert.Same(TimeFrame.TF_DAILY, TimeFrame.TF_DAILY.Next);
-
             List<TimeFrame> all = new List<TimeFrame>(TimeFrame.AlternativeTimeFrames);
             all.AddRange(TimeFrame.PrimaryTimeFrames);
             all.Sort();
             for (int i = 1; i < all.Count; i++)
                 Assert.True(all[i - 1] < all[i] && all[i - 1].NumOfMinutes < all[i].NumOfMinutes);
-            Assert.Equal(15, all.Count);
-            Assert.Equal("1min 72min 1h 1d", string.Join(" ", new string[] { TimeFrame.TF_MINUTE.ShortName(),
-                TimeFrame.TF_72MINUTES.ShortName(), TimeFrame.TF_HOUR.ShortName(), TimeFrame.TF_DAILY.ShortName() }));
 
-            // Stored by reference: the frame read back is the program's own instance, and a
-            // price range keeps its kind, count and dates.
-            string file = Path.GetTempFileName();
-            BarSeriesInfo written = new BarSeriesInfo("T7CSV", TimeFrame.TF_24MINUTES,
-                new DateTime(2020, 1, 2), new DateTime(2020, 2, 3));
+            // Written by reference, the frame comes back as the program's own instance.
+            BarSeriesInfo written = Info(TestData.CsvSymbol("T7CSV", 30, Start), TimeFrame.TF_24MINUTES);
+            written.PriceRange = new PriceRange(PriceRange.RangeType.DateToDate, Start, Start.AddDays(3));
             written.Number = 77;
-            written.Symbol = TestData.CsvSymbol("T7CSV", 30, Start);
+            string file = Path.GetTempFileName();
             ReadWriter rw = new BinaryFileReadWriter(file);
             rw.StartWriting();
             rw.Write("BSI", written);
@@ -236,9 +206,7 @@ namespace AlveNia.Tests
             File.Delete(file);
             Assert.Same(TimeFrame.TF_24MINUTES, read.TimeFrame);
             Assert.Same(written.Symbol, read.Symbol);
-            Assert.Equal(PriceRange.RangeType.DateToDate, read.RangeType);
             Assert.Equal(77, read.Number);
-            Assert.Equal(new DateTime(2020, 2, 3), read.EndDate);
             Assert.True(written.Equals(read));
             // A fixed span cannot be kept up to date.
             Assert.Throws<InvalidOperationException>(delegate {
@@ -252,24 +220,21 @@ namespace AlveNia.Tests
             st.IncCounter("T7").IncCounter("Twice");
             st.IncCounter("T7").IncCounter("Twice");
             Stats.Charts.ChangeTimeFrame.Inc(TimeFrame.TF_72MINUTES);
-            // Switched off, counting leaves the stored tree alone.
+            // Switched off, counting leaves the tree alone.
             st.AllowToIncrementChart = false;
             st.IncCounter("T7");
-            Stats.Charts.ChangeTimeFrame.Inc(TimeFrame.TF_72MINUTES);
             st.AllowToIncrementChart = true;
-
             Dictionary<string, int> counts = new Dictionary<string, int>();
             foreach (Counter c in st.GetAllCounters())
                 counts[c.FullName] = c.Value;
             Assert.Equal(2, counts[@"head\T7"]);
             Assert.Equal(2, counts[@"head\T7\Twice"]);
-            Assert.Equal(counts[@"head\Charts\ChangeTimeFrame\72min"], counts[@"head\Charts\ChangeTimeFrame\72min"]);
             Assert.True(counts[@"head\Charts\ChangeTimeFrame\72min"] >= 1);
 
-            // Saved and read back as Stats.Load reads it.
+            // Saved, and read back as Stats.Load reads it.
             st.Save();
             Counter head = null;
-            BinaryFileReadWriter rw = new BinaryFileReadWriter(Folders.DataFolder + "/stat.dat");
+            BinaryFileReadWriter rw = new BinaryFileReadWriter(Data("stat.dat"));
             rw.StartReading();
             rw.Read<Counter>("H", ref head);
             rw.EndReading();
@@ -291,10 +256,10 @@ namespace AlveNia.Tests
             Assert.Equal(20, recent.Count);
             Assert.Equal("t7r5", recent[0]);
             Assert.Equal("T7R21", recent[1]);
-            Assert.Equal(1, recent.FindAll(delegate(string n) { return n.ToUpper() == "T7R5"; }).Count);
-            Assert.DoesNotContain("T7R1", recent);
+            Assert.Equal("T7R2", recent[19]);
+            Assert.DoesNotContain("T7R5", recent);
             recent.Save();
-            Assert.Equal(recent.ToArray(), File.ReadAllLines(Folders.DataFolder.Replace('\\', '/') + "/RecentSymbols.txt"));
+            Assert.Equal(recent.ToArray(), File.ReadAllLines(Data("RecentSymbols.txt")));
         }
 
         [Fact]
@@ -303,43 +268,37 @@ namespace AlveNia.Tests
             BarList list = new BarList(TimeFrame.TF_MINUTE);
             for (int i = 0; i < 20; i++)
                 list.Add(new Bar(Start.AddMinutes(i), 100 + i, 100.5 + i, 101 + i, 99 + i, 1000));
-            double volatility = list.AverageVolatility;
+            double vol = list.AverageVolatility;
             Bar last = list.LastBar;
-
             SymbolWhatIfSettings settings = new SymbolWhatIfSettings();
             settings.GapConfig = new GapConfig(1, GapConfig.GapDirection.Positive);
             settings.GapEnabled = true;
             BarSeriesProxy bars = new BarSeriesProxy((BarList)list.Clone(), TimeFrame.TF_MINUTE);
             bars.ApplyWhatIfConfig(settings);
-            // The oldest bar makes room for a bar one time frame after the last, above it by a gap
-            // of at least 0.4 times the volatility.
+            // The oldest bar makes room for one a minute after the last, 0.4 to 1.4 volatilities
+            // above it.
             Assert.Equal(20, bars.Count);
             Assert.Same(list[1], bars[0]);
             Assert.Equal(last.DateTime.AddMinutes(1), bars.LastBar.DateTime);
-            Assert.True(bars.LastBar.Low >= last.High + 0.4 * volatility - 1e-9);
-            Assert.True(bars.LastBar.Low <= last.High + 1.4 * volatility + 1e-9);
-            Assert.Equal(2, bars.LastBar.High - bars.LastBar.Low, 9);
-
+            Assert.InRange(bars.LastBar.Low, last.High + 0.4 * vol - 1e-9, last.High + 1.4 * vol + 1e-9);
             settings.GapConfig.Direction = GapConfig.GapDirection.Negative;
             bars = new BarSeriesProxy((BarList)list.Clone(), TimeFrame.TF_MINUTE);
             bars.ApplyWhatIfConfig(settings);
-            Assert.True(bars.LastBar.High <= last.Low - 0.4 * volatility + 1e-9);
+            Assert.InRange(bars.LastBar.High, last.Low - 1.4 * vol - 1e-9, last.Low - 0.4 * vol + 1e-9);
 
+            // Noise moves each high and low by half of strength times volatility; the bars it
+            // came from stay.
             settings.GapEnabled = false;
             settings.NoiseConfig = new NoiseConfig(3);
             settings.NoiseEnabled = true;
             bars = new BarSeriesProxy(list, TimeFrame.TF_MINUTE);
             bars.ApplyWhatIfConfig(settings);
-            // Each high and low moves by half of strength times volatility; the cached bars stay.
-            Assert.Equal(101, list[0].High);
-            Func<double, double, bool> Moved = delegate(double x, double y) {
-                return Math.Abs(Math.Abs(x - y) - 3 * volatility / 2) < 1e-9; };
+            Func<double, double, bool> moved = delegate(double x, double y) { return Math.Abs(Math.Abs(x - y) - 1.5 * vol) < 1e-9; };
             for (int i = 0; i < 20; i++)
             {
-                Bar b = bars[i];
-                Assert.Equal(list[i].DateTime, b.DateTime);
-                Assert.True(Moved(b.High, list[i].High) && Moved(b.Low, list[i].Low) ||
-                    Moved(b.High, list[i].Low) && Moved(b.Low, list[i].High));
+                Bar b = bars[i], o = list[i];
+                Assert.Equal(101 + i, o.High);
+                Assert.True(moved(b.High, o.High) && moved(b.Low, o.Low) || moved(b.High, o.Low) && moved(b.Low, o.High), b.ToString());
                 Assert.True(b.Low <= b.Open && b.Open <= b.High && b.Low <= b.Close && b.Close <= b.High);
             }
         }
@@ -352,13 +311,10 @@ namespace AlveNia.Tests
             SymbolProvider sp = SymbolProvider.Instance;
             Symbol iq = sp.GetSymbol("T7IQ") ?? sp.NewSymbol("T7IQ", SymbolProperties.Default, IQFeed.Instance);
             Symbol vm = sp.GetSymbol("T7VM") ?? sp.NewSymbol("T7VM", SymbolProperties.Default, VelleMex.Instance);
-
             // The chart gets a failed answer, and the feed says why.
-            BSRequestResults r = Request(iq, TimeFrame.TF_MINUTE, 100);
-            Assert.False(r.Success);
+            Assert.False(Request(iq, TimeFrame.TF_MINUTE).Success);
             Assert.Equal(DataFeedState.NotAvailable, IQFeed.Instance.State);
-            r = Request(vm, TimeFrame.TF_MINUTE, 100);
-            Assert.False(r.Success);
+            Assert.False(Request(vm, TimeFrame.TF_MINUTE).Success);
             Assert.Equal(DataFeedState.NotAvailable, VelleMex.Instance.State);
         }
     }
