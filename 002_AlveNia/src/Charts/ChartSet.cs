@@ -746,6 +746,7 @@ namespace AlveNia.Charts
 			m_Orders.Dispose();
 			m_Orders = null;
 			ConnectionPool.Instance.ActiveConnection.OrderStored -= new EventHandler<PortfolioStatEventArgs>(ActiveConnection_OrderStored);
+			ConnectionPool.Instance.ActiveConnection.AccountUpdate -= new EventHandler<AccountEventArgs>(ActiveConnection_AccountUpdate);
 		}
 		
 		//
@@ -1958,6 +1959,9 @@ namespace AlveNia.Charts
 					// Free managed objects
 					if (m_Orders != null)
 						m_Orders.Dispose();
+					// The connection may still raise events here (another broker's, or the
+					// account update); with no orders object they update nothing.
+					m_Orders = null;
 					foreach (var item in m_SubWindows)
 						item.Dispose();
 					
