@@ -165,6 +165,8 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
             // 
             this.m_PositionTextBox.Name = "m_PositionTextBox";
             this.m_PositionTextBox.Size = new System.Drawing.Size(65, 26);
+            // Mono sizes a tool strip text box to its text (none when empty) and ignores Size.
+            this.m_PositionTextBox.TextBox.MinimumSize = new System.Drawing.Size(65, 0);
             this.m_PositionTextBox.EnabledChanged += new System.EventHandler(this.m_PositionTextBox_EnabledChanged);
             this.m_PositionTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.m_PositionTextBox_Validating);
             this.m_PositionTextBox.TextChanged += new System.EventHandler(this.m_PositionTextBox_TextChanged);
@@ -179,6 +181,7 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
             // 
             this.m_LimitPriceTextBox.Name = "m_LimitPriceTextBox";
             this.m_LimitPriceTextBox.Size = new System.Drawing.Size(65, 26);
+            this.m_LimitPriceTextBox.TextBox.MinimumSize = new System.Drawing.Size(65, 0);
             this.m_LimitPriceTextBox.EnabledChanged += new System.EventHandler(this.m_LimitPriceTextBox_EnabledChanged);
             this.m_LimitPriceTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.m_LimitPriceTextBox_Validating);
             this.m_LimitPriceTextBox.TextChanged += new System.EventHandler(this.m_LimitPriceTextBox_TextChanged);
@@ -193,6 +196,7 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
             // 
             this.m_StopPriceTextBox.Name = "m_StopPriceTextBox";
             this.m_StopPriceTextBox.Size = new System.Drawing.Size(65, 26);
+            this.m_StopPriceTextBox.TextBox.MinimumSize = new System.Drawing.Size(65, 0);
             this.m_StopPriceTextBox.EnabledChanged += new System.EventHandler(this.m_StopPriceTextBox_EnabledChanged);
             this.m_StopPriceTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.m_StopPriceTextBox_Validating);
             this.m_StopPriceTextBox.TextChanged += new System.EventHandler(this.m_StopPriceTextBox_TextChanged);
