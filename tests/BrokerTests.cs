@@ -162,6 +162,11 @@ namespace AlveNia.Tests
             c.CancelPlaceOrder(limit.ID);
             Assert.Equal(0, c.OpenOrdersDataSource.NumberOfOrders);
             Assert.Equal(EOrderStatus.OS_Cancelled, limit.Status.EOrderStatus);
+
+            // After a reconnect the connection still follows the symbol's quotes.
+            c.Disconnect();
+            c.Connect();
+            Assert.Contains(s, Field<System.Collections.Generic.SortedList<int, Symbol>>(c, "m_MDRequestSymbols").Values);
         }
 
         [Fact]

@@ -117,7 +117,8 @@ namespace AlveNia.Symbols.Brokers.Dummy
             }
 
             /// <summary>
-            /// Returns -1 if the name already has a subscription or the symbol cannot be resolved.
+            /// Returns -1 if the symbol cannot be resolved. A name that already has a subscription
+            /// gets that subscription's ID again (cancelling keeps it, so a reconnect finds it).
             /// Otherwise it subscribes to the last 50 one-minute bars of the symbol.
             /// </summary>
             public override int RequestMarketData(SymbolInfo sInfo)
@@ -154,7 +155,7 @@ namespace AlveNia.Symbols.Brokers.Dummy
                     return m_LastMDRequestID;
                 }
                 else
-                    return -1;
+                    return m_SymbolMDRequests[requestId].MDRequestID;
             }
 
             /// <summary>
