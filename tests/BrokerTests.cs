@@ -154,10 +154,17 @@ namespace AlveNia.Tests
             OrderDataTable history = OrderDataTable.LoadOrDefault(Folders.DataFolder + @"\History-" + c.BrokerName + ".dat");
             Assert.Equal(new[] { 129.51, 129.49 }, history.GetFilledOrders(s).OrderBy(o => o.ID).Select(o => Math.Round(o.Status.Price, 6)));
 
-            // Closing the position sells what is held; the emptied position leaves the portfolio.
-            c.ClosePosition(s.Name, c.NameMap.GetInfoForSymbol(s).Exchange);
+            // Closing the position from the order window sells what is held; the emptied position
+            // leaves the portfolio.
+            OrderWindow window = Forms.OrderWindow;
+            DataGridView grid = Field<DataGridView>(window, "m_DataGrid");
+            Call(window, "actPortfolio_Execute", window, EventArgs.Empty);
+            Assert.Same(c.PortfolioDataSource, grid.DataSource);
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Symbol"].Value == s.Name).Cells["Symbol"];
+            Call(window, "actClosePosition_Execute", window, EventArgs.Empty);
             PumpUntil(() => c.PortfolioDataSource.GetRecordForSymbol(s) == null);
             Assert.Null(c.PortfolioDataSource.GetRecordForSymbol(s));
+            Call(window, "actOpenOrders_Execute", window, EventArgs.Empty);
 
             c.CancelPlaceOrder(limit.ID);
             Assert.Equal(0, c.OpenOrdersDataSource.NumberOfOrders);
