@@ -728,8 +728,10 @@ namespace AlveNia.Main
                 if (ActiveMdiChild == null || ActiveMdiChild is frmBeaconDocument || ActiveMdiChild is frmWatchlistDocument)
                     continue;
                 // Items from the previous document's merge are returned first, so they never pile
-                // up in tsChart.
-                ToolStripManager.RevertMerge(ts);
+                // up in tsChart. Its items all come from a merge, and Mono's RevertMerge throws
+                // when nothing was merged.
+                if (ts.Items.Count > 0)
+                    ToolStripManager.RevertMerge(ts);
                 Control[] toolStrips = null;
                 toolStrips = ActiveMdiChild.Controls.Find(ts.Name, false);
                 if (toolStrips != null && toolStrips.Length > 0)
@@ -750,6 +752,15 @@ namespace AlveNia.Main
             frmChart frm = ActiveMdiChild as frmChart;
             if (frm != null)
                 frm.ChartSet.TrySetFocus();
+        }
+
+        /// <summary>
+        /// The active document, which ActivateMdiChild makes the active MDI child. Mono keeps only
+        /// real MDI children there, so it is read from the dock panel.
+        /// </summary>
+        private new Form ActiveMdiChild
+        {
+            get { return DockPanel.ActiveDocument as Form; }
         }
 
         public void ShowRelativityPanel()

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using AlveNia.Charts;
+using AlveNia.CommonTypes;
+using AlveNia.CommonTypes.UI;
+using AlveNia.Main;
+using AlveNia.Symbols;
+using AlveNia.Symbols.Data;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace AlveNia.Tests
+{
+    /// <summary>
+    /// The main window: documents as tabs, docked panels, document layouts, the saved layout and
+    /// workspaces.
+    /// </summary>
+    public class MainWindowTests : IDisposable
+    {
+        /// <summary>Clicks a menu item of the main menu, found by its path of texts.</summary>
+        static void Click(params string[] path)
+        {
+            ToolStripItemCollection items = App.Main.MainMenuStrip.Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in path)
+            {
+                item = null;
+                foreach (ToolStripItem i in items)
+                    if (i is ToolStripMenuItem && i.Text.Replace("&", "") == text)
+                        item = (ToolStripMenuItem)i;
+                Assert.True(item != null, text);
+                items = item.DropDownItems;
+            }
+            item.PerformClick();
+            App.Pump(100);
+        }
+
+        /// <summary>Clicks the tab of a document in its pane's tab strip, as the user does.</summary>
+        static void ClickTab(DockContent doc)
+        {
+            Control strip = null;
+            foreach (Control c in doc.Pane.Controls)
+                if (c is DockPaneStripBase)
+                    strip = c;
+            System.Reflection.MethodInfo hit = typeof(DockPaneStripBase).GetMethod("HitTest",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(Point) }, null);
+            int index = doc.Pane.Contents.IndexOf(doc);
+            Point p = Point.Empty;
+            for (int x = 0; x < strip.Width && p.IsEmpty; x += 4)
+                if ((int)hit.Invoke(strip, new object[] { new Point(x, strip.Height / 2) }) == index)
+                    p = new Point(x + 10, strip.Height / 2);
+            Assert.NotEqual(Point.Empty, p);
+            // The strip reads where the pointer is, as for a real click.
+            Cursor.Position = strip.PointToScreen(p);
+            foreach (string name in new string[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(strip, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+            App.Pump(100);
+        }
+
+        static DockPanel Panel { get { return App.Main.DockPanel; } }
+
+        static List<frmChart> TwoCharts()
+        {
+            App.Main.CreateChartWindow();
+            App.Main.CreateChartWindow();
+            App.Pump();
+            return Documents.AllCharts;
+        }
+
+        public void Dispose()
+        {
+            App.Main.CloseAllDocuments();
+            App.Pump(100);
+        }
+
+        [Fact]
+        public void ChartsAreTabsThatSwitchAndPanelsDockWithCaptions()
+        {
+            List<frmChart> charts = TwoCharts();
+            Assert.Equal(2, charts.Count);
+            Assert.Same(charts[0].Pane, charts[1].Pane);
+            Assert.Same(charts[1], Panel.ActiveDocument);
+            ClickTab(charts[0]);
+            Assert.Same(charts[0], Panel.ActiveDocument);
+
+            Click("View", "Influence Map");
+            Click("View", "Indicator Palette");
+            Click("View", "Order Window");
+            Assert.Equal(DockState.DockLeft, Forms.RelStrength.DockState);
+            Assert.Equal(DockState.DockRight, Forms.IndicatorPalette.DockState);
+            Assert.Equal(DockState.DockBottom, Forms.OrderWindow.DockState);
+            foreach (DockContent c in new DockContent[] { Forms.RelStrength, Forms.IndicatorPalette, Forms.OrderWindow })
+            {
+                Assert.True(c.Visible && c.Pane.Width > 0 && c.Pane.Height > 0, c.Text);
+                Assert.False(string.IsNullOrEmpty(c.Text));
+            }
+            App.Pump(500);
+            System.Diagnostics.Process.Start("xwd", "-root -silent -out /tmp/t3main.xwd").WaitForExit();
+            Click("View", "Influence Map");
+            Click("View", "Indicator Palette");
+            Click("View", "Order Window");
+            Assert.False(Forms.IndicatorPalette.Visible || Forms.OrderWindow.Visible || Forms.RelStrength.Visible);
+        }
+
+        [Fact]
+        public void DocumentLayoutsArrangeTheCharts()
+        {
+            App.Main.CreateChartWindow();
+            List<frmChart> charts = TwoCharts();
+            Click("View", "Document Layout", "Uniform");
+            // Three charts in a wide area: one row of three equal panes.
+            Assert.Equal(3, new HashSet<DockPane>(charts.ConvertAll(c => c.Pane)).Count);
+            foreach (frmChart c in charts)
+            {
+                Assert.Equal(charts[0].Pane.Top, c.Pane.Top);
+                Assert.Equal(charts[0].Pane.Height, c.Pane.Height);
+                Assert.InRange(c.Pane.Width, charts[0].Pane.Width - 4, charts[0].Pane.Width + 4);
+            }
+            DockContent master = (DockContent)Panel.ActiveDocument;
+            Click("View", "Document Layout", "Master and Servants");
+            // The active chart takes the left part at 1.33 width to height, the others share the rest.
+            Rectangle area = Panel.DockWindows[DockState.Document].ClientRectangle;
+            int width = (int)(area.Height * 1.33);
+            Assert.InRange(master.Pane.Width, width - 8, width + 8);
+            foreach (frmChart c in charts)
+                if (c != master)
+                    Assert.True(c.Pane.Left > master.Pane.Right && c.Pane.Width < master.Pane.Width * 2 / 3, c.Pane.Bounds.ToString());
+            Assert.Same(master, Panel.ActiveDocument);
+        }
+    }
+}
