@@ -131,5 +131,54 @@ namespace AlveNia.Tests
                     Assert.True(c.Pane.Left > master.Pane.Right && c.Pane.Width < master.Pane.Width * 2 / 3, c.Pane.Bounds.ToString());
             Assert.Same(master, Panel.ActiveDocument);
         }
+
+        [Fact]
+        public void SavedLayoutComesBackThroughTheMainWindow()
+        {
+            Click("View", "Indicator Palette");
+            Click("View", "Order Window");
+            // Dragged by the user from the right to the left side.
+            Forms.IndicatorPalette.DockState = DockState.DockLeft;
+            MemoryStream layout = new MemoryStream();
+            App.Main.SaveWindowLayout(layout);
+            Click("View", "Indicator Palette");
+            Click("View", "Order Window");
+            DockPanel old = Panel;
+
+            App.Main.RestoreWindowLayout(new MemoryStream(layout.ToArray()));
+            App.Pump();
+            Assert.NotSame(old, Panel);
+            Assert.True(Forms.IndicatorPalette.Visible && Forms.OrderWindow.Visible);
+            Assert.Same(Panel, Forms.IndicatorPalette.DockPanel);
+            Assert.Equal(DockState.DockLeft, Forms.IndicatorPalette.DockState);
+            Assert.Equal(DockState.DockBottom, Forms.OrderWindow.DockState);
+            Forms.IndicatorPalette.DockState = DockState.DockRight;
+            Click("View", "Indicator Palette");
+            Click("View", "Order Window");
+            Assert.False(Forms.IndicatorPalette.Visible || Forms.OrderWindow.Visible);
+        }
+
+        [Fact]
+        public void WorkspaceBringsTheChartBack()
+        {
+            TestData.CsvSymbol("T3WS", 300, new DateTime(2020, 1, 6, 9, 30, 0));
+            ChartSet cs = (ChartSet)App.Main.CreateChartWindow();
+            cs.SetMainSymbol(new BarSeriesInfo("T3WS", TimeFrame.TF_5MINUTES, 40));
+            App.Pump();
+            string file = Path.Combine(Path.GetTempPath(), "t3.asw");
+            Workspace.Instance.Save(file);
+            Assert.Equal("t3", Workspace.Instance.Name);
+            Assert.False(Workspace.Instance.ChangedAfterLastSave);
+
+            Click("File", "Close All");
+            Assert.Equal(0, Documents.Count);
+            Assert.True(Workspace.Instance.Load(file));
+            App.Pump();
+            frmChart chart = Assert.Single(Documents.AllCharts);
+            Assert.Equal("T3WS", chart.ChartSet.ChartProperties.Symbol.Name);
+            Assert.Equal(TimeFrame.TF_5MINUTES, chart.ChartSet.ChartProperties.TimeFrame);
+            Assert.Same(chart, Panel.ActiveDocument);
+            Assert.False(Workspace.Instance.ChangedAfterLastSave);
+        }
     }
 }

@@ -1,4 +1,4 @@
-using System.Windows.Forms;
+using LicenseLib;
 using Xunit;
 
 namespace AlveNia.Tests
@@ -10,8 +10,14 @@ namespace AlveNia.Tests
         {
             Assert.True(App.Main.Visible);
             Assert.NotNull(App.Main.DockPanel);
-            Application.DoEvents();
-            System.Diagnostics.Process.Start("xwd", "-root -silent -out /tmp/t1.xwd").WaitForExit();
+        }
+
+        // No disk id here, so no valid trial, and no key: Program.CheckLicense would refuse.
+        [Fact]
+        public void LicenceCheckRefusesWithoutTrialOrKey()
+        {
+            Assert.True(Program.IsExired);
+            Assert.False(LicenseInfo.Instance.IsValid);
         }
     }
 }
