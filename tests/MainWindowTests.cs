@@ -86,6 +86,9 @@ namespace AlveNia.Tests
             Assert.Same(charts[1], Panel.ActiveDocument);
             ClickTab(charts[0]);
             Assert.Same(charts[0], Panel.ActiveDocument);
+            // The active chart's tool bar moves into the main window's, the other gets its own back.
+            Assert.Equal(0, charts[0].MainToolStrip.Items.Count);
+            Assert.NotEqual(0, charts[1].MainToolStrip.Items.Count);
 
             Click("View", "Influence Map");
             Click("View", "Indicator Palette");
@@ -98,8 +101,6 @@ namespace AlveNia.Tests
                 Assert.True(c.Visible && c.Pane.Width > 0 && c.Pane.Height > 0, c.Text);
                 Assert.False(string.IsNullOrEmpty(c.Text));
             }
-            App.Pump(500);
-            System.Diagnostics.Process.Start("xwd", "-root -silent -out /tmp/t3main.xwd").WaitForExit();
             Click("View", "Influence Map");
             Click("View", "Indicator Palette");
             Click("View", "Order Window");
@@ -179,6 +180,57 @@ namespace AlveNia.Tests
             Assert.Equal(TimeFrame.TF_5MINUTES, chart.ChartSet.ChartProperties.TimeFrame);
             Assert.Same(chart, Panel.ActiveDocument);
             Assert.False(Workspace.Instance.ChangedAfterLastSave);
+            App.Main.CloseAllContents();
+        }
+
+        /// <summary>Runs act, answering each message box it shows; returns how many there were.</summary>
+        static int Answering(DialogResult answer, System.Action act)
+        {
+            HashSet<Form> boxes = new HashSet<Form>();
+            Timer t = new Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal && f.GetType().Name == "MessageBoxForm" && boxes.Add(f))
+                    {
+                        f.DialogResult = answer;
+                        break;
+                    }
+            };
+            t.Start();
+            try { act(); }
+            finally { t.Dispose(); }
+            return boxes.Count;
+        }
+
+        [Fact]
+        public void UnreadableRecentWorkspaceIsReportedAndDroppedAndTheChartStays()
+        {
+            App.Main.CreateChartWindow();
+            string bad = Path.Combine(Path.GetTempPath(), "t3bad.asw");
+            File.WriteAllText(bad, "not a workspace");
+            ((MruStripMenuInline)typeof(frmMain).GetField("m_MruMenu", System.Reflection.BindingFlags.Instance
+                | System.Reflection.BindingFlags.NonPublic).GetValue(App.Main)).AddFile(bad);
+
+            Assert.Equal(1, Answering(DialogResult.OK, () => Click("File", "Recent Workspaces", "1 " + bad)));
+            Assert.Equal(1, Documents.Count);
+            foreach (ToolStripItem i in ((ToolStripMenuItem)App.Main.MainMenuStrip.Items[0]).DropDownItems)
+                if (i.Text == "Recent Workspaces")
+                    foreach (ToolStripItem r in ((ToolStripMenuItem)i).DropDownItems)
+                        Assert.DoesNotContain(bad, r.Text);
+        }
+
+        [Fact]
+        public void CloseAllAsksAboutAnUnsavedWorkspace()
+        {
+            Workspace.Instance.Close();
+            App.Main.CreateChartWindow();
+            Assert.True(Workspace.Instance.ChangedAfterLastSave);
+            Assert.Equal(1, Answering(DialogResult.Cancel, () => Click("File", "Close All")));
+            Assert.Equal(1, Documents.Count);
+            Assert.Equal(1, Answering(DialogResult.No, () => Click("File", "Close All")));
+            Assert.Equal(0, Documents.Count);
         }
     }
 }
