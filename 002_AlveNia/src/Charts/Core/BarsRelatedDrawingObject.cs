@@ -212,6 +212,9 @@ namespace AlveNia.Charts.Core
         /// <param name="results"></param>
         protected void OnBarsArrived(BSRequestResults results)
         {
+            // Bars queued for a subscription dropped since then are stale.
+            if (results.Handle != m_SubscriptionHandle)
+                return;
             m_WaitingForData = false;
             m_bError = false;
             m_sErrorMessage = string.Empty;

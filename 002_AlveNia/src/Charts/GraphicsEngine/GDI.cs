@@ -107,6 +107,24 @@ namespace AlveNia.Charts.GraphicsEngine
                 ImportColor(pen.Color));
         }
 
+        /// <summary>
+        /// False once gdi32 was found missing: a shape drawn then can't be erased by drawing it
+        /// again, and WireFrame.Erase paints the panel again instead.
+        /// </summary>
+        public static bool XorDrawing = true;
+
+        private static Color OverWhite(Color c)
+        {
+            return Color.FromArgb(c.ToArgb() ^ 0xFFFFFF);
+        }
+
+        private static Pen OverWhite(Pen pen)
+        {
+            Pen p = (Pen)pen.Clone();
+            p.Color = OverWhite(pen.Color);
+            return p;
+        }
+
         #region Class constants
 
         private static int R2_XORPEN = 7;
@@ -157,9 +175,11 @@ namespace AlveNia.Charts.GraphicsEngine
             catch (TypeLoadException)
             {
                 // No gdi32 on this system (Mono): the HDC is given back and the shape is drawn
-                // with GDI+, without XOR.
+                // with GDI+ in the colour XOR gives on the white chart background.
+                XorDrawing = false;
                 grp.ReleaseHdc(hDC);
-                grp.DrawLine(pen, pt1, pt2);
+                using (Pen p = OverWhite(pen))
+                    grp.DrawLine(p, pt1, pt2);
                 return;
             }
             grp.ReleaseHdc(hDC);
@@ -200,9 +220,13 @@ namespace AlveNia.Charts.GraphicsEngine
             catch (TypeLoadException)
             {
                 // No gdi32 on this system (Mono): the HDC is given back and the shape is drawn
-                // with GDI+, without XOR.
+                // with GDI+ in the colours XOR gives on the white chart background.
+                XorDrawing = false;
                 grp.ReleaseHdc(hDC);
-                grp.DrawRectangle(pen, rect);
+                using (Brush b = new SolidBrush(OverWhite(brushColor)))
+                    grp.FillRectangle(b, rect);
+                using (Pen p = OverWhite(pen))
+                    grp.DrawRectangle(p, rect);
                 return;
             }
             grp.ReleaseHdc(hDC);

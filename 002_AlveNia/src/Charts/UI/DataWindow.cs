@@ -103,9 +103,9 @@ namespace AlveNia.Charts.UI
             }
 
             // The head column holds one cell per row, including the blank corner, so its count
-            // sets the window height.
-            this.Height = t[0].Count * RowHeight;
-            this.Width = m_HeadColWidth + (t.Count - 1) * m_ColWidth;
+            // sets the window height. The table fills the client area, which Mono keeps inside a
+            // border even on a borderless window.
+            this.ClientSize = new Size(m_HeadColWidth + (t.Count - 1) * m_ColWidth, t[0].Count * RowHeight);
 
             // The table is kept for OnPaint, and Invalidate only schedules the repaint.
             m_BufTable = t;

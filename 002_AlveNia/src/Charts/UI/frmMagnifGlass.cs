@@ -154,7 +154,12 @@ namespace AlveNia.Charts.UI
                 // On the first call the series is not in a panel yet and must be added. Later
                 // calls only recalculate it and zoom out to show the whole new range.
                 if (m_DrawingObject.ChartPanel == null)                
+                {
                     chartSet.AddBarSeries(m_DrawingObject, chartSet.Subwindows[0]);                
+                    // As the first series it became the main one, which shows the last bars:
+                    // the range of the bar is given again.
+                    m_DrawingObject.BarSeriesInfo = new BarSeriesInfo(srcBS.Symbol.Name, newTF, startDate, endDate);
+                }
                 else
                 {
                     m_DrawingObject.NotifyCalculationPropertiesChanged();

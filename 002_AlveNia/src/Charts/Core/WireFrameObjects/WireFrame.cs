@@ -297,7 +297,15 @@ namespace AlveNia.Charts.Core.WireFrameObjects
         /// <summary> erase full line [in editMode]. Only if previousy drawn </summary>
         public void Erase()
         {
-            if (m_bDrawn)
+            if (m_bDrawn && !GDI.XorDrawing)
+            {
+                // Without XOR a second draw can't take the frame away: the panel is painted
+                // again without it.
+                m_bDrawn = false;
+                m_ChartPanel.Invalidate();
+                m_ChartPanel.Update();
+            }
+            else if (m_bDrawn)
                 DrawFull();
 		
         }
