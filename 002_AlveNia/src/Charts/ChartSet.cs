@@ -1905,17 +1905,19 @@ namespace AlveNia.Charts
 			if (!hScroller.Visible)
 				return;
 			
-			hScroller.SmallChange = 1;
-			// LargeChange is the visible width, capped at the width that is off screen.
-			hScroller.LargeChange = (int)Math.Min(visRange.Width, totalRange.Width - visRange.Width);
-			
-			// The handler is detached because changing Minimum and Maximum can move Value. That
-			// would scroll the axis to an intermediate position.
+			// The handler is detached because changing LargeChange, Minimum and Maximum can move
+			// Value. That would scroll the axis to an intermediate position.
 			hScroller.ValueChanged -= new EventHandler(hScroller_ValueChanged);
+			hScroller.SmallChange = 1;
+			// LargeChange is the visible width, capped at the width that is off screen. It is
+			// kept here: the property reads back capped by the old Minimum and Maximum.
+			int largeChange = (int)Math.Min(visRange.Width, totalRange.Width - visRange.Width);
+			hScroller.LargeChange = largeChange;
+			
 			hScroller.Minimum = (int)totalRange.Min;
 			// With total width 500 and visible width 100, LargeChange is 100 and Maximum is 498.
 			// The highest reachable value is then 399.
-			hScroller.Maximum = (int)(totalRange.Width - visRange.Width) + hScroller.LargeChange - 2;
+			hScroller.Maximum = (int)(totalRange.Width - visRange.Width) + largeChange - 2;
 			
 			// Value is set only inside the new range, because an out-of-range Value throws.
 			if ((int)visRange.Min >= hScroller.Minimum && (int)visRange.Min <= hScroller.Maximum)
