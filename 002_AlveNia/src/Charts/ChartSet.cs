@@ -13,6 +13,7 @@ using AlveNia.Charts.Core.WireFrameObjects;
 using AlveNia.Charts.Extremums;
 using AlveNia.Symbols;
 using AlveNia.Symbols.Data;
+using AlveNia.Symbols.WhatIf;
 using AlveNia.Indicators;
 using AlveNia.Charts.Relativity;
 using AlveNia.Main;
@@ -249,6 +250,8 @@ namespace AlveNia.Charts
 			m_ChartProperties.Changed += new EventHandler(m_ChartProperties_Changed);
 			SymbolProvider.Instance.SymbolModified += new SymbolEventHandler(Instance_SymbolModified);
 			SymbolProvider.Instance.SymbolRemoved += new SymbolEventHandler(Instance_SymbolRemoved);
+			// A what-if change alters the bars of the symbol as a modification does.
+			WhatIfSymbols.Instance.SymbolsWhatIfChanged += new SymbolEventHandler(Instance_SymbolModified);
 			m_Splits = new List<MySplitContainer>();
 			
 			// Initialize time scale
@@ -1966,6 +1969,7 @@ namespace AlveNia.Charts
 					m_ChartProperties.Changed -= new EventHandler(m_ChartProperties_Changed);
 					SymbolProvider.Instance.SymbolModified -= new SymbolEventHandler(Instance_SymbolModified);
 					SymbolProvider.Instance.SymbolRemoved -= new SymbolEventHandler(Instance_SymbolRemoved);
+					WhatIfSymbols.Instance.SymbolsWhatIfChanged -= new SymbolEventHandler(Instance_SymbolModified);
 					ConnectionPool.Instance.ActiveConnection.OrderStored -= new EventHandler<PortfolioStatEventArgs>(ActiveConnection_OrderStored);
 				}
 			}

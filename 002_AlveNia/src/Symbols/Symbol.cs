@@ -326,6 +326,11 @@ namespace AlveNia.Symbols
             }
             if( barListProxy == null) throw new SymbolsException();   
 
+            // A symbol under a what-if test gets its gap and noise on every series made of it.
+            WhatIf.SymbolWhatIfSettings whatIf;
+            if (WhatIf.WhatIfSymbols.Instance.TryGetSettings(this, out whatIf))
+                barListProxy.ApplyWhatIfConfig(whatIf);
+
             return barListProxy;
         }
 
