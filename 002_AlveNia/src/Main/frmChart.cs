@@ -501,6 +501,9 @@ namespace AlveNia.Main
 			else
 			{
 				this.Controls.Add(splitContainer1);
+				// The container may come back with the size it had before the window was laid
+				// out; the splitter distances below are taken from the window's size.
+				splitContainer1.Bounds = DisplayRectangle;
 				switch (m_Orientation)
 				{
 					case StripPanelOrientation.Down:
@@ -558,7 +561,7 @@ namespace AlveNia.Main
 
 			chartFlowLayout1.Dock = DockStyle.Fill;
 
-            this.ResumeLayout(false);
+            this.ResumeLayout(true);
 		}
 
 		public void CreateNewStrip()
@@ -605,6 +608,8 @@ namespace AlveNia.Main
 			cfl.AddItem(ins);
             ins.IsShortForm = false;
             ins.SetStripParameters(calcInfo, drawInfo);
+            // The panel, opened before the strip was in it, is fitted to its strips.
+            OptimizeStripPanelSize();
 
             // Layout state is saved after every added strip.
             cfl.SaveState();
