@@ -13,6 +13,7 @@ using AlveNia.Charts.Core.WireFrameObjects;
 using AlveNia.Charts.Extremums;
 using AlveNia.Symbols;
 using AlveNia.Symbols.Data;
+using AlveNia.Symbols.WhatIf;
 using AlveNia.Indicators;
 using AlveNia.Charts.Relativity;
 using AlveNia.Main;
@@ -249,6 +250,8 @@ namespace AlveNia.Charts
 			m_ChartProperties.Changed += new EventHandler(m_ChartProperties_Changed);
 			SymbolProvider.Instance.SymbolModified += new SymbolEventHandler(Instance_SymbolModified);
 			SymbolProvider.Instance.SymbolRemoved += new SymbolEventHandler(Instance_SymbolRemoved);
+			// A what-if change alters the bars of the symbol as a modification does.
+			WhatIfSymbols.Instance.SymbolsWhatIfChanged += new SymbolEventHandler(Instance_SymbolModified);
 			m_Splits = new List<MySplitContainer>();
 			
 			// Initialize time scale
@@ -1906,17 +1909,19 @@ namespace AlveNia.Charts
 			if (!hScroller.Visible)
 				return;
 			
-			hScroller.SmallChange = 1;
-			// LargeChange is the visible width, capped at the width that is off screen.
-			hScroller.LargeChange = (int)Math.Min(visRange.Width, totalRange.Width - visRange.Width);
-			
-			// The handler is detached because changing Minimum and Maximum can move Value. That
-			// would scroll the axis to an intermediate position.
+			// The handler is detached because changing LargeChange, Minimum and Maximum can move
+			// Value. That would scroll the axis to an intermediate position.
 			hScroller.ValueChanged -= new EventHandler(hScroller_ValueChanged);
+			hScroller.SmallChange = 1;
+			// LargeChange is the visible width, capped at the width that is off screen. It is
+			// kept here: the property reads back capped by the old Minimum and Maximum.
+			int largeChange = (int)Math.Min(visRange.Width, totalRange.Width - visRange.Width);
+			hScroller.LargeChange = largeChange;
+			
 			hScroller.Minimum = (int)totalRange.Min;
 			// With total width 500 and visible width 100, LargeChange is 100 and Maximum is 498.
 			// The highest reachable value is then 399.
-			hScroller.Maximum = (int)(totalRange.Width - visRange.Width) + hScroller.LargeChange - 2;
+			hScroller.Maximum = (int)(totalRange.Width - visRange.Width) + largeChange - 2;
 			
 			// Value is set only inside the new range, because an out-of-range Value throws.
 			if ((int)visRange.Min >= hScroller.Minimum && (int)visRange.Min <= hScroller.Maximum)
@@ -1968,6 +1973,7 @@ namespace AlveNia.Charts
 					m_ChartProperties.Changed -= new EventHandler(m_ChartProperties_Changed);
 					SymbolProvider.Instance.SymbolModified -= new SymbolEventHandler(Instance_SymbolModified);
 					SymbolProvider.Instance.SymbolRemoved -= new SymbolEventHandler(Instance_SymbolRemoved);
+					WhatIfSymbols.Instance.SymbolsWhatIfChanged -= new SymbolEventHandler(Instance_SymbolModified);
 					ConnectionPool.Instance.ActiveConnection.OrderStored -= new EventHandler<PortfolioStatEventArgs>(ActiveConnection_OrderStored);
 				}
 			}
