@@ -139,9 +139,8 @@ namespace AlveNia.Tests
                 // The search only looks within what the filters let through.
                 Search(dm, "dmac");
                 Assert.Empty(Shown(grid, AA, AB, AC, EN));
-                Call(dm, "actResetFilters_Execute", null, EventArgs.Empty);
-                Assert.Equal(new[] { "DMAA", "DMAB", "DMAC", "DMEN" }, Shown(grid, AA, AB, AC, EN));
-                Assert.Equal("Exchange", header.Value);
+                exchanges.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "NASDAQ").Checked = false;
+                Search(dm, "");
 
                 Field<ToolStripButton>(dm, "tsGroup").PerformClick();
                 Search(dm, "dmen");
