@@ -723,21 +723,23 @@ namespace AlveNia.Main
             foreach (ToolStrip ts in touchedSrcToolStrips)
             {
                 ts.Visible = false;
-                // Beacon and watchlist documents and an empty document area leave tsChart hidden
-                // with no merge.
-                if (ActiveMdiChild == null || ActiveMdiChild is frmBeaconDocument || ActiveMdiChild is frmWatchlistDocument)
-                    continue;
                 // Items from the previous document's merge are returned first, so they never pile
                 // up in tsChart. Its items all come from a merge, and Mono's RevertMerge throws
                 // when nothing was merged.
                 if (ts.Items.Count > 0)
                     ToolStripManager.RevertMerge(ts);
+                // Beacon and watchlist documents and an empty document area leave tsChart hidden
+                // with no merge.
+                if (ActiveMdiChild == null || ActiveMdiChild is frmBeaconDocument || ActiveMdiChild is frmWatchlistDocument)
+                    continue;
                 Control[] toolStrips = null;
                 toolStrips = ActiveMdiChild.Controls.Find(ts.Name, false);
                 if (toolStrips != null && toolStrips.Length > 0)
                 {
                     ts.Visible = true;
                     ToolStripManager.Merge((ToolStrip)toolStrips[0], ts);
+                    // Mono leaves the auto-sized strip at its empty size after a merge.
+                    ts.Size = ts.GetPreferredSize(System.Drawing.Size.Empty);
                 }
             }
             // ResumeLayout(false) skips a relayout when the strip's visibility did not change.
