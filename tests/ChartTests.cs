@@ -163,6 +163,9 @@ namespace AlveNia.Tests
             Field<ToolStripComboBox>(frm, "cbSymbolName").Text = "CHTF";
             range.Text = "100 bars";
             Call(frm, "cbSymbolName_KeyDown", null, new KeyEventArgs(Keys.Return));
+            // A new chart takes the default time frame of the preferences.
+            Assert.Equal(Preferences.Instance.BarSeriesTF, Field<ToolStripComboBox>(frm, "cbTimeFrame").SelectedItem);
+            Field<ToolStripComboBox>(frm, "cbTimeFrame").SelectedItem = TimeFrame.TF_MINUTE;
             App.Pump(300);
             Assert.Equal("CHTF", frm.ChartSet.ChartProperties.Symbol.Name);
             Assert.Equal(100, Bars(frm).Count);
