@@ -723,15 +723,15 @@ namespace AlveNia.Main
             foreach (ToolStrip ts in touchedSrcToolStrips)
             {
                 ts.Visible = false;
+                // Beacon and watchlist documents and an empty document area leave tsChart hidden
+                // with no merge.
+                if (ActiveMdiChild == null || ActiveMdiChild is frmBeaconDocument || ActiveMdiChild is frmWatchlistDocument)
+                    continue;
                 // Items from the previous document's merge are returned first, so they never pile
                 // up in tsChart. Its items all come from a merge, and Mono's RevertMerge throws
                 // when nothing was merged.
                 if (ts.Items.Count > 0)
                     ToolStripManager.RevertMerge(ts);
-                // Beacon and watchlist documents and an empty document area leave tsChart hidden
-                // with no merge.
-                if (ActiveMdiChild == null || ActiveMdiChild is frmBeaconDocument || ActiveMdiChild is frmWatchlistDocument)
-                    continue;
                 Control[] toolStrips = null;
                 toolStrips = ActiveMdiChild.Controls.Find(ts.Name, false);
                 if (toolStrips != null && toolStrips.Length > 0)
