@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AlveNia.Charts;
 using AlveNia.Charts.Core;
@@ -17,6 +16,8 @@ using AlveNia.Symbols.Data;
 using ReadWriteLib;
 using Xunit;
 using CradAction = Crad.Windows.Forms.Actions.Action;
+using static AlveNia.Tests.DataManagerTests;
+using static AlveNia.Tests.IndicatorTests;
 
 namespace AlveNia.Tests
 {
@@ -96,27 +97,6 @@ namespace AlveNia.Tests
             cs.SetMainSymbol(new BarSeriesInfo(name, TimeFrame.TF_MINUTE, 200));
             App.Pump(500);
             return cs.Form;
-        }
-
-        static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-        }
-
-        static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-        }
-
-        static IEnumerable<T> All<T>(Control root) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                if (c is T)
-                    yield return (T)c;
-                foreach (T inner in All<T>(c))
-                    yield return inner;
-            }
         }
 
         static void Ok(Form f)

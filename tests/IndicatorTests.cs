@@ -227,7 +227,7 @@ namespace AlveNia.Tests
             return cs;
         }
 
-        static IEnumerable<T> All<T>(Control root) where T : Control
+        internal static IEnumerable<T> All<T>(Control root) where T : Control
         {
             foreach (Control c in root.Controls)
             {
