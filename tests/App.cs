@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
 using AlveNia.Main;
@@ -34,6 +36,10 @@ namespace AlveNia.Tests
             {
                 if (m_Main == null)
                 {
+                    // The runner runs a shadow copy of the program: the shipped Data files beside
+                    // the tests go where the program reads them.
+                    foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data")))
+                        File.Copy(f, Path.Combine(Folders.DataFolder.Replace('\\', '/'), Path.GetFileName(f)), true);
                     Initializer.Instance.Start();
                     Assert.True(Initializer.Instance.IsSuccess, Initializer.Instance.ErrorMessage);
                     m_Main = Forms.Main;

@@ -9,6 +9,7 @@ using AlveNia.Charts;
 using AlveNia.Charts.Core;
 using AlveNia.Charts.Core.DrawingTools;
 using AlveNia.Charts.Core.DrawingTools.ServiceClasses;
+using AlveNia.Charts.UI;
 using AlveNia.CommonTypes;
 using AlveNia.Main;
 using AlveNia.Symbols;
@@ -501,6 +502,30 @@ namespace AlveNia.Tests
             App.Pump(500);
             Assert.Equal("1h / 30min / 15min / 5min / 1min", Pyramid(mcs));
             Assert.Empty(m_Messages);
+        }
+
+        [Fact]
+        public void BarSeriesPanelListsTheSeriesOfANewChart()
+        {
+            List<Exception> errors = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler log = (o, e) => errors.Add(e.Exception);
+            Application.ThreadException += log;
+            try
+            {
+                OpenChart("CHBSP1", 50);
+                if (!Forms.BarSeriesPanel.Visible) Call(Forms.Main, "actBarSeriesPanel_Execute", null, EventArgs.Empty);
+                App.Pump(300);
+                OpenChart("CHBSP2", 50);
+                App.Pump(500);
+                Assert.Empty(errors);
+                Assert.Equal(new[] { "CHBSP2" }, Forms.BarSeriesPanel.Controls.OfType<BarSeriesPanelItem>()
+                    .Select(i => i.DrawingObject.BarSeriesInfo.Symbol.Name).ToArray());
+            }
+            finally
+            {
+                Application.ThreadException -= log;
+                Call(Forms.Main, "actBarSeriesPanel_Execute", null, EventArgs.Empty);
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
 using AlveNia.Symbols;
+using AlveNia.Symbols.DataFeeds;
 using AlveNia.Symbols.UI;
 using Xceed.Grid;
 using Xunit;
@@ -186,6 +187,63 @@ namespace AlveNia.Tests
             Assert.Equal("DMTech", Dm.LookedUpGroup);
             // A sector header brings every symbol of the sector, the index too.
             Assert.Equal(new[] { "DMAA", "DMAB", "DMAC", "DMAI" }, Dm.LookedUpSymbols.Select(s => s.Name).OrderBy(n => n).ToArray());
+        }
+
+        /// <summary>The symbol form, opened modally by open, is filled from a timer inside its loop.</summary>
+        static void InSymbolForm(Action open, Action<frmSymbolDetails> fill)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                frmSymbolDetails f = Application.OpenForms.OfType<frmSymbolDetails>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                t.Stop();
+                try { fill(f); }
+                finally { if (f.Visible) f.DialogResult = DialogResult.Cancel; }
+            };
+            t.Start();
+            try { open(); } finally { t.Dispose(); }
+        }
+
+        [Fact]
+        public void SymbolFormListsExchangesAndTypesByName()
+        {
+            string[] exchanges = null, types = null;
+            InDialog(() => Dm.ShowOnly(), (dm, grid) =>
+            {
+                grid.SelectedRows.Clear();
+                grid.SelectedRows.Add(RowOf(grid, AB));
+                InSymbolForm(() => Call(dm, "actEdit_Execute", null, EventArgs.Empty), f =>
+                {
+                    ComboBox ex = Field<ComboBox>(f, "m_Exchange"), ty = Field<ComboBox>(f, "m_Type");
+                    exchanges = ex.Items.Cast<object>().Select(ex.GetItemText).ToArray();
+                    types = ty.Items.Cast<object>().Select(ty.GetItemText).ToArray();
+                });
+            });
+            Assert.Equal(ExchangeList.Instance.Select(e => e.ShortName), exchanges);
+            Assert.Contains("NASDAQ", exchanges);
+            Assert.Contains("Stock", types);
+        }
+
+        [Fact]
+        public void SymbolAddedWhileOpenIsFoundBySearch()
+        {
+            string[] found = null;
+            InDialog(() => Dm.ShowOnly(), (dm, grid) =>
+            {
+                InSymbolForm(() => Call(dm, "actAdd_Execute", null, EventArgs.Empty), f =>
+                {
+                    Field<TextBox>(f, "m_Name").Text = "DMNEW";
+                    Field<ComboBox>(f, "m_DataFeed").SelectedItem = DataFeedPool.Instance.GetByName("CSV File");
+                    Field<TextBox>(f, "m_CSVFile").Text = AA.CSVFileName;
+                    Field<Button>(f, "m_OK").PerformClick();
+                });
+                Search(dm, "dmab");
+                found = grid.DataRows.Where(r => r.Visible).Select(r => ((Symbol)r.Tag).Name).ToArray();
+                Search(dm, "");
+            });
+            // The search looks at the new row too: it hides it here.
+            Assert.Equal(new[] { "DMAB" }, found);
         }
     }
 }

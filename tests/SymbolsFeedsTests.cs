@@ -28,17 +28,6 @@ namespace AlveNia.Tests
         }
 
         /// <summary>
-        /// The runner runs a shadow copy of the program: the shipped Data files beside the tests
-        /// go where the program reads them.
-        /// </summary>
-        static void ShippedData()
-        {
-            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data")))
-                if (!File.Exists(Data(Path.GetFileName(f))))
-                    File.Copy(f, Data(Path.GetFileName(f)));
-        }
-
-        /// <summary>
         /// Reads the symbol base as SymbolProvider.Instance does, into a provider that does not
         /// save itself on closing.
         /// </summary>
@@ -80,7 +69,6 @@ namespace AlveNia.Tests
         public void SymbolBaseSavesAndLoadsSymbolsWithPropertiesAndFeed()
         {
             Assert.NotNull(App.Main);
-            ShippedData();
             Assert.Equal(new[] { "Unknown", "NYSE", "NASDAQ", "AMEX" },
                 ExchangeList.Instance.ConvertAll(delegate(Exchange e) { return e.StringID; }));
             Symbol csv = TestData.CsvSymbol("T7BASE", 10, Start);
@@ -145,7 +133,6 @@ namespace AlveNia.Tests
         public void BarCacheWritesAndReadsBackBars()
         {
             Assert.NotNull(App.Main);
-            ShippedData();
             Symbol s = TestData.CsvSymbol("T7CACHE", 2100, Start);
             Assert.True(Request(s, TimeFrame.TF_MINUTE).Success);
             Assert.True(s.SaveCacheData());

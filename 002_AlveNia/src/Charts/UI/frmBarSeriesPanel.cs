@@ -100,6 +100,8 @@ namespace AlveNia.Charts.UI
 				if ( item != null ) item.DrawingObject = null;
 			}
 			this.Controls.Clear();
+			// The old rows are disposed, so none is painted again without its series.
+			foreach ( BarSeriesPanelItem item in m_ItemPanels ) item.Dispose();
 			ChartSet set = AlveNia.Main.ChartTracker.Instance.ActiveChart;
 			// With no active chart the panel stays empty.
 			if ( set == null ) return;

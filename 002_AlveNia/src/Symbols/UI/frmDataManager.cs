@@ -878,6 +878,7 @@ namespace AlveNia.Symbols.UI
             // either.
             if (dr == null || !dr.Visible) return;
 
+            m_NotFilteredRows.Add(dr);
             m_Grid.FirstVisibleRow = dr;
 
             m_Grid.SelectedRows.Clear();

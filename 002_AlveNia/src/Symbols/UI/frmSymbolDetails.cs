@@ -41,6 +41,8 @@ namespace AlveNia.Symbols.UI
             m_Exchange.DropDownStyle = ComboBoxStyle.DropDownList;
             m_Type.DropDownStyle = ComboBoxStyle.DropDownList;
             m_DataFeed.DropDownStyle = ComboBoxStyle.DropDownList;
+            m_Exchange.FormattingEnabled = true;
+            m_Type.FormattingEnabled = true;
             m_Exchange.Format += delegate(object sender, ListControlConvertEventArgs e) { e.Value = ((Exchange)e.ListItem).ShortName; };
             m_Type.Format += delegate(object sender, ListControlConvertEventArgs e) { e.Value = EnumTools.GetName(e.ListItem); };
 
