@@ -108,6 +108,30 @@ namespace AlveNia.Tests
         }
 
         [Fact]
+        public void TheActiveChartsMenuIsInTheMainMenu()
+        {
+            TestData.CsvSymbol("MWMENU", 30, new DateTime(2020, 1, 6, 9, 31, 0));
+            List<frmChart> charts = TwoCharts();
+            foreach (frmChart c in charts)
+                c.ChartSet.SetMainSymbol(new BarSeriesInfo("MWMENU", TimeFrame.TF_MINUTE, 200));
+            App.Pump();
+            ClickTab(charts[0]);
+            Click("Chart", "Time Frame", "5 Minutes");
+            Assert.Same(TimeFrame.TF_5MINUTES, charts[0].ChartSet.ChartProperties.MainBarSeriesDO.BarSeriesInfo.TimeFrame);
+            Assert.Same(TimeFrame.TF_MINUTE, charts[1].ChartSet.ChartProperties.MainBarSeriesDO.BarSeriesInfo.TimeFrame);
+            ClickTab(charts[1]);
+            Click("Chart", "Time Frame", "15 Minutes");
+            Assert.Same(TimeFrame.TF_15MINUTES, charts[1].ChartSet.ChartProperties.MainBarSeriesDO.BarSeriesInfo.TimeFrame);
+
+            // With no chart the main window's own Chart menu is back.
+            App.Main.CloseAllDocuments();
+            App.Pump(100);
+            ToolStripMenuItem chart = (ToolStripMenuItem)App.Main.MainMenuStrip.Items[3];
+            Assert.True(chart.Available && chart.Text == "&Chart" && chart.DropDownItems.Count == 1);
+            Assert.Equal(11, App.Main.MainMenuStrip.Items.Count);
+        }
+
+        [Fact]
         public void DocumentLayoutsArrangeTheCharts()
         {
             App.Main.CreateChartWindow();

@@ -711,6 +711,7 @@ namespace AlveNia.Main
         private void frmMain_ActiveDocumentChanged(object sender, EventArgs e)
         {
             ActivateMdiChild((Form)DockPanel.ActiveDocument);
+            MergeDocumentMenu(ActiveMdiChild != null ? ActiveMdiChild.MainMenuStrip : null);
             
             // Every strip in this array must have a strip with the same Name directly inside the
             // child form. The search below is not recursive.
@@ -763,6 +764,37 @@ namespace AlveNia.Main
         private new Form ActiveMdiChild
         {
             get { return DockPanel.ActiveDocument as Form; }
+        }
+
+        /// <summary>The menu of the active document and its items that stand in the main menu.</summary>
+        private MenuStrip m_MergedDocumentMenu;
+        private List<KeyValuePair<int, ToolStripItem>> m_MergedDocumentItems = new List<KeyValuePair<int, ToolStripItem>>();
+
+        /// <summary>
+        /// Merges the active document's menu as Windows Forms merges an MDI child's: each of its
+        /// items marked Replace stands in for the main menu's item at its MergeIndex while the
+        /// document is active. The documents are no MDI children here, and Mono's RevertMerge
+        /// does not give a replaced item back, so the items are moved by hand.
+        /// </summary>
+        private void MergeDocumentMenu(MenuStrip menu)
+        {
+            foreach (KeyValuePair<int, ToolStripItem> merged in m_MergedDocumentItems)
+            {
+                m_MergedDocumentMenu.Items.Insert(merged.Key, merged.Value);
+                m_MainMenu.Items[merged.Value.MergeIndex].Visible = true;
+            }
+            m_MergedDocumentItems.Clear();
+            m_MergedDocumentMenu = menu;
+            if (menu == null)
+                return;
+            for (int i = 0; i < menu.Items.Count; i++)
+                if (menu.Items[i].MergeAction == MergeAction.Replace)
+                    m_MergedDocumentItems.Add(new KeyValuePair<int, ToolStripItem>(i, menu.Items[i]));
+            foreach (KeyValuePair<int, ToolStripItem> merged in m_MergedDocumentItems)
+            {
+                m_MainMenu.Items[merged.Value.MergeIndex].Visible = false;
+                m_MainMenu.Items.Insert(merged.Value.MergeIndex + 1, merged.Value);
+            }
         }
 
         public void ShowRelativityPanel()
