@@ -541,7 +541,20 @@ namespace AlveNia.Symbols
             // Works on a clone so CreateBarProxy cannot alter the caller's info.
             BarSeriesInfo info = (BarSeriesInfo)bsInfo.Clone();
             Symbol symb = (Symbol)info.Symbol;
-            return symb.CreateBarProxy(info);
+            try
+            {
+                return symb.CreateBarProxy(info);
+            }
+            catch (NoPriceDataException)
+            {
+                // Bars the cache lacks are asked of the symbol's feed as a chart's main series asks
+                // for its own. A file feed has them in the cache when RegisterSubscriber returns,
+                // an online feed later; the subscription is only the request, so it is dropped.
+                BarSeriesInfo request = (BarSeriesInfo)info.Clone();
+                request.RangeType = PriceRange.RangeType.All;
+                UnRegisterSubscriber(RegisterSubscriber(request, OnSymbolUpdated, false));
+                return symb.CreateBarProxy(info);
+            }
         }
 
         public void UpdateSymbol(Symbol symbol)

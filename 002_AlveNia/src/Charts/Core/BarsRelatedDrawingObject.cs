@@ -119,7 +119,7 @@ namespace AlveNia.Charts.Core
                     bsi.StartDate = bsi.StartDate.AddMinutes(-5 * mainBSDO.BarSeriesInfo.TimeFrame.TimeSpan.TotalMinutes);
                     try
                     {
-                        m_Bars = bsi.Symbol.CreateBarProxy(bsi);
+                        m_Bars = SymbolProvider.Instance.GetBarSeriesFromCache(bsi);
                         m_WaitingForData = false;
                     }
                     catch (SymbolsException)

@@ -77,7 +77,7 @@ namespace AlveNia.Charts.Core
                     m_Bars[m_Bars.Count - 1].DateTime);
                 try
                 {
-                    m_Bars2 = bsi2.Symbol.CreateBarProxy(bsi2);
+                    m_Bars2 = SymbolProvider.Instance.GetBarSeriesFromCache(bsi2);
                 }
                 catch (AlveNia.Symbols.SymbolsException)
                 {
