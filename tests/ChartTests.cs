@@ -25,8 +25,8 @@ namespace AlveNia.Tests
     /// <summary>The chart window, driven through its toolbar, menus, dialogs and real mouse input.</summary>
     public class ChartTests : IDisposable
     {
-        static readonly DateTime Start = new DateTime(2020, 1, 6, 9, 31, 0);
-        readonly List<string> m_Messages = new List<string>();
+        internal static readonly DateTime Start = new DateTime(2020, 1, 6, 9, 31, 0);
+        internal readonly List<string> m_Messages = new List<string>();
         readonly Timer m_Guard = new Timer();
         Action<Form> m_Answer;
         Form m_Answered;
@@ -77,7 +77,7 @@ namespace AlveNia.Tests
             GC.WaitForPendingFinalizers();
         }
 
-        void Answer(Action open, Action<Form> answer)
+        internal void Answer(Action open, Action<Form> answer)
         {
             m_Answer = answer;
             open();
@@ -85,7 +85,7 @@ namespace AlveNia.Tests
             Assert.Empty(m_Messages);
         }
 
-        static frmChart OpenChart(string name, int bars)
+        internal static frmChart OpenChart(string name, int bars)
         {
             App.Main.Activate();
             // The runner loads a shadow copy of the program, without the cursor files beside it.
@@ -100,7 +100,7 @@ namespace AlveNia.Tests
             return cs.Form;
         }
 
-        static void Ok(Form f)
+        internal static void Ok(Form f)
         {
             All<Button>(f).First(b => b.Text.Replace("&", "").ToUpper() == "OK").PerformClick();
         }
