@@ -87,7 +87,7 @@ namespace AlveNia.Tests
             App.Pump(500);
             try
             {
-                    Assert.True(frm.ChartSet.RelativityManager.CustomBarSeries);
+                Assert.True(frm.ChartSet.RelativityManager.CustomBarSeries);
                 BarSeriesDO custom = frm.ChartSet.BarSeriesList.Single(s => s.BarSeriesInfo.Symbol == b);
                 Assert.Equal(205, custom.Bars.Count);
                 Assert.Equal(50 + 299, custom.Bars.LastBar.Close);
