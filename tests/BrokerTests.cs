@@ -51,7 +51,12 @@ namespace AlveNia.Tests
         {
             Click(menuItem);
             TradingConnection c = ConnectionPool.Instance.ActiveConnection;
-            c.Connect();
+            // The program connects from the message loop, and the bridge answers through its
+            // context; the runner's own context would answer on a pool thread.
+            System.Threading.SynchronizationContext runner = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try { c.Connect(); }
+            finally { System.Threading.SynchronizationContext.SetSynchronizationContext(runner); }
             App.Pump(200);
             Assert.Equal(ConnectionState.Online, c.State);
             return c;
