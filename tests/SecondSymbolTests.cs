@@ -76,40 +76,40 @@ namespace AlveNia.Tests
             return panel;
         }
 
+        /// <summary>
+        /// A chart with the relativity panel's box named text set to a second symbol and the check
+        /// box named check on while test runs; off again after, or closing the chart clears the
+        /// name of a checked box.
+        /// </summary>
+        void WithRelativity(string main, string second, string text, string check, Action<frmChart, Symbol> test)
+        {
+            ctrlRelativityPanel panel = RelativityPanel();
+            frmChart frm = Chart(main, 300);
+            Symbol s = Second(second, 50, 1);
+            Field<Control>(panel, text).Text = second;
+            Field<CheckBox>(panel, check).Checked = true;
+            App.Pump(500);
+            try { test(frm, s); }
+            finally { Field<CheckBox>(panel, check).Checked = false; }
+            Assert.Empty(m_Chart.m_Messages);
+        }
+
         [Fact]
         public void RelativityPanelCustomSymbolHasItsBars()
         {
-            ctrlRelativityPanel panel = RelativityPanel();
-            frmChart frm = Chart("SSMAIN2", 300);
-            Symbol b = Second("SSCUST", 50, 1);
-            Field<Control>(panel, "tbSymbolName").Text = "SSCUST";
-            Field<CheckBox>(panel, "chbSymbol").Checked = true;
-            App.Pump(500);
-            try
+            WithRelativity("SSMAIN2", "SSCUST", "tbSymbolName", "chbSymbol", (frm, b) =>
             {
                 Assert.True(frm.ChartSet.RelativityManager.CustomBarSeries);
                 BarSeriesDO custom = frm.ChartSet.BarSeriesList.Single(s => s.BarSeriesInfo.Symbol == b);
                 Assert.Equal(205, custom.Bars.Count);
                 Assert.Equal(50 + 299, custom.Bars.LastBar.Close);
-            }
-            finally
-            {
-                // Off again, or closing the chart clears the name of a checked box.
-                Field<CheckBox>(panel, "chbSymbol").Checked = false;
-            }
-            Assert.Empty(m_Chart.m_Messages);
+            });
         }
 
         [Fact]
         public void RelativityPanelRelativeStrengthToASymbolHasValues()
         {
-            ctrlRelativityPanel panel = RelativityPanel();
-            frmChart frm = Chart("SSMAIN3", 300);
-            Symbol c = Second("SSRS", 50, 1);
-            Field<Control>(panel, "tbRS_Custom").Text = "SSRS";
-            Field<CheckBox>(panel, "chbRS_Custom").Checked = true;
-            App.Pump(500);
-            try
+            WithRelativity("SSMAIN3", "SSRS", "tbRS_Custom", "chbRS_Custom", (frm, c) =>
             {
                 RelativeStrengthDO rs = frm.ChartSet.Subwindows.SelectMany(sw => sw.ChartPanel.DrawingObjects.OfType<RelativeStrengthDO>()).Single();
                 Assert.Same(c, rs.Symbol2);
@@ -117,12 +117,7 @@ namespace AlveNia.Tests
                 Func<DateTime, double> ratio = t => (100 + 0.5 * (t - Start).TotalMinutes) / (50 + (t - Start).TotalMinutes);
                 Assert.Equal(rs.Bars.Count, rs.Values.Length);
                 Assert.Equal(ratio(rs.Bars.LastBar.DateTime) / ratio(rs.Bars[0].DateTime) * 100, rs.Values.Last(), 6);
-            }
-            finally
-            {
-                Field<CheckBox>(panel, "chbRS_Custom").Checked = false;
-            }
-            Assert.Empty(m_Chart.m_Messages);
+            });
         }
 
         [Fact]
