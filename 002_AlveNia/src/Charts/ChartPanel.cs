@@ -83,9 +83,8 @@ namespace AlveNia.Charts
 			ActiveControl = m_FocusResetButton;
 		}
 
-		public ChartPanel( ChartSubwindow sw )
+		public ChartPanel( ChartSubwindow sw ) : this()
 		{
-			CommonInitialzier();
 			m_Subwindow = sw;
 		}
 
@@ -1239,7 +1238,8 @@ namespace AlveNia.Charts
 					switch( ChartSet.DrawingTool.SetupType )
 					{
 						case DrawingToolSetupType.ClickDragClick:
-							ChartSet.DrawingTool.WireFrame.OnCursorMove( this, e );
+							if( ChartSet.DrawingTool.WireFrame != null )
+								ChartSet.DrawingTool.WireFrame.OnCursorMove( this, e );
 							break;
 					}
 				}
