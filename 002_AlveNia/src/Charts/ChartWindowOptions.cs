@@ -54,7 +54,9 @@ namespace AlveNia.Charts
 		// ICloneable
 		public object Clone()
 		{
-			return MemberwiseClone();
+			ChartWindowOptions clone = (ChartWindowOptions)MemberwiseClone();
+			clone.m_RW = null;
+			return clone;
 		}
 	}
 }
