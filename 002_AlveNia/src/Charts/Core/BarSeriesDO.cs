@@ -503,8 +503,9 @@ namespace AlveNia.Charts.Core
                 int x = TimeAxis.Coord_To_Pixels(axisX, drawRect);
                 // Bars that land on the same pixel column are merged. The first one gives the
                 // open, and later ones widen the high and low and carry the close. The merged bar
-                // is drawn at the next distinct pixel, combined with that bar. The merge works on
-                // clones so that stored bars are never changed.
+                // is drawn at the next distinct pixel, combined with that bar, or in its own column
+                // when it reaches the last visible bar. The merge works on clones so that stored
+                // bars are never changed.
                 if (x == last_x)
                 {
                     if (npStartBar == null)
@@ -515,7 +516,10 @@ namespace AlveNia.Charts.Core
                         npStartBar.Low = Math.Min(cur_bar.Low, npStartBar.Low);
                         npStartBar.Close = cur_bar.Close;
                     }
-                    continue;
+                    if (i < lpos)
+                        continue;
+                    cur_bar = npStartBar;
+                    npStartBar = null;
                 }
                 else
                 {
