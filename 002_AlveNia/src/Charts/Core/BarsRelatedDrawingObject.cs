@@ -250,6 +250,8 @@ namespace AlveNia.Charts.Core
             base.OnDisconnected();
             // Unhooked so a disconnected object no longer reacts to chart property changes.
             this.ChartSet.ChartProperties.Changed -= new EventHandler(ChartProperties_Changed);
+            if (m_MainBarSeries != null) m_MainBarSeries.BarsUpdated -= MainBarSeries_BarsUpdated;
+            m_MainBarSeries = null;
         }
         protected override void OnConnected(ChartPanel oldPanel)
         {
