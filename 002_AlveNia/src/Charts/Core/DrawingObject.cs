@@ -65,12 +65,12 @@ namespace AlveNia.Charts.Core
             set
             {
                 // Unsubscribe runs while the old axis is still stored, because
-                // OnTimeAxisDisconnected reads this.TimeAxis. Switching directly from one axis to
-                // another skips this step, so the old subscription stays.
-                if( value == null ) OnTimeAxisDisconnected();
+                // OnTimeAxisDisconnected reads this.TimeAxis. It runs whenever an axis was
+                // stored, including when switching directly from one axis to another.
+                if( m_TimeAxis != null ) OnTimeAxisDisconnected();
                 m_TimeAxis = value;
                 // Subscribe after storing, since OnTimeAxisAssigned reads this.TimeAxis. Assigning
-                // the same axis twice subscribes twice.
+                // the same axis twice unsubscribes first, so it stays subscribed once.
                 if( value != null ) OnTimeAxisAssigned();
             }
         }
