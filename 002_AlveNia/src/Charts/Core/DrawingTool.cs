@@ -342,6 +342,7 @@ namespace AlveNia.Charts.Core
                 }
                 else
                 {
+                    Canvas.Pen.Color = color;
                     Canvas.DrawLine( pt1, pt2 );
                 }
             }
