@@ -117,7 +117,7 @@ namespace AlveNia.Charts.Core.DrawingTools.Fibonacci
         Dictionary<double, FibLevelInfo> m_Data; // this dictionary holds the levels info. 
 
         private static readonly double[] PredefinedLevels 
-            = new double [] { 0, 23.6, 32.8, 50, 61.8, 100, 161.8, 261.8, 423 };
+            = new double [] { 0, 23.6, 38.2, 50, 61.8, 100, 161.8, 261.8, 423 };
 
         public class Value
         {
