@@ -99,9 +99,9 @@ namespace AlveNia.Charts.Core
             if (drawRect.Height == 0)
                 return 0;
 
-            // Pixel 0 is the top edge, so y grows downward while price falls: with range 100..200
-            // and height 50, y=10 gives 200 - 100*0.2 = 180.
-            double val = (double)y / drawRect.Height;
+            // drawRect.Top is the top edge, so y grows downward while price falls: with range 100..200,
+            // top 0 and height 50, y=10 gives 200 - 100*0.2 = 180.
+            double val = (double)(y - drawRect.Top) / drawRect.Height;
             return m_VisibleRange.Max - m_VisibleRange.Width * val;
         }
 
