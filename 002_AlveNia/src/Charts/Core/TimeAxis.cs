@@ -202,10 +202,9 @@ namespace AlveNia.Charts.Core
                     {
                         DateTime dt1 = m_TimeMap[tmPos - 1];
                         DateTime dt2 = m_TimeMap[tmPos];
-                        // Picks the nearer neighbour; dt1 - time is negative, so this compares
-                        // signed differences and chooses the earlier point whenever it is not the
-                        // exact match.
-                        if (tmPos == m_TimeMap.Count || dt1 - time < dt2 - time)
+                        // Picks the nearer neighbour by comparing the distances to the earlier
+                        // and the later point; a tie keeps the earlier one, as BarList does.
+                        if (tmPos == m_TimeMap.Count || time - dt1 <= dt2 - time)
                             tmPos--;
                     }
                     else
@@ -231,7 +230,7 @@ namespace AlveNia.Charts.Core
 
             // Left edge maps to VisibleRange.Min: with range 0..100 and width 200, x=50 gives
             // coordinate 25.
-            double val = (double)(x) / drawRect.Width;
+            double val = (double)(x - drawRect.Left) / drawRect.Width;
             return (double)VisibleRange.Min + VisibleRange.Width * val;
         }
 
