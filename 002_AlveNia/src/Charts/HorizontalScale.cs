@@ -68,12 +68,13 @@ namespace AlveNia.Charts
       if (this.ClientRectangle.Width <= 0 || this.ClientRectangle.Height <= 0)
         return;
 
-      Bitmap bmp = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
-      Graphics graphics = Graphics.FromImage(bmp);
-
-      // This paints to an offscreen bitmap only so that OnPaint rebuilds TickList without anything
-      // shown.
-      OnPaint(new PaintEventArgs(graphics, this.ClientRectangle));
+      using (Bitmap bmp = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height))
+      using (Graphics graphics = Graphics.FromImage(bmp))
+      {
+        // This paints to an offscreen bitmap only so that OnPaint rebuilds TickList without
+        // anything shown.
+        OnPaint(new PaintEventArgs(graphics, this.ClientRectangle));
+      }
     }
 
     protected override void OnResize(System.EventArgs e)
