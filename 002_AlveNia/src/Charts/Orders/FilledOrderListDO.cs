@@ -35,7 +35,9 @@ namespace AlveNia.Charts.Orders
             {
                 // Three text lines plus a 2-pixel border, matching the box DrawText draws; the
                 // text measured is only used for its line height.
-                int height = (int)ChartPanel.CreateGraphics().MeasureString("dummy", Canvas.Font).Height;
+                int height;
+                using (Graphics g = ChartPanel.CreateGraphics())
+                    height = (int)g.MeasureString("dummy", Canvas.Font).Height;
                 return height * 3 + 2;
             }
         }
@@ -261,7 +263,7 @@ namespace AlveNia.Charts.Orders
             {
                 double coord = TimeAxis.FindClosestCoordinate(info.Date);
                 if (coord < TimeAxis.VisibleRange.Min || coord > TimeAxis.VisibleRange.Max)
-                    return AbstractAxis.Range.Empty;
+                    continue;
 
                 int y = 0;
                 double yMinMaxCoordDelta = 0;

@@ -29,10 +29,11 @@ namespace AlveNia.Charts.UI
         {
             get
             {
-                Graphics g = this.CreateGraphics();
                 // The height of a sample string plus 4 pixels. For example, a font height of 13
                 // gives rows 17 pixels high.
-                int fontHeight = (int)g.MeasureString("Aaa", this.Font).Height;
+                int fontHeight;
+                using (Graphics g = this.CreateGraphics())
+                    fontHeight = (int)g.MeasureString("Aaa", this.Font).Height;
                 return fontHeight + HOR_SPACING;
             }
         }
@@ -325,6 +326,7 @@ namespace AlveNia.Charts.UI
                     // column.
                     column.Width += 2 * HOR_SPACING;
                 }
+            g.Dispose();
         }
 
         #region Supplementary classes        
