@@ -114,15 +114,17 @@ namespace AlveNia.Charts.Relativity
 				chbSP500.Checked = (null!=rm)? rm.SnP_500 : false;
 				chbRS_Leader.Checked = (null!=rm)? rm.RS_Leader : false;
 				chbRS_SP500.Checked = (null!=rm)? rm.RS_SnP_500 : false;
+                tbSymbolName.ValueChanged -= new System.EventHandler(tbSymbolName_ValueChanged);
                 if (rm != null && rm.CustomBarSeries)
                 {
-                    // The text is set before chbSymbol.Checked. If this raises ValueChanged, the
-                    // custom-symbol logic runs against the checkbox state from before this update.
+                    // The text is set before chbSymbol.Checked, with ValueChanged detached so the
+                    // custom-symbol logic does not run against the checkbox state from before this update.
                     // A missing CustomSymbol shows as an empty box.
                     tbSymbolName.Text = (rm.CustomSymbol != null) ? rm.CustomSymbol.Name : "";
                 }
                 else
                     tbSymbolName.Text = "";
+                tbSymbolName.ValueChanged += new System.EventHandler(tbSymbolName_ValueChanged);
 				// Each Checked assignment here fires its CheckedChanged handler only when the
 				// value differs, and that handler writes the value back to rm and counts a use.
 				chbSymbol.Checked = (null != rm)? rm.CustomBarSeries : false;
@@ -370,7 +372,7 @@ namespace AlveNia.Charts.Relativity
 			RelativityManager rm = ChartTracker.Instance.ActiveChart.RelativityManager;
 			if (null == rm)
 				return;
-			chbMIndex.ForeColor = rm.Leader_Color = cbtnMIndex.Color;
+			chbMIndex.ForeColor = rm.MIndex_Color = cbtnMIndex.Color;
             if (!m_IsAutomat)
                 UsageStatistics.Stats.Instance.IncCounter("RalativityPanel").
                     IncCounter("MindexColor");
@@ -381,7 +383,7 @@ namespace AlveNia.Charts.Relativity
 			RelativityManager rm = ChartTracker.Instance.ActiveChart.RelativityManager;
 			if (null == rm)
 				return;
-			chbIIndex.ForeColor = rm.Leader_Color = cbtnIIndex.Color;
+			chbIIndex.ForeColor = rm.IIndex_Color = cbtnIIndex.Color;
             if (!m_IsAutomat)
                 UsageStatistics.Stats.Instance.IncCounter("RalativityPanel").
                     IncCounter("IIndexColor");
