@@ -76,6 +76,8 @@ namespace AlveNia.Charts.UI.BarSeriesPanel
             // The up bar is drawn on the left with a 3 px upper and 5 px lower tick. The down bar
             // is on the right with the lengths swapped, and both use the transparency-adjusted
             // colors.
+            if (DrawingObject == null)
+                return;
             DrawBar(pe.Graphics, DrawingObject.UpColorWithTransparency, 1, 3, 5);
             DrawBar(pe.Graphics, DrawingObject.DownColorWithTransparency, 2, 5, 3);
         }

@@ -52,7 +52,7 @@ namespace AlveNia.Charts.UI.BarSeriesPanel
 
             // The main series always shows None in gray, whatever value it stores, and its button
             // opens no popup.
-            if (DrawingObject.IsMain)
+            if (DrawingObject != null && DrawingObject.IsMain)
             {
                 s = Transparency.None.ToString();
                 c = Color.Gray;
