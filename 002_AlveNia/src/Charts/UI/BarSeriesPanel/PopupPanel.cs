@@ -24,6 +24,7 @@ namespace AlveNia.Charts.UI.BarSeriesPanel
         {
 			CommonInitializer();
             CenterToScreen();
+            StartPosition = FormStartPosition.Manual;
             Location = pt;
         }
          #endregion // Ctor/Dctor
