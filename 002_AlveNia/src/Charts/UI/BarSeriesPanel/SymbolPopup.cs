@@ -64,7 +64,7 @@ namespace AlveNia.Charts.UI.BarSeriesPanel
 			}
             else if (this.actRecent.Checked)
             {
-                symbols = AlveNia.Main.RecentSymbols.Instance;
+                symbols = new List<string>(AlveNia.Main.RecentSymbols.Instance);
             }
             else
             {
