@@ -56,6 +56,8 @@ namespace AlveNia.Charts.UI.BarSeriesPanel
 		private void Item_Click(object sender, EventArgs e)
 		{
 			TimeFramePopupItem item = sender as TimeFramePopupItem;
+			if (item.TimeFrame == null)
+				return;
 			m_Owner.TimeFrame = item.TimeFrame;
 			Hide();
 		}
