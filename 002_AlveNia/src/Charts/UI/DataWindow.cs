@@ -262,6 +262,7 @@ namespace AlveNia.Charts.UI
                 column.Add(m_ChartPoint.Time);
                 column.Add(NOT_AVAILABLE);
                 column.AddNotAvailable(BAR_SERIES_ROWS.Length);
+                table.Add(column);
             }
 
             // Every indicator value goes into the first data column, appended in the same order as
@@ -368,7 +369,7 @@ namespace AlveNia.Charts.UI
                 // Values within 1e-7 of a whole number print with no decimals, so 1500.0 shows as
                 // "1500". Other values use DW_Precision decimals with the current culture's
                 // separator.
-                if (Math.Abs(Math.Round(value) - value) < 0.0000001) s = ((int)value).ToString();
+                if (Math.Abs(Math.Round(value) - value) < 0.0000001) s = ((long)Math.Round(value)).ToString();
                 else
                 {
                     // Cloned because the current culture's format info is read-only, and setting
