@@ -35,7 +35,7 @@ namespace AlveNia.Charts.UI.DrawingTools
                 lbFibLevels.Items.Clear();
                 foreach (FibLevelInfo fli in value.Items)
                     lbFibLevels.Items.Add(fli);
-                lbFibLevels.SelectedIndex = 0;
+                lbFibLevels.SelectedIndex = lbFibLevels.Items.Count > 0 ? 0 : -1;
                 // Sorts the new items and sets their check marks from each level's Checked flag.
                 RefreshList();
             }
@@ -62,7 +62,7 @@ namespace AlveNia.Charts.UI.DrawingTools
                 index++;
             }
 
-            lbFibLevels.SelectedIndex = (prevIndex >= 0 && prevIndex < lbFibLevels.Items.Count)?prevIndex:0;
+            lbFibLevels.SelectedIndex = (prevIndex >= 0 && prevIndex < lbFibLevels.Items.Count)?prevIndex:(lbFibLevels.Items.Count > 0 ? 0 : -1);
         }
 
         void lbFibLevels_SelectedIndexChanged(object sender, EventArgs e)
