@@ -154,7 +154,7 @@ namespace AlveNia.Charts.UI
         m_Object.UseMainTimeFrame = chbTimeFrameFromChartProps.Checked;
       
       BarSeriesInfo     bsInfo    = m_Object.BarSeriesInfo;
-      BarSeriesDO       mainBSDO  = ChartTracker.Instance.ActiveChart.ChartProperties.MainBarSeriesDO;
+      BarSeriesDO       mainBSDO  = ChartTracker.Instance.ActiveChart != null ? ChartTracker.Instance.ActiveChart.ChartProperties.MainBarSeriesDO : null;
 
       bsInfo.Symbol      = chbSymbolFromChartProps.Checked    ? (mainBSDO != null? mainBSDO.BarSeriesInfo.Symbol : null) 
         : SymbolSelector.Symbol;
