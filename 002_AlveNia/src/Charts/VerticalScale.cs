@@ -398,6 +398,9 @@ namespace AlveNia.Charts
                 }
                 tickList.Add( st );
             }
+
+            tmpGraphics.Dispose();
+            tmpBmp.Dispose();
         }
 
         protected override void OnResize( EventArgs e )
