@@ -443,9 +443,9 @@ namespace AlveNia.CommonTypes
 				textSize = g.MeasureString(text, f);
 				// Each pass measures with the font from the previous pass, so the returned size
 				// can belong to a font one point larger than the one left in f. The loop stops
-				// once the size would reach zero, leaving f at 1 point or above even if the text
+				// once the size would reach zero or below, leaving f above zero even if the text
 				// still does not fit.
-				if(--FSize == 0)
+				if(--FSize <= 0)
 					break;
 				f = new Font(f.FontFamily, FSize);
 			}
@@ -531,7 +531,7 @@ namespace AlveNia.CommonTypes
 			if(bignam > 0)
 				return (int)x;
 			else
-				return Math.Round(x,2-bignam);
+				return Math.Round(x,Math.Min(15, 2-bignam));
 		}
 
 		public static string ScaleNumber(double x, double baseNum)
