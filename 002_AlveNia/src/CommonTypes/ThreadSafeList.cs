@@ -233,7 +233,10 @@ namespace AlveNia.CommonTypes
 
 		public new IEnumerator<T> GetEnumerator()
 		{
-			return (IEnumerator<T>)base.GetEnumerator();
+			lock(m_lockObject)
+			{
+				return ((IEnumerable<T>)base.ToArray()).GetEnumerator();
+			}
 		}
 
 		#endregion
