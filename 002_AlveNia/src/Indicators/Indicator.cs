@@ -59,9 +59,8 @@ namespace AlveNia.Indicators
             // user dismisses it.
             m_edSvc.DropDownControl(lb);
 
-            // When nothing is picked, the first chartable indicator is returned, which replaces
-            // the previous value; this throws if no indicator is chartable.
-            return lb.SelectedItem == null ? indList[0] : lb.SelectedItem;
+            // When nothing is picked, the previous value is kept.
+            return lb.SelectedItem == null ? obj : lb.SelectedItem;
         }
         private void lb_SelectedValueChanged(object sender, EventArgs e)
         {

@@ -24,8 +24,8 @@ namespace AlveNia.Symbols
 			m_edSvc = (IWindowsFormsEditorService)provider.GetService(
 										typeof(IWindowsFormsEditorService));
 			
-			// With no known indexes there is nothing to pick, and returning null happens before
-			// the list is built, so the fallback below never indexes an empty map.
+			// With no known indexes there is nothing to pick, and null is returned before the
+			// list is built.
 			if( IndexMap.Instance.Count == 0) return null;
 							
 			// Create an instance of the UI display control
@@ -43,11 +43,9 @@ namespace AlveNia.Symbols
 			// Drop down the UI
 			m_edSvc.DropDownControl(lb);
 
-			// Closing the drop-down without a choice yields the first map entry, not the previous
-			// value, even when that entry has no Symbol and was not listed.
 			if( lb.SelectedItem == null)
-				// No selection made: fall back to the first index
-				return new IndexNameRef( IndexMap.Instance[0].MnemoName);
+				// No selection made: the previous value is kept
+				return obj;
 			else 
 				// Return new string from ListBox to property's data
 				return  new IndexNameRef( lb.SelectedItem.ToString() );
