@@ -12,6 +12,7 @@ namespace AlveNia.Indicators {
 	/// </summary>
 	class IndicatorSourceEditor:UITypeEditor {
 		ListBox m_lb;
+		bool m_picked;
 		System.Windows.Forms.Design.IWindowsFormsEditorService m_edSvc;
 
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext con) {
@@ -30,13 +31,17 @@ namespace AlveNia.Indicators {
 				m_lb.Items.Add(EnumTools.GetName(o));
 			}
 			m_lb.SelectedIndexChanged+=new EventHandler(lb_SelectedIndexChanged);
+			m_picked=false;
 			m_edSvc.DropDownControl(m_lb);
+			if (!m_picked)
+				return obj;
 			// The list is zero-based while the cast adds one, so this assumes enum members are
 			// numbered from one in declaration order.
 			return (IndicatorSource)(m_lb.SelectedIndex+1);
         }
 
         void lb_SelectedIndexChanged(object sender, EventArgs e) {
+			m_picked=true;
 			// Items are all strings, so this branch runs on every selection; the handler is
 			// detached while stepping the index back so the change does not re-enter it.
 			if (m_lb.SelectedItem is string) {
