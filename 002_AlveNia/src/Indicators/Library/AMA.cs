@@ -72,8 +72,8 @@ namespace AlveNia.Indicators.Library
       double slowSC = 2.0 / (slowPeriod + 1.0);
       double A = slowSC - fastSC;
 
-      // When the range holds Period bars or fewer, the raw input is returned unsmoothed.
-      if (closeIndex - openIndex <= period)
+      // When the input up to the end holds Period bars or fewer, the raw input is returned unsmoothed.
+      if (closeIndex <= period)
       {
         // Both loops start at index 0 and not at openIndex, so output begins at the first bar of
         // the input.

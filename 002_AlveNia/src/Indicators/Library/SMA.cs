@@ -92,9 +92,9 @@ namespace AlveNia.Indicators.Library
 			i = input.FindClosestIndex(begin);
 			j = input.FindClosestIndex(end);
 
-			// When the range holds no more than period bars, the raw values from index 0 to j are
-			// copied unaveraged.
-			if(j-i<=period)
+			// When the input up to j holds no more than period bars, the raw values from index 0 to
+			// j are copied unaveraged.
+			if(j<=period)
 			{
 				i = 0;
 				for(; i<=j;i++)
