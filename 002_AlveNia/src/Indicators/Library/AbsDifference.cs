@@ -50,15 +50,15 @@ namespace AlveNia.Indicators.Library
 
       TimeSeries result = new TimeSeries();
 
-      int openIndex = Math.Max(A.FindIndex(begin), D.FindIndex(begin));
-      int closeIndex = Math.Min(A.FindIndex(end), D.FindIndex(end));
+      int openIndex = A.FindIndex(begin);
+      int closeIndex = A.FindIndex(end);
 
       while (openIndex <= closeIndex)
       {
         // Each bar of A is looked up in D by its timestamp, because the two series can have
         // different indices.
         int D_index = D.FindIndex(A[openIndex].DateTime);
-        if (D_index < 0)
+        if (D[D_index].DateTime != A[openIndex].DateTime)
         {
           openIndex++;
           continue;
