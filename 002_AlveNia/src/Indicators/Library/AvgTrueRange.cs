@@ -67,6 +67,7 @@ namespace AlveNia.Indicators.Library
             begIndex++;
 
             double sum = 0;
+            int firstIndex = begIndex;
             while (begIndex <= endIndex)
             {
                 // True range is the larger of the previous close and this high, minus the smaller
@@ -80,7 +81,7 @@ namespace AlveNia.Indicators.Library
                 // From here on, the range period bars back is removed, so sum stays a running
                 // total of the last period ranges and sum / period is their average. Before this
                 // point the raw true range is stored.
-                if (begIndex > period)
+                if (begIndex - period >= firstIndex)
                 {
                     int t = begIndex - period;
 
