@@ -51,14 +51,14 @@ namespace AlveNia.Indicators.Library
 
       TimeSeries result = new TimeSeries();
 
-      int openIndex = Math.Max(A.FindIndex(begin), D.FindIndex(begin));
-      int closeIndex = Math.Min(A.FindIndex(end), D.FindIndex(end));
+      int openIndex = A.FindIndex(begin);
+      int closeIndex = A.FindIndex(end);
 
       // Only dates that exist in both series produce a point.
       while (openIndex <= closeIndex)
       {
         int D_index = D.FindIndex(A[openIndex].DateTime);
-        if (D_index < 0)
+        if (D[D_index].DateTime != A[openIndex].DateTime)
         {
           openIndex++;
           continue;
