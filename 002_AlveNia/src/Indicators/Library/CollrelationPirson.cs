@@ -55,9 +55,9 @@ namespace AlveNia.Indicators.Library
 
       int index = 0;
       int j = 0;
-      // The limit uses the longer series, so the shorter one is indexed with the same offset from
-      // its end.
-      for (index = 0; index <= (Math.Max(symbol1.Count, symbol2.Count) - 1) - period + 1; index++)
+      // The limit uses the shorter series, so both are indexed with the same offset from
+      // their end.
+      for (index = 0; index <= (Math.Min(symbol1.Count, symbol2.Count) - 1) - period + 1; index++)
       {
         double ave_x = 0;
         double ave_y = 0;
