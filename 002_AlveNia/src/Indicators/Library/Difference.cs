@@ -50,14 +50,14 @@ namespace AlveNia.Indicators.Library
 
       TimeSeries result = new TimeSeries();
 
-      // Bounds are the overlap of the two ranges; each bar of A is matched to D by date.
-      int openIndex = Math.Max(A.FindIndex(begin), D.FindIndex(begin));
-      int closeIndex = Math.Min(A.FindIndex(end), D.FindIndex(end));
+      // Bounds are the range of A; each bar of A is matched to D by date.
+      int openIndex = A.FindIndex(begin);
+      int closeIndex = A.FindIndex(end);
 
       while (openIndex <= closeIndex)
       {
         int D_index = D.FindIndex(A[openIndex].DateTime);
-        if (D_index < 0)
+        if (D[D_index].DateTime != A[openIndex].DateTime)
         {
           openIndex++;
           continue;

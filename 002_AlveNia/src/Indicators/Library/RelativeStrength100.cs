@@ -51,8 +51,8 @@ namespace AlveNia.Indicators.Library
 
             TimeSeries ret = new TimeSeries();
 
-            int openIndex = Math.Max(A.FindIndex(begin), B.FindIndex(begin));
-            int closeIndex = Math.Min(A.FindIndex(end), B.FindIndex(end));
+            int openIndex = A.FindIndex(begin);
+            int closeIndex = A.FindIndex(end);
 
             double baseRatio = 0;
             for (; openIndex <= closeIndex; openIndex++)

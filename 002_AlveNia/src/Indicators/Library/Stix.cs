@@ -50,8 +50,8 @@ namespace AlveNia.Indicators.Library
 
       TimeSeries result = new TimeSeries();
 
-      int openIndex = Math.Max(A.FindIndex(begin), D.FindIndex(begin));
-      int closeIndex = Math.Min(A.FindIndex(end), D.FindIndex(end));
+      int openIndex = A.FindIndex(begin);
+      int closeIndex = A.FindIndex(end);
 
       while (openIndex <= closeIndex)
       {
