@@ -113,7 +113,7 @@ namespace AlveNia.Indicators.Library
                     SigmaY = SigmaY + ts[index - i].GetSourseValue(source);
                 }
                 SigmaX = timeline * SigmaY;
-                double denom1 = n * SigmaXY - SigmaX;
+                double denom1 = SigmaX - n * SigmaXY;
                 // The denominator is negated, and so is the numerator, so the slope keeps the
                 // usual least-squares sign. It is zero only when n = 1, and then the slope falls
                 // back to 0.
