@@ -76,10 +76,13 @@ namespace AlveNia.Indicators.Library
                 CurVal = srProxy[begIndex + period].GetSourseValue(inptType);
                 PrevVal = srProxy[begIndex].GetSourseValue(inptType);
                 
-                // A previous value of 0 yields an infinity or NaN that is stored as is.
-                PrevVal = (CurVal - PrevVal) / PrevVal;
+                // A previous value of 0 gives no output point for that bar.
+                if (PrevVal != 0)
+                {
+                    PrevVal = (CurVal - PrevVal) / PrevVal;
 
-                PctCHSeries.Add(srProxy[begIndex + period].DateTime, PrevVal);
+                    PctCHSeries.Add(srProxy[begIndex + period].DateTime, PrevVal);
+                }
 
                 begIndex++;
             }

@@ -87,9 +87,12 @@ namespace AlveNia.Indicators.Library
                 double value2 = ts[index + period].Volume;
                 double value1 = ts[index].Volume;
                 // This is a fractional change, not a percentage: 100 to 150 gives 0.5. A base
-                // volume of zero divides by zero here.
-                value1 = (value2 - value1) / value1;
-                result.Add(ts[index + period].DateTime, value1);
+                // volume of zero gives no output point for that bar.
+                if (value1 != 0)
+                {
+                    value1 = (value2 - value1) / value1;
+                    result.Add(ts[index + period].DateTime, value1);
+                }
 
                 ++index;
             }
