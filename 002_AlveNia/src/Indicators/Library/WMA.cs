@@ -122,7 +122,7 @@ namespace AlveNia.Indicators.Library
             last = input.FindClosestIndex(end);
 
             // easy case - not enough points for calculation - just return these points
-            if (last-index <= period)
+            if (last <= period)
             {
                 index=0;
                 while (index <= last)
