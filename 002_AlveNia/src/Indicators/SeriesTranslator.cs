@@ -22,14 +22,27 @@ namespace AlveNia.Indicators
         public int FindClosestIndex(DateTime dt)
         {
             // A date before the first key clamps to 0, and a date after the last key clamps to
-            // Count-1. A date inside the range must match a key exactly, otherwise IndexOfKey
-            // returns -1.
+            // Count-1. A date inside the range returns the index of the nearest key.
             if ( (m_TS.Keys[0] - dt).Ticks > 0)
                 return 0;
             else if ((dt - m_TS.Keys[m_TS.Count - 1]).Ticks > 0)
                 return m_TS.Count - 1;
             else
-                return m_TS.IndexOfKey(dt);
+            {
+                int idx = m_TS.IndexOfKey(dt);
+                if (idx >= 0)
+                    return idx;
+                int lo = 0, hi = m_TS.Count - 1;
+                while (hi - lo > 1)
+                {
+                    int mid = (lo + hi) / 2;
+                    if (m_TS.Keys[mid] < dt)
+                        lo = mid;
+                    else
+                        hi = mid;
+                }
+                return (dt - m_TS.Keys[lo]) <= (m_TS.Keys[hi] - dt) ? lo : hi;
+            }
         }
 
         public double GetValueByIndex(int i)

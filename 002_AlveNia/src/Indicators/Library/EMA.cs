@@ -73,7 +73,7 @@ namespace AlveNia.Indicators.Library
 
 			int i = input.FindClosestIndex(begin);
 			int j = input.FindClosestIndex(end);
-			// A time series answers -1 for a date between its keys; the whole series is used then.
+			// Neither translator answers -1; these only guard against it by using the whole series.
 			if(i < 0) i = 0;
 			if(j < 0) j = input.FindClosestIndex(DateTime.MaxValue);
 			if(j-i+1 < period) return ema;
