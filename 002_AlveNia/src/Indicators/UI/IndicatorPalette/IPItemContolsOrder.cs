@@ -36,7 +36,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
         /// <summary>
         /// Creates an empty IPItemContolsOrder collection.
         /// </summary>
-        public IPItemContolsOrder() { }
+        public IPItemContolsOrder() { m_descriptors = new List<IPItemControlDescriptor>(); }
 
         /// <summary>
         /// Creates the ItemOrder instance over a given collection
