@@ -717,6 +717,7 @@ namespace AlveNia.Indicators.UI.IndicatorPalette
 		{
 			// The components container owns the context menu made in InitializeComponent, so
 			// disposing it releases the menu.
+			MyDispose(disposing);
 			if (disposing && (components != null))
 			{
 				components.Dispose();
