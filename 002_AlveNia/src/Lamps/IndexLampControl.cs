@@ -488,6 +488,7 @@ namespace AlveNia.Lamps
             {
                 components.Dispose();
             }
+            DisposeMy(disposing);
             base.Dispose(disposing);
         }
 

@@ -769,6 +769,7 @@ namespace AlveNia.Lamps
                 // components owns toolTip1, so disposing it here also releases the tooltip.
                 components.Dispose();
             }
+            DisposeMy(disposing);
             base.Dispose(disposing);
         }
 
