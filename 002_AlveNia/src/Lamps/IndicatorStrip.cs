@@ -85,7 +85,7 @@ namespace AlveNia.Lamps
 				RectangleF rect = new RectangleF(0, 0, Width, Height/2);
 				string indName;
 
-				if (m_Brushes != null && m_CalcInfoParameter.BarSeriesInfo.Symbol != null)
+				if (m_Brushes != null && m_CalcInfoParameter != null && m_CalcInfoParameter.BarSeriesInfo.Symbol != null)
 					indName = m_CalcInfoParameter.Indicator + "(" + m_CalcInfoParameter.Params + ") on " + m_CalcInfoParameter.BarSeriesInfo.Symbol.Name;
 				else
 					indName = AlveNia.Lamps.LampsDescr.GetData;
@@ -326,7 +326,7 @@ namespace AlveNia.Lamps
 			m_CalcInfoParameter = tempInfo;
 			m_DrawParameters = tempDraw;
 
-			RegisterOnSubscribe();
+			OnParametersChanged();
 
 			m_StripPanel.SaveState();
 		}
@@ -388,7 +388,7 @@ namespace AlveNia.Lamps
 			// The old calc info is disposed before it is replaced. If either argument is null, the
 			// strip only repaints and never subscribes.
 			UnregisterSubscribe();
-			if (m_CalcInfoParameter != null)
+			if (m_CalcInfoParameter != null && m_CalcInfoParameter != calcInfo)
 				m_CalcInfoParameter.Dispose();
 			m_CalcInfoParameter = calcInfo;
 
@@ -583,6 +583,8 @@ namespace AlveNia.Lamps
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+				UnregisterSubscribe();
 			if (disposing && (components != null))
 			{
 				components.Dispose();
