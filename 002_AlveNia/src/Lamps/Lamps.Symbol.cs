@@ -14,7 +14,7 @@ namespace AlveNia.Lamps
 	/// This class/signal presents beacon related to certain symbol for a certain ticker class
 	/// </summary>
 	[Serializable]
-	public class IndexLampParameters: CommonLampParameters
+	public class IndexLampParameters: CommonLampParameters, ISerializable
 	{
         #region ToString() Is redefined for debugging purpose
         public override string ToString()
@@ -142,7 +142,8 @@ namespace AlveNia.Lamps
 
 			// Only the index name is stored, so a new reference is rebuilt from that name when
 			// reading.
-			m_Index = new IndexNameRef(rw.ReadString("m_Index"));
+			string indexName = rw.ReadString("m_Index");
+			m_Index = string.IsNullOrEmpty(indexName) ? null : new IndexNameRef(indexName);
 			rw.Read("m_interval", ref m_interval);
 		}
 
@@ -160,13 +161,13 @@ namespace AlveNia.Lamps
 			// the same order, so the two sequences must stay aligned.
 			base.RW_Helper.Write(rw);
 
-			// Writing requires a non-null index, since its name is dereferenced here and again for
-			// the statistics counter.
-			rw.Write("m_Index", m_Index.Name);
+			// With no index chosen an empty name is written and no statistics are counted.
+			rw.Write("m_Index", m_Index != null ? m_Index.Name : "");
 			rw.Write("m_interval", m_interval);
 
             //gathering statistics
-            UsageStatistics.Stats.Instance.IncCounter("IndexBaconsUsage").IncCounter(m_Index.Name);
+            if (m_Index != null)
+                UsageStatistics.Stats.Instance.IncCounter("IndexBaconsUsage").IncCounter(m_Index.Name);
 		}
 
 		#endregion
