@@ -286,14 +286,15 @@ namespace AlveNia.Main
 		}
 
 		/// <summary>
-		/// Only FormClosed and per-series handlers are removed; the ChartSet list and main-series
-		/// handlers are left attached.
+		/// Removes FormClosed, ChartSet list, main-series and per-series handlers.
 		/// </summary>
 		protected void Unsubscribe()
 		{
 			if(m_ActiveForm != null)
 			{
 				m_ActiveForm.FormClosed -= new FormClosedEventHandler(ActiveFormClosed);
+				m_ActiveForm.ChartSet.BarSeriesListChanged -= new EventHandler(BarSeriesList_Changed);
+				m_ActiveForm.ChartSet.MainBarSeriesChanged -= new EventHandler(MainBarSeries_Changed);
 				IList<Charts.Core.BarSeriesDO> list = m_ActiveForm.ChartSet.BarSeriesList;
 				foreach(Charts.Core.BarSeriesDO bsdo in list)
 				{
