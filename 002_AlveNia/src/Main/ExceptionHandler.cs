@@ -21,6 +21,8 @@ namespace AlveNia.Main
 		{
 			if (Enabled)
 			{
+				Application.ThreadException -= new ThreadExceptionEventHandler(OnThreadException);
+				AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 				Application.ThreadException += new ThreadExceptionEventHandler(OnThreadException);
 				AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 			}
