@@ -774,8 +774,11 @@ namespace AlveNia.Main
         protected void SwapChartSets(ChartSet csNew)
         {
             Controls.Remove(this.chartSet);
+            this.chartSet.MainBarSeriesChanged -= new EventHandler(chartSet_MainBarSeriesChanged);
             Controls.Add(csNew);
             chartSet = csNew;
+            csNew.Form = this;
+            csNew.MainBarSeriesChanged += new EventHandler(chartSet_MainBarSeriesChanged);
             csNew.Dock = DockStyle.Fill;
         }
 
@@ -941,6 +944,7 @@ namespace AlveNia.Main
             rw.Read<ChartSet>("ChartSet", ref chartSet);
             this.Controls.Add(chartSet);
             chartSet.Form = this;
+            chartSet.MainBarSeriesChanged += new EventHandler(chartSet_MainBarSeriesChanged);
             chartSet.Dock = DockStyle.Fill;
 
             ResumeLayout(false);
