@@ -512,6 +512,8 @@ namespace AlveNia.Main
         {
             toolStripButton4.DropDownItems.Clear();
             toolStripButton4.DropDownItems.AddRange(GetIndexLampMenu());
+            while (miBeacons.DropDownItems.Count > Enum.GetValues(typeof(Lamps.MarketIndices)).Length + 1)
+                miBeacons.DropDownItems.RemoveAt(miBeacons.DropDownItems.Count - 1);
             miBeacons.DropDownItems.AddRange(GetIndexLampMenu());
         }
 
@@ -1407,6 +1409,8 @@ namespace AlveNia.Main
             if (dr == DialogResult.Yes)
             {
                 actWorkspaceSaveAs_Execute(null, null);
+                if (Workspace.Instance.ChangedAfterLastSave)
+                    dr = DialogResult.Cancel;
             }
             return dr;
         }
@@ -1650,7 +1654,8 @@ namespace AlveNia.Main
             DocLayout.DocumentLayout.OneBigDocument(
                 m_DockPanel.ActiveDocument as DockContent).Apply();
 
-            activeDoc.Activate();
+            if (activeDoc != null)
+                activeDoc.Activate();
 
             Stats.Instance.IncCounter("Main").IncCounter("LayoutMasterServants");
         }
