@@ -133,7 +133,7 @@ namespace AlveNia.Main
                 if (e.KeyCode == Keys.Return)
                 {
                     FillDataFromGUI();
-                    RecentSymbols.Instance.Add(cbSymbol.SelectedText);
+                    RecentSymbols.Instance.Add(m_Symbol.Name);
                     UpdateContents();
                 }
             }
@@ -217,7 +217,7 @@ namespace AlveNia.Main
                 try
                 {
                     FillDataFromGUI();
-                    RecentSymbols.Instance.Add(cbSymbol.SelectedText);
+                    RecentSymbols.Instance.Add(m_Symbol.Name);
                     UpdateContents();
                 }
                 catch (Exception ex)
