@@ -86,11 +86,11 @@ namespace AlveNia.MarketMap
 					if (Histogramm[i, j] != 0 || isSelected)
 					{
 						Color hotTemp = GetHotColor(Histogramm[i, j], isSelected);
-						Brush b = new SolidBrush(hotTemp);
 						// The extra pixel covers gaps left by truncating fractional cell
 						// positions.
 						Rectangle r = new Rectangle( (int)(i * nCountX), (int)(j * nCountY), (int)(nCountX + 1), (int)(nCountY + 1) );
-						e.Graphics.FillRectangle(b, r);
+						using (Brush b = new SolidBrush(hotTemp))
+							e.Graphics.FillRectangle(b, r);
 						if (nCountX > 4 && nCountY > 4 && Histogramm[i, j] != 0)
 							e.Graphics.DrawRectangle( _pen, r );
 					}
