@@ -125,20 +125,20 @@ namespace AlveNia.MarketMap
             int x_index = -1;
             int y_index = -1;
 
-            // Finds the last row whose cell in the column is a number or a string. That row's
-            // value seeds Min and Max below. If no row has either type, the index stays -1 and the
-            // map is hidden.
+            // Finds the last row whose cell in the column is a number, or else the first whose cell
+            // is a string. That row's value seeds Min and Max below. If no row has either type, the
+            // index stays -1 and the map is hidden.
             for (int j = 0; j < CommonTypes.Forms.WatchListPanel.RTTable.DefaultView.Count; j++)
             {
                 if (CommonTypes.Forms.WatchListPanel.RTTable.DefaultView[j][m_SelectedX] is CellContentIndicator ||
-                    CommonTypes.Forms.WatchListPanel.RTTable.DefaultView[j][m_SelectedX] is String) 
+                    (CommonTypes.Forms.WatchListPanel.RTTable.DefaultView[j][m_SelectedX] is String && x_index == -1)) 
 
                     x_index = j;
             }
             for (int j = 0; j < CommonTypes.Forms.WatchListPanel.RTTable.DefaultView.Count; j++)
             {
                 if (CommonTypes.Forms.WatchListPanel.RTTable.DefaultView[j][m_SelectedY] is CellContentIndicator ||
-                    CommonTypes.Forms.WatchListPanel.RTTable.DefaultView[j][m_SelectedY] is String) 
+                    (CommonTypes.Forms.WatchListPanel.RTTable.DefaultView[j][m_SelectedY] is String && y_index == -1)) 
 
                     y_index = j;
             }
