@@ -51,12 +51,14 @@ namespace AlveNia.RelStrength
             if (e.RowIndex == -1 && e.ColumnIndex >= 0)
             {
                 symbol = SymbolProvider.Instance.GetSymbol(m_ColsInfo[e.ColumnIndex].First);
-                e.ToolTipText = symbol.AlternativeName;
+                if (symbol != null)
+                    e.ToolTipText = symbol.AlternativeName;
             }
             else if (e.RowIndex >= 0 && e.ColumnIndex == -1)
             {
                 symbol = SymbolProvider.Instance.GetSymbol(m_RowsInfo[e.RowIndex].First);
-                e.ToolTipText = symbol.AlternativeName;
+                if (symbol != null)
+                    e.ToolTipText = symbol.AlternativeName;
             }
             else
             base.OnCellToolTipTextNeeded(e);
