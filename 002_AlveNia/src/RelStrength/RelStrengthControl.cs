@@ -150,6 +150,11 @@ namespace AlveNia.RelStrength
 			
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			cbTimeframe.Items.AddRange( TimeFrame.PrimaryTimeFrames );
+			cbTimeframe.Items.Add( TimeFrame.ListSeparator );
+			cbTimeframe.Items.AddRange( TimeFrame.AlternativeTimeFrames );
+			SymbolProvider.Instance.SymbolRemoved+=new SymbolEventHandler(Table_SymbolRemoved);
+			SymbolProvider.Instance.SymbolModified+=new SymbolEventHandler(Table_SymbolModified);
 			SelectLevelItem((int)industryToolStripMenuItem.Tag);
 			bool error = false;
 			try
@@ -340,6 +345,7 @@ namespace AlveNia.RelStrength
 
 			formalParameters["Period"] = m_Parameters.Interval;			//SET PARAMETERS///
 			int cc=0, ccc=0;
+			bool hasValue = false;
 			string[] col_names = new string[m_NumerList.Count];
 			foreach (ISymbol nn in m_NumerList) 
 			{
@@ -367,10 +373,11 @@ namespace AlveNia.RelStrength
 							data[ccc,cc]=RelStrengthDescr.GrossLag;
 						}
 						
-						if (cc==0 && ccc == 0)
+						if (!hasValue && !double.IsNaN(value) && value != double.MinValue)
 						{
 							m_MinVal = value;
 							m_MaxVal = value;
+							hasValue = true;
 						}
 
 						if (value> m_MaxVal && value != double.MaxValue)
@@ -391,6 +398,11 @@ namespace AlveNia.RelStrength
 				}
 				cc++;	
 			}
+			if (!hasValue)
+			{
+				m_MinVal = 0;
+				m_MaxVal = 0;
+			}
 			if (m_MinVal >= 0)
 				m_MinVal = -0.00000001;
 			if (m_MaxVal <= 0)
@@ -410,7 +422,7 @@ namespace AlveNia.RelStrength
 			if (r_row >= dataGridView1.Rows.Count)
 				r_row = dataGridView1.Rows.Count - 1;
 			if (r_col >= 0 && r_row >= 0)
-				dataGridView1[r_col, r_row].Selected = true;
+				dataGridView1.CurrentCell = dataGridView1[r_col, r_row];
 
 			dataGridView1.SetHeaderInfo(headers_row, headers_col);
 			dataGridView1.SetColumnWidth();
@@ -591,7 +603,7 @@ namespace AlveNia.RelStrength
 				tsRemoveSymbol.Text=RelStrengthDescr.ActRemoveColumn;
 				tsRemoveSymbol.Image=Icons._16_delete_column;
 				
-				dataGridView1[e.ColumnIndex, dataGridView1.CurrentCell.RowIndex].Selected=true;
+				dataGridView1.CurrentCell = dataGridView1[e.ColumnIndex, dataGridView1.CurrentCell.RowIndex];
 
 				int width=0;
 				for(int i=dataGridView1.FirstDisplayedScrollingColumnIndex; i<e.ColumnIndex; i++)
@@ -604,7 +616,7 @@ namespace AlveNia.RelStrength
 
 		private void dataGridView1_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
-			dataGridView1[dataGridView1.CurrentCell.ColumnIndex, e.RowIndex].Selected=true;				
+			dataGridView1.CurrentCell = dataGridView1[dataGridView1.CurrentCell.ColumnIndex, e.RowIndex];				
 
 			if (e.Button == MouseButtons.Right)
 			{
@@ -978,6 +990,8 @@ namespace AlveNia.RelStrength
 			{
 				components.Dispose();
 			}
+			if (m_NumerList != null)
+				DisposeMy(disposing);
 			base.Dispose(disposing);
 		}
 		private System.ComponentModel.IContainer components;
