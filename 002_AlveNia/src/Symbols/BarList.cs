@@ -70,10 +70,9 @@ namespace AlveNia.Symbols
             if (iNearestToEndIndex == 0)
                 return iNearestToEndIndex;
 
-            // Both spans are bar minus time, so the earlier bar's span is negative and never
-            // larger than the later bar's. In most cases this picks the earlier bar.
-            TimeSpan tsPrevBar = (this[iNearestToEndIndex - 1].DateTime - time);
-            TimeSpan tsNext = (this[iNearestToEndIndex].DateTime - time);
+            // Both spans are the absolute distance between bar and time, so the nearer bar wins.
+            TimeSpan tsPrevBar = (this[iNearestToEndIndex - 1].DateTime - time).Duration();
+            TimeSpan tsNext = (this[iNearestToEndIndex].DateTime - time).Duration();
             if (tsPrevBar <= tsNext)
                 return iNearestToEndIndex - 1;
             else
@@ -167,14 +166,13 @@ namespace AlveNia.Symbols
             if (dtAdditionFirstBarDateTime < dtOurFirstBarDateTime)
             {
                 Sort();
-                // Finds how many bars of addition come before our first bar. The step back below
-                // drops a nearer bar that is later than ours, so only strictly earlier bars are
-                // inserted.
+                // Finds how many bars of addition come before our first bar. A nearest bar that is
+                // earlier than ours is counted too, so only strictly earlier bars are inserted.
                 int iEarlierBarsCount = addition.FindClosestIndexByTime(dtOurFirstBarDateTime);
                 if (iEarlierBarsCount != -1)
                 {
-                    if (addition[iEarlierBarsCount].DateTime != dtOurFirstBarDateTime)
-                        iEarlierBarsCount--;
+                    if (addition[iEarlierBarsCount].DateTime < dtOurFirstBarDateTime)
+                        iEarlierBarsCount++;
                     InsertRange(0, addition.GetRange(0, iEarlierBarsCount));
                 }
             }

@@ -362,6 +362,7 @@ namespace AlveNia.Symbols
                         // before Trainer.CurrentTime. If the closest index is 0 or less, start and
                         // count stay 0 and the proxy is empty.
                         int beforeEndindex = barList.FindClosestIndexByTime(Trainer.CurrentTime);
+                        if (beforeEndindex > 0 && barList[beforeEndindex].DateTime > Trainer.CurrentTime) beforeEndindex--;
                         if (beforeEndindex > 0)
                         {
                             while (beforeEndindex < barList.Count - 1 && barList[beforeEndindex + 1].DateTime <= Trainer.CurrentTime)
@@ -385,6 +386,7 @@ namespace AlveNia.Symbols
             {
                 int startIndex = barList.FindClosestIndexByTime( startTime );
                 int afterEndIndex = barList.FindClosestIndexByTime(endTime);
+                if (afterEndIndex > 0 && barList[afterEndIndex].DateTime > endTime) afterEndIndex--;
                 
                 startIndex = Math.Max( startIndex, 0 );
                 afterEndIndex = Math.Min(barList.Count - 1, afterEndIndex);
@@ -448,6 +450,7 @@ namespace AlveNia.Symbols
                         break;
                     case TrainingState.On:
                         endIndex = barList.FindClosestIndexByTime(Trainer.CurrentTime);
+                        if (endIndex > 0 && barList[endIndex].DateTime > Trainer.CurrentTime) endIndex--;
                         break;
                 }
 
