@@ -144,6 +144,10 @@ namespace AlveNia.Symbols.Brokers.TWS
 						base.OnOrderStatusUpdated(e);
 					}
 				}
+				else
+				{
+					base.OnOrderStatusUpdated(e);
+				}
 			}
 			else
 			{
