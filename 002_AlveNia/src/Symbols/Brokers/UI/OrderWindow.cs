@@ -374,6 +374,13 @@ namespace AlveNia.Symbols.Brokers.UI
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ConnectionPool.Instance.ActiveConnectionChanged -= new EventHandler(ActiveConnectionChanged);
+                ConnectionPool.Instance.BeforeActiveConnectionChanged -= new EventHandler(BeforeActiveConnectionChanged);
+                // Detaches the order and account handlers from the current connection.
+                BeforeActiveConnectionChanged(this, EventArgs.Empty);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
