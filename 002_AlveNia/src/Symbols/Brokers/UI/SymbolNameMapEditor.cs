@@ -95,7 +95,8 @@ namespace AlveNia.Symbols.Brokers.UI
                     foreach (Symbol s in addedSyms)
                     {
                         SymbolInfo si = m_NameMap.GetInfoForSymbol(s);
-                        m_ModifiedSymbols.Add(s, si);
+                        if (!m_ModifiedSymbols.ContainsKey(s))
+                            m_ModifiedSymbols.Add(s, si);
                     }
                 }
             }
@@ -185,6 +186,8 @@ namespace AlveNia.Symbols.Brokers.UI
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                ConnectionPool.Instance.ActiveConnectionChanged -= new EventHandler(Instance_ActiveConnectionChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();
