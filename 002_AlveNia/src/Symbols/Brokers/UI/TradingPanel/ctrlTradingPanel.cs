@@ -432,13 +432,13 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
                         return false;
                     }
                 if (m_LimitPriceTextBox.Enabled)
-                    if (!double.TryParse(m_LimitPriceTextBox.Text, out value))
+                    if (!double.TryParse(m_LimitPriceTextBox.Text, out value) || value <= 0)
                     {
                         m_LastTragingError = Main.MainDescr.PleaseProvideCorrectLimitPrice;
                         return false;
                     }
                 if (m_StopPriceTextBox.Enabled)
-                    if (!double.TryParse(m_StopPriceTextBox.Text, out value))
+                    if (!double.TryParse(m_StopPriceTextBox.Text, out value) || value <= 0)
                     {
 	                    m_LastTragingError = Main.MainDescr.PleaseProvideCorrectStopPrice;
 	                    return false;
@@ -628,7 +628,8 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
                 {
                     ISymbol smb = rw.ReadByReference<ISymbol, SymbolProvider>("Symbol", SymbolProvider.Instance);
                     TradeSettings ts = rw.CreateAndRead<TradeSettings>("Info");
-                    m_TradeSettings[smb as Symbol] = ts;
+                    if (smb as Symbol != null)
+                        m_TradeSettings[smb as Symbol] = ts;
                 }
                 OnActiveBrokerSymbolChanged();
                 rw.EndReadingSection();
@@ -649,7 +650,8 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
                 bool isSynchronized = rw.ReadBool("IsSynchronized");
                 m_bSyncOnInitialization = isSynchronized;
                 actBrokerSyncSymbol.Checked = isSynchronized;
-                actBrokerSyncSymbol_Execute(this, EventArgs.Empty);
+                if (m_TradingConnection != null)
+                    actBrokerSyncSymbol_Execute(this, EventArgs.Empty);
 
                 bool isConnected = rw.ReadBool("IsConnected");
                 m_bConnectOnInitialization = isConnected;
@@ -681,7 +683,8 @@ namespace AlveNia.Symbols.Brokers.UI.TradingPanel
                 {
                     ISymbol smb = rw.ReadByReference<ISymbol, SymbolProvider>("Symbol", SymbolProvider.Instance);
                     TradeSettings ts = rw.CreateAndRead<TradeSettings>("Info");
-                    m_TradeSettings[smb as Symbol] = ts;
+                    if (smb as Symbol != null)
+                        m_TradeSettings[smb as Symbol] = ts;
                 }
                 OnActiveBrokerSymbolChanged();
                 rw.EndReadingSection();
