@@ -49,9 +49,9 @@ namespace AlveNia.Symbols {
                     remainedBarsToLoad = Math.Max(0, remainedBarsToLoad - haveLoadedBarsCount);
                 }
                 remainedBarsToLoad = Math.Min(chi.Count - haveLoadedBarsCount, remainedBarsToLoad);
-                // Only this timeframe is checked, yet the flag also stops LoadAllCahce for every
-                // timeframe.
-                if (haveLoadedBarsCount == chi.Count) m_AllCacheLoaded = true;
+                // The flag is set only when every timeframe in the file is fully in memory, since it
+                // stops LoadAllCahce for every timeframe.
+                if (haveLoadedBarsCount == chi.Count && AllTimeFramesLoaded()) m_AllCacheLoaded = true;
                 if (remainedBarsToLoad > 0) ReadNBars(tf, remainedBarsToLoad, haveLoadedBarsCount);
                 return true;
             }
@@ -60,6 +60,13 @@ namespace AlveNia.Symbols {
         }
 
         public bool AllCacheLoaded { get { return m_AllCacheLoaded; } }
+
+        private bool AllTimeFramesLoaded() {
+            BarList barList;
+            foreach (TimeFrame key in m_CacheHeader.Keys)
+                if (!TryGetValue(key, out barList) || barList.Count < m_CacheHeader[key].Count) return false;
+            return true;
+        }
 
         public CacheKeeper LoadAllCahce() {
             if (!m_AllCacheLoaded) {
@@ -89,6 +96,7 @@ namespace AlveNia.Symbols {
             BinaryWriter bw = null;
             FileStream fileStream = null;
             try {
+                LoadAllCahce();
                 CacheHeader cacheHeader = new CacheHeader();
                 ms = new MemoryStream();
                 bw = new BinaryWriter(ms);
@@ -119,8 +127,11 @@ namespace AlveNia.Symbols {
                 fileStream = File.OpenWrite(m_FileName);
                 fileStream.SetLength(0);
                 WriteCacheHeader(fileStream, cacheHeader);
+                long offsetAfterHeader = fileStream.Position;
                 fileStream.Write(buf, 0, ml);
                 fileStream.Close();
+                m_CacheHeader = cacheHeader;
+                m_OffsetAfterCacheHeader = offsetAfterHeader;
             }
             catch { bOK = false; }
             finally {
