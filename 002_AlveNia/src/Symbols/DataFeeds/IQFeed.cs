@@ -198,7 +198,8 @@ namespace AlveNia.Symbols.DataFeeds
             string regValue;
             try
             {
-                regValue = (string)Registry.GetValue(RegistrySettingsLocation, RegistryLevel1Port, DefaultLevel1Port);
+                object regObject = Registry.GetValue(RegistrySettingsLocation, RegistryLevel1Port, DefaultLevel1Port);
+                regValue = regObject != null ? Convert.ToString(regObject, CultureInfo.InvariantCulture) : null;
                 // If TryParse fails, it writes 0 into port.
                 if (regValue != null)
                     int.TryParse(regValue, out port);
@@ -663,7 +664,7 @@ namespace AlveNia.Symbols.DataFeeds
             double dbid;
             double dask;
             int volume;
-            if (!double.TryParse(parts[3], out price))
+            if (!double.TryParse(parts[3], NumberStyles.Number, m_DoubleParserFormat, out price))
                 return false;
             if (parts[17].Length == 0 || parts[30].Length == 0)
                 return false;
@@ -894,12 +895,15 @@ namespace AlveNia.Symbols.DataFeeds
                 try
                 {
                     // 1. Send all commands from the queue
+                    List<SocketCommand> commands = new List<SocketCommand>();
                     SocketCommand command = m_Level1SocketCommands.CutLastItem();
                     while (command != null)
                     {
-                        m_Level1Socket.Send(command.BytesToSend);
+                        commands.Add(command);
                         command = m_Level1SocketCommands.CutLastItem();
                     }
+                    for (int i = commands.Count - 1; i >= 0; i--)
+                        m_Level1Socket.Send(commands[i].BytesToSend);
                     // 2. Read from the socket with the some restrictions
                     if (m_Level1Socket.Available > 0)
                     {
@@ -1002,9 +1006,10 @@ namespace AlveNia.Symbols.DataFeeds
                 }
                 catch (SocketException)
                 {
-                    // A socket error marks the feed Offline but does not clear m_ReaderRunning, so
-                    // the loop goes on trying.
+                    // A socket error marks the feed Offline and clears m_ReaderRunning, so the
+                    // loop ends; the next Connect starts a new reader.
                     this.State = DataFeedState.Offline;
+                    m_ReaderRunning = false;
                 }
             }
         }
