@@ -326,8 +326,8 @@ namespace AlveNia.Symbols.DataFeeds
                 // high open low close
                 double fooHigh = GetRandomDouble(fooLast - height / 2, fooLast + height / 2);
                 double fooOpen = GetRandomDouble(fooLast - height / 2, fooLast + height / 2);
-                // Low and Close are always the bottom and top of the band, so every bar closes at
-                // its top; High is drawn inside the band and can be below Open.
+                // Bar takes open, close, high, low: fooHigh and fooOpen become the Open and Close,
+                // drawn inside the band, and fooClose and fooLow its top and bottom (High and Low).
                 double fooLow = fooLast - height / 2;
                 double fooClose = fooLast + height / 2;
                 
@@ -345,7 +345,9 @@ namespace AlveNia.Symbols.DataFeeds
                     startTime = startTime.AddMinutes(1);
                     // Minutes outside the session are skipped, so with a session no bar is made
                     // outside Start..End.
-                    bBeforeSessionStart = (m_Session != null && (startTime.TimeOfDay < m_Session.Start || startTime.TimeOfDay > m_Session.End));
+                    bBeforeSessionStart = (m_Session != null && (m_Session.Start <= m_Session.End
+                        ? (startTime.TimeOfDay < m_Session.Start || startTime.TimeOfDay > m_Session.End)
+                        : (startTime.TimeOfDay < m_Session.Start && startTime.TimeOfDay > m_Session.End)));
                 }
                 while (bBeforeSessionStart);                
                 nBarId++;
