@@ -419,6 +419,7 @@ namespace AlveNia.Symbols.DataFeeds
             HistoricalRequest histRequest;
             if (m_HistoricalRequests.TryGetValue(handle, out histRequest))
             {
+                if (histRequest.Completed) return;
                 GetDataFromVelleMex(handle);
                 // Incomplete requests are kept so a later bars-received event can finish them.
                 if (!histRequest.Completed) return;
