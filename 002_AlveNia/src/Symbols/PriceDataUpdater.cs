@@ -381,11 +381,6 @@ namespace AlveNia.Symbols
                             if (df == null)
                                 continue;
 
-                            // Only the first subscriber's series drives the re-request for each
-                            // symbol.
-                            BarSeriesInfo bsi = u.Value.GetByIndex(0).BSInfo;
-                            PriceDataPeriodicityType pdType = bsi.PeriodicityType;
-
                             HistoricalUpdatesQueue q;
                             if (!m_DataFeedTasks.TryGetValue(df, out q))
                             {
@@ -395,8 +390,20 @@ namespace AlveNia.Symbols
                                 q.QueueItemProcessed += new EventHandler<QueueItemProcessedEventArgs>(updatesQueue_QueueItemProcessed);
                             }
 
-                            q.AddElement(bsi, u.Value.IsRequested(pdType));
-                            u.Value.SetRequested(pdType);
+                            // The first subscriber of each distinct periodicity drives the
+                            // re-request for that periodicity of the symbol.
+                            List<PriceDataPeriodicityType> handledTypes = new List<PriceDataPeriodicityType>();
+                            for (int i = 0; i < u.Value.Count; i++)
+                            {
+                                BarSeriesInfo bsi = u.Value.GetByIndex(i).BSInfo;
+                                PriceDataPeriodicityType pdType = bsi.PeriodicityType;
+                                if (handledTypes.Contains(pdType))
+                                    continue;
+                                handledTypes.Add(pdType);
+
+                                q.AddElement(bsi, u.Value.IsRequested(pdType));
+                                u.Value.SetRequested(pdType);
+                            }
                         }
                     }
                     break;
