@@ -172,8 +172,15 @@ namespace AlveNia.Symbols
 				if(  lastBar != null)
 				{
 					// Only bars after the last cached one are added. If that time is not in the
-					// first child, the search yields -1 and the start becomes row 0.
-					startRow = source.FindByTimeExact( lastBar.DateTime) + 1;
+					// first child, the composite is rebuilt from row 0.
+					int lastRow = source.FindByTimeExact( lastBar.DateTime);
+					if(lastRow < 0)
+					{
+						m_Cache.Remove(tf);
+						barList = new BarList(tf);
+					}
+					else
+						startRow = lastRow + 1;
 				}
 			}
 			else
