@@ -61,8 +61,10 @@ namespace AlveNia.Symbols
         public new bool Remove(ISymbol s)
         {
             // Unsubscribes before removing, while the index is still valid; a symbol not in the
-            // list gives index -1 and throws.
-            UnregisterSubscribe(IndexOf(s));
+            // list gives index -1 and returns false.
+            int index = IndexOf(s);
+            if (index < 0) return false;
+            UnregisterSubscribe(index);
             return base.Remove(s);
         }
 
@@ -116,7 +118,7 @@ namespace AlveNia.Symbols
 
         /// <summary>
         /// Returns the earliest last-bar time over all proxies, or MinValue when there are none or
-        /// any proxy has not loaded yet.
+        /// any proxy has not loaded yet or has no bars.
         /// </summary>
         public DateTime GetLatestDate()
         {
@@ -124,7 +126,7 @@ namespace AlveNia.Symbols
             if (m_Proxies.Count < 1) return DateTime.MinValue;
             foreach (BarSeriesProxy b in m_Proxies)
             {
-                if (b == null) return DateTime.MinValue;
+                if (b == null || b.Count < 1) return DateTime.MinValue;
                 if (b[b.Count - 1].DateTime < retVal) retVal = b[b.Count - 1].DateTime;
             }
             return retVal;
