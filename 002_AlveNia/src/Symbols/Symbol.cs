@@ -201,7 +201,7 @@ namespace AlveNia.Symbols
                 {
                     foreach (Bar bar in kvp.Value)
                     {
-                        if ((m_StatInfo.LastUpdateDate - bar.DateTime).Days > 364) break;
+                        if ((m_StatInfo.LastUpdateDate - bar.DateTime).Days > 364) continue;
 
                         high = Math.Max(high, bar.High);
                         low = Math.Min(low, bar.Low);
@@ -250,12 +250,15 @@ namespace AlveNia.Symbols
         {
             // Save is called only when dirty. A failed save leaves the symbol dirty so the next
             // call tries again.
-            if ( m_Dirty && m_Cache.Save() ) 
+            lock (m_cacheLockObject)
             {
-                m_Dirty = false;
-                return true;
+                if ( m_Dirty && m_Cache.Save() ) 
+                {
+                    m_Dirty = false;
+                    return true;
+                }
+                else return false;
             }
-            else return false;
         }
         /// <summary>
         /// load all cached data from cache file
@@ -459,14 +462,14 @@ namespace AlveNia.Symbols
                 int daysCounter = -1;
                 DateTime prevDate = new DateTime(0);
                 DateTime dt;
-                while (daysCounter < numOfDays && endIndex > 0)
+                while (daysCounter < numOfDays && endIndex >= 0)
                 {
                     dt = barList[endIndex].DateTime.Date;
                     if (dt != prevDate) daysCounter++;
                     prevDate = dt;
                     endIndex--;
                 }
-                endIndex = endIndex + 2;
+                endIndex = daysCounter < numOfDays ? endIndex + 1 : endIndex + 2;
                 BarList clonedList = new BarList(timeFrame);
                 clonedList.AddRange(barList.GetRange(endIndex, afterEndIndex - endIndex + 1));
                 return new BarSeriesProxy(clonedList, timeFrame);
