@@ -99,10 +99,11 @@ namespace AlveNia.Symbols {
 
 		//--------------------------------------------------------------------
 		public object Clone() {
-			// MemberwiseClone copies the field references only. The dictionary's entries are not
-			// copied to the new instance this way, so the result is not an independent copy of the
-			// property values.
-			SymbolProperties result = (SymbolProperties)this.MemberwiseClone(); 
+			// The entries are copied into a fresh instance, so the result has its own dictionary
+			// storage and edits to it do not reach this instance.
+			SymbolProperties result = new SymbolProperties();
+			foreach (KeyValuePair<string, object> entry in this)
+				result[entry.Key] = entry.Value;
 			// The clone must build its own helper, because the cached one was bound to this
 			// instance's Write and Read methods.
 			result.m_RW = null;
