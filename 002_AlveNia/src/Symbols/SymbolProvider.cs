@@ -482,7 +482,21 @@ namespace AlveNia.Symbols
             //Adding this line  to fix the crash issuing from BeginInvoke was called before the form was shown.
             //After this line is added, AsyncCallback should  be delayed until the form is visible. 
         	
-            if (!Forms.Main.InvokeRequired) return;
+            if (!Forms.Main.InvokeRequired)
+            {
+                if (Forms.Main.IsDisposed) return;
+                int queued = 0;
+                EventHandler onHandleCreated = null;
+                onHandleCreated = delegate(object sender, EventArgs e)
+                {
+                    if (Interlocked.Exchange(ref queued, 1) != 0) return;
+                    Forms.Main.HandleCreated -= onHandleCreated;
+                    ThreadPool.QueueUserWorkItem(this.SendCachedDataAsync, objBSRequest);
+                };
+                Forms.Main.HandleCreated += onHandleCreated;
+                if (Forms.Main.IsHandleCreated) onHandleCreated(Forms.Main, EventArgs.Empty);
+                return;
+            }
         	
         	
         	BSRequest request = objBSRequest as BSRequest;
