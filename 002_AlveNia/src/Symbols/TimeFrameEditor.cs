@@ -29,9 +29,8 @@ namespace AlveNia.Symbols
             m_lb.Items.AddRange(TimeFrame.AlternativeTimeFrames);
             m_lb.SelectedIndexChanged += new EventHandler(lb_SelectedIndexChanged);
             m_edSvc.DropDownControl(m_lb);
-            // Index 0 counts as no choice, so closing without picking anything returns the first
-            // primary time frame.
-            return m_lb.SelectedIndex > 0 ? m_lb.SelectedItem : m_lb.Items[0];
+            // Closing without picking anything keeps the current value.
+            return m_lb.SelectedIndex >= 0 ? m_lb.SelectedItem : obj;
         }
 
         private void lb_SelectedIndexChanged(object sender, EventArgs e)
