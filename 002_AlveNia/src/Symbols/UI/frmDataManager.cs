@@ -1335,7 +1335,7 @@ namespace AlveNia.Symbols.UI
             // B (Tech/Software) keeps industry "Software". It becomes the group only if no other
             // non-index symbol has that industry. Selecting A (Tech/Software) and C
             // (Tech/Hardware) clears the industry, so the whole Tech sector is checked instead. A
-            // sector mismatch clears the sector and stops the loop.
+            // sector mismatch clears the sector and the industry and stops the loop.
             if (m_LookedUpSymbols.Count > 0)
             {
                 string sector = m_LookedUpSymbols[0].Properties.MarketSector;
@@ -1344,6 +1344,7 @@ namespace AlveNia.Symbols.UI
                 {
                     if (sb.Properties.MarketSector != sector)
                     {
+                        industry = "";
                         sector = "";
                         break;
                     }
