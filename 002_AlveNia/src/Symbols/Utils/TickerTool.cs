@@ -298,6 +298,8 @@ namespace AlveNia.Symbols.Utils
 
 		public void SetLeadersByCapitalization()
 		{
+			m_MarketSymbols.Clear();
+			m_IndustrySymbols.Clear();
 			List<Symbol> stockSymbols = new List<Symbol>();
 			foreach ( Symbol s in m_SP.Symbols )
 			{
