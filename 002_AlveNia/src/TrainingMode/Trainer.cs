@@ -251,7 +251,11 @@ namespace AlveNia.TrainingMode
 			rw.Read<TrainingSettings>( "Settings", ref m_Settings );
 			m_CurrentTime = rw.ReadDateTime( "CurTime" );
 
-			m_State = TrainingState.On;
+			if ( m_State != TrainingState.On )
+			{
+				m_State = TrainingState.On;
+				OnStateChanged( EventArgs.Empty );
+			}
 			m_Paused = true;
 
 			m_Timer.Interval = m_Settings.Period.TotalMilliseconds;
