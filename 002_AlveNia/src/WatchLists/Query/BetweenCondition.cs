@@ -123,12 +123,22 @@ namespace AlveNia.WatchLists.Query
 		}
 
 		/// <summary>
-		/// Always a strict Down &lt; o &lt; Up test, whatever Type is set; o must be a boxed double
+		/// Tests o against the limits according to Type; o must be a boxed double
 		/// or the cast throws.
 		/// </summary>
 		public override bool IsValid(object o)
 		{
-			if (((double)o) < m_Up && ((double)o) > m_Down)
+			double v = (double)o;
+			switch (Type)
+			{
+				case ConditionType.Greater:
+					return v > m_Down;
+				case ConditionType.Less:
+					return v < m_Down;
+				case ConditionType.Beyond:
+					return v <= m_Down || v >= m_Up;
+			}
+			if (v < m_Up && v > m_Down)
 				return true;
 			return false;
 		}
@@ -142,34 +152,34 @@ namespace AlveNia.WatchLists.Query
 					// An open limit adds no term, so Between with both limits open yields only the
 					// range guard below.
 					if (m_Down != double.MinValue)
-						res += "Convert([" + fieldName + "], 'System.Double')>=" + m_Down.ToString("N",m_DoubleNumberFormatInfo);
+						res += "Convert([" + fieldName + "], 'System.Double')>=" + m_Down.ToString("R",m_DoubleNumberFormatInfo);
 
 					if (m_Up != double.MaxValue)
 					{
 						if (res.Length > 0)
 							res = res + " AND ";
-						res += "Convert([" + fieldName + "], 'System.Double')<=" + m_Up.ToString("N", m_DoubleNumberFormatInfo);
+						res += "Convert([" + fieldName + "], 'System.Double')<=" + m_Up.ToString("R", m_DoubleNumberFormatInfo);
 					}
 					break;
 				case ConditionType.Beyond:
 					// Beyond joins its two sides with OR, so both stay inside the parentheses
 					// added below.
 					if (m_Down != double.MinValue)
-						res += "Convert([" + fieldName + "], 'System.Double')<=" + m_Down.ToString("N", m_DoubleNumberFormatInfo);
+						res += "Convert([" + fieldName + "], 'System.Double')<=" + m_Down.ToString("R", m_DoubleNumberFormatInfo);
 					if (m_Up != double.MaxValue)
 					{
 						if (res.Length > 0)
 							res = res + " OR ";
-						res += "Convert([" + fieldName + "], 'System.Double')>=" + m_Up.ToString("N", m_DoubleNumberFormatInfo);
+						res += "Convert([" + fieldName + "], 'System.Double')>=" + m_Up.ToString("R", m_DoubleNumberFormatInfo);
 					}
 					break;
 				case ConditionType.Greater:
-					// "N" keeps two decimals, e.g. 1.005 is written 1.01 for the filter
+					// "R" keeps every decimal of the limit for the filter
 					// comparison.
-					res += "Convert([" + fieldName + "], 'System.Double') >" + m_Down.ToString("N", m_DoubleNumberFormatInfo) + "";
+					res += "Convert([" + fieldName + "], 'System.Double') >" + m_Down.ToString("R", m_DoubleNumberFormatInfo) + "";
 					break;
 				case ConditionType.Less:
-					res += "Convert([" + fieldName + "], 'System.Double')<" + m_Down.ToString("N", m_DoubleNumberFormatInfo) + "";
+					res += "Convert([" + fieldName + "], 'System.Double')<" + m_Down.ToString("R", m_DoubleNumberFormatInfo) + "";
 					break;
 			}
 
