@@ -65,8 +65,9 @@ namespace AlveNia.WatchLists.Query
         private void cmbType_SelectedIndexChanged(object sender, EventArgs e)
         {
             m_Condition.Type = (BetweenCondition.ConditionType)(cmbType.SelectedItem);
-            if (m_Condition.Type == BetweenCondition.ConditionType.Between || m_Condition.Type == BetweenCondition.ConditionType.Beyond)
-                edMin.Text = (double.Parse(edMax.Text) - 1).ToString();
+            double max;
+            if ((m_Condition.Type == BetweenCondition.ConditionType.Between || m_Condition.Type == BetweenCondition.ConditionType.Beyond) && double.TryParse(edMax.Text, out max))
+                edMin.Text = (max - 1).ToString();
             RefreshType();
             // Raises Validated so that listeners see the type change at once.
             OnValidated(null);
