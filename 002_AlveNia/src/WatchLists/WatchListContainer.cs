@@ -143,9 +143,8 @@ namespace AlveNia.WatchLists
             foreach (WatchList wl in m_Container[group] )
             {
                 StaticWatchList tmp = (StaticWatchList)wl;
-                // This matches only a list that is itself the parent object, not a child of it. A
-                // new child list is therefore created on each rebuild.
-                if (wl.Name == name && tmp == parent )
+                // This matches only a child list whose Parent is the given parent object.
+                if (wl.Name == name && tmp.Parent == parent )
                 {                    
                     return tmp;
                 }
