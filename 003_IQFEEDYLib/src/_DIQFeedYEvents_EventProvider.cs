@@ -565,6 +565,27 @@ namespace IQFEEDYLib
 
         public void Dispose()
         {
+            Monitor.Enter(this);
+            try
+            {
+                // Unadvise every sink still attached and release the connection point.
+                if (m_ConnectionPoint != null)
+                {
+                    int tmpInt = m_aEventSinkHelpers.Count;
+                    for (int cIndex = 0; cIndex < tmpInt; ++cIndex)
+                    {
+                        _DIQFeedYEvents_SinkHelper tmp = (_DIQFeedYEvents_SinkHelper) m_aEventSinkHelpers[cIndex];
+                        m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
             // Finalize is protected, so it is reached through reflection on Object.
             typeof(object).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);
             // Suppressing finalization afterwards keeps the garbage collector from running the

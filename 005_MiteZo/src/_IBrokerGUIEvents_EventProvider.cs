@@ -215,6 +215,23 @@ namespace MiteZo {
         }
         
         public void Dispose() {
+            System.Threading.Monitor.Enter(this);
+            try {
+                // Unadvise every sink still attached and release the connection point.
+                if ((m_ConnectionPoint != null)) {
+                    int numHelpers = m_aEventSinkHelpers.Count;
+                    for (int helperIndex = 0; (helperIndex < numHelpers); helperIndex = (helperIndex + 1)) {
+                        _IBrokerGUIEvents_SinkHelper tmpSinkHelper = ((_IBrokerGUIEvents_SinkHelper)(m_aEventSinkHelpers[helperIndex]));
+                        m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally {
+                System.Threading.Monitor.Exit(this);
+            }
             // Finalize is looked up by reflection and run directly; suppressing the finalizer
             // afterwards keeps the GC from running that cleanup a second time.
             typeof(_IBrokerGUIEvents_EventProvider).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);

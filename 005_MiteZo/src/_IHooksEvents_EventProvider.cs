@@ -1562,11 +1562,33 @@ namespace MiteZo
         }
 
         /// <summary>
-        /// Invokes the Finalize method found on the runtime type through reflection, then tells the
-        /// runtime not to finalize this object again.
+        /// Unadvises every remaining helper and releases the connection point, invokes the Finalize
+        /// method found on the runtime type through reflection, then tells the runtime not to
+        /// finalize this object again.
         /// </summary>
         public void Dispose()
         {
+            Monitor.Enter(this);
+            try
+            {
+                // Unadvise every sink still attached and release the connection point.
+                if (this.m_ConnectionPoint != null)
+                {
+                    int count = this.m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IHooksEvents_SinkHelper sinkHelper = (_IHooksEvents_SinkHelper) this.m_aEventSinkHelpers[i];
+                        this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
             this.GetType().GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             // Without this, the finalizer would run again at collection time after it has already
             // run here.
