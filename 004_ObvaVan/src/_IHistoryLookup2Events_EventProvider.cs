@@ -716,11 +716,30 @@ namespace ObvaVan
         }
 
         /// <summary>
-        /// Dispose only suppresses finalization. It does not unadvise any helper or release the
-        /// connection point; that happens only when the last handler is removed.
+        /// Dispose unadvises every remaining helper, releases the connection point and suppresses
+        /// finalization. A later add runs Init again.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int index = 0;
+                    int count = m_aEventSinkHelpers.Count;
+
+                    while (index < count)
+                    {
+                        _IHistoryLookup2Events_SinkHelper _IHistoryLookup2Events_SinkHelper = (_IHistoryLookup2Events_SinkHelper)m_aEventSinkHelpers[index];
+                        m_ConnectionPoint.Unadvise(_IHistoryLookup2Events_SinkHelper.m_dwCookie);
+                        index++;
+                    }
+
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
             System.GC.SuppressFinalize(this);
         }
 
