@@ -748,11 +748,34 @@ namespace ObvaVan
             }
 
         /// <summary>
-        /// Only suppresses finalization. It does not touch the connection point or the sink list,
-        /// so any advised helpers stay registered until their handlers are removed.
+        /// Unadvises every registered helper, releases the connection point and resets both fields
+        /// to null, then suppresses finalization.
         /// </summary>
         public void Dispose()
         {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    if (m_aEventSinkHelpers != null)
+                    {
+                        int cnt = m_aEventSinkHelpers.Count;
+                        for (int index = 0; index < cnt; index++)
+                        {
+                            _IHistoryLookupEvents_SinkHelper eventSinkHelper = (_IHistoryLookupEvents_SinkHelper)m_aEventSinkHelpers[index];
+                            m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
+                        }
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
             System.GC.SuppressFinalize(this);
         }
     }
