@@ -343,12 +343,13 @@ namespace IQFeedLib.ActiveX
 
 		/// <summary>
 		/// Disconnect is requested before the base releases the COM object, because afterwards ocx
-		/// calls are no longer possible. If ocx is already null, RequestDisconnect throws and
-		/// base.Dispose is skipped.
+		/// calls are no longer possible. If ocx is already null, the disconnect request is
+		/// skipped and only the base is disposed.
 		/// </summary>
 		public void Dispose()
 		{
-			RequestDisconnect();
+			if(this.ocx != null)
+				RequestDisconnect();
 			base.Dispose( true );
 		}
 
