@@ -317,6 +317,17 @@ namespace ReadWriteLib
             // Type.GetType with a bare type name finds only types in the calling assembly or
             // mscorlib, otherwise it returns null.
             Type t = Type.GetType(ts);
+            if (t == null)
+            {
+                foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    t = asm.GetType(ts);
+                    if (t != null)
+                    {
+                        break;
+                    }
+                }
+            }
 
             obj = ReadForType("Value", t);
 
@@ -355,8 +366,8 @@ namespace ReadWriteLib
                 return;
             }
             string.Format("The 'write' case for the type {0} is not defined.", type.ToString());
-            // Unhandled types fall back to their ToString text, which ReadForType does not read
-            // back.
+            // Unhandled types fall back to their ToString text, which ReadForType skips without
+            // turning it back into a value.
             Write(name, value.ToString());
         }
 
@@ -386,6 +397,11 @@ namespace ReadWriteLib
             else
             {
                 string.Format("The 'write' case for the type {0} is not defined.", type.ToString());
+                ReadString(name);
+                if (type.IsValueType)
+                {
+                    result = Activator.CreateInstance(type);
+                }
             }
 
             return result;
