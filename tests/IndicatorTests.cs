@@ -37,9 +37,15 @@ namespace AlveNia.Tests
         /// <summary>Daily bars: open = close, high = close + 1, low = close - 1.</summary>
         static BarSeriesProxy Bars(params double[] closes)
         {
+            return BarsFrom(0, closes);
+        }
+
+        /// <summary>Daily bars as Bars, the first one firstDay days after Day0.</summary>
+        static BarSeriesProxy BarsFrom(int firstDay, params double[] closes)
+        {
             BarList list = new BarList(TimeFrame.TF_DAILY);
             for (int i = 0; i < closes.Length; i++)
-                list.Add(new Bar(Day0.AddDays(i), closes[i], closes[i], closes[i] + 1, closes[i] - 1, 1000));
+                list.Add(new Bar(Day0.AddDays(firstDay + i), closes[i], closes[i], closes[i] + 1, closes[i] - 1, 1000));
             return new BarSeriesProxy(list, TimeFrame.TF_DAILY);
         }
 
@@ -134,6 +140,34 @@ namespace AlveNia.Tests
             Near(Math.Sqrt(19 / 3.0), Volatility.Calculate(Bars(10, 12, 11, 15)));
             Near(Math.Sqrt(32 / 7.0), StdDeviation.Calculate(Bars(2, 4, 4, 4, 5, 5, 7, 9)));
             Assert.True(double.IsNaN(StdDeviation.Calculate(Bars(5))));
+        }
+
+        [Fact]
+        public void TimeSeriesForecastProjectsTheFittedLineForward()
+        {
+            // Closes rise 1 a bar: the line fitted over 5 bars, TargetB 7 bars past the oldest of
+            // them, is 3 bars ahead of the current close.
+            Assert.Equal(new double[] { 9, 10, 11, 12, 13 },
+                Calc(new TSForecast(), Par("Source", IndicatorSource.Close, "Period", 5, "TargetB", 7), Bars(1, 2, 3, 4, 5, 6, 7, 8, 9, 10)));
+        }
+
+        [Fact]
+        public void TwoSeriesIndicatorsKeepEveryBarOfTheFirstOnSharedDates()
+        {
+            // A runs on days 2..6 and D on days 0..4: days 2, 3 and 4 are shared.
+            BarSeriesProxy a = BarsFrom(2, 10, 20, 30, 40, 50);
+            BarSeriesProxy d = BarsFrom(0, 1, 2, 3, 4, 5);
+            Assert.Equal(new double[] { 7, 16, 25 }, Calc(new Difference(), Par("Period", 0), a, d));
+            // 10/3, 20/4, 30/5 rebased to the first.
+            Assert.Equal(new double[] { 100, 150, 180 }, Calc(new RelativeStrength100(), new FormalParameters(), a, d));
+        }
+
+        [Fact]
+        public void CorrelationWithAShorterSecondSeries()
+        {
+            // Both rise steadily; the 5-bar windows fit twice into the 6 bars of the second.
+            Assert.Equal(new double[] { 1, 1 },
+                Calc(new CollrelationPirson(), Par("Period", 5), Bars(1, 2, 3, 4, 5, 6, 7, 8, 9, 10), Bars(2, 4, 6, 8, 10, 12)));
         }
 
         [Fact]
