@@ -158,6 +158,16 @@ namespace AlveNia.Tests
         }
 
         [Fact]
+        public void MasterAndServantsWithNoChartDoesNothing()
+        {
+            App.Main.CloseAllDocuments();
+            App.Pump(100);
+            Assert.Null(Panel.ActiveDocument);
+            Click("View", "Document Layout", "Master and Servants");
+            Assert.Equal(0, Documents.Count);
+        }
+
+        [Fact]
         public void SavedLayoutComesBackThroughTheMainWindow()
         {
             Click("View", "Indicator Palette");
@@ -255,6 +265,29 @@ namespace AlveNia.Tests
             Assert.Equal(1, Documents.Count);
             Assert.Equal(1, Answering(DialogResult.No, () => Click("File", "Close All")));
             Assert.Equal(0, Documents.Count);
+        }
+
+        [Fact]
+        public void CancelledSaveAsKeepsTheUnsavedWorkspace()
+        {
+            Workspace.Instance.Close();
+            App.Main.CreateChartWindow();
+            // Yes to saving, then Cancel in the Save As dialog: the chart stays open.
+            Timer t = new Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal && f.GetType().Name != "MessageBoxForm")
+                    {
+                        f.DialogResult = DialogResult.Cancel;
+                        break;
+                    }
+            };
+            t.Start();
+            try { Assert.Equal(1, Answering(DialogResult.Yes, () => Click("File", "Close All"))); }
+            finally { t.Dispose(); }
+            Assert.Equal(1, Documents.Count);
         }
     }
 }
