@@ -34,6 +34,27 @@ namespace AlveNia.Tests
         }
 
         [Fact]
+        public void RemoveColumnRemovesTheRightClickedSymbol()
+        {
+            frmMain main = App.Main;
+            DateTime start = DateTime.Today.AddDays(-1).AddHours(9.5);
+            ISymbol a = TestData.CsvSymbol("IRA", 300, start), b = TestData.CsvSymbol("IRB", 300, start), c = TestData.CsvSymbol("IRC", 300, start);
+            main.CreateRelStrengthWindow().SetSymbols(new List<ISymbol> { a, b, c }, new List<ISymbol> { a });
+            App.Pump(2000);
+
+            // The current cell is in the first column; the user right-clicks the third header.
+            object control = Get(Forms.RelStrength, "relStrengthControl1");
+            DataGridView grid = (DataGridView)Get(control, "dataGridView1");
+            Assert.Equal(0, grid.CurrentCell.ColumnIndex);
+            Call(control, "dataGridView1_ColumnHeaderMouseClick", grid, new DataGridViewCellMouseEventArgs(2, -1, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)));
+            ((ContextMenuStrip)Get(control, "contextGrig")).Close();
+            Call(control, "tsRemoveSymbol_Click", null, EventArgs.Empty);
+            App.Pump(500);
+            Assert.Equal(new[] { "IRA", "IRB" }, new[] { grid.Columns[0].HeaderText, grid.Columns[1].HeaderText });
+            Assert.Equal(2, grid.ColumnCount);
+        }
+
+        [Fact]
         public void MarketMapDrawsForTheWatchList()
         {
             frmMain main = App.Main;
