@@ -200,5 +200,49 @@ namespace AlveNia.Tests
             Assert.Equal(2, qback.Table.DefaultView.Count);
             Assert.NotNull(c.GetByGroupAndName(WatchListGrop.System, "All Symbols"));
         }
+
+        [Fact]
+        public void QueryLimitIsUsedWithAllItsDecimals()
+        {
+            App.Main.ToString();
+            QueryWatchList q = new QueryWatchList();
+            q.Name = "WLDQ";
+            q.Parent = ThreeSymbols("WLD");
+            QueryCondition c = new QueryCondition();
+            c.Field = Field("PE", null);
+            c.Condition = new BetweenCondition(BetweenCondition.ConditionType.Greater, 14.996, 0);
+            q.Conditions.Add(c);
+            // PE 15 and 25 are over 14.996
+            Assert.Equal(2, q.Table.DefaultView.Count);
+        }
+
+        [Fact]
+        public void ConditionTypeIsChangedWhileTheMaximumIsEmpty()
+        {
+            BetweenCondition condition = new BetweenCondition(BetweenCondition.ConditionType.Greater, 1, 2);
+            BetweenConditionEditor editor = new BetweenConditionEditor(condition);
+            ((TextBox)Get(editor, "edMax")).Text = "";
+            ((ComboBox)Get(editor, "cmbType")).SelectedItem = BetweenCondition.ConditionType.Between;
+            Assert.Equal(BetweenCondition.ConditionType.Between, condition.Type);
+        }
+
+        [Fact]
+        public void SectorListKeepsAllItsSymbolsWhenAnIndustryHasItsName()
+        {
+            App.Main.ToString();
+            string[] industries = { "WLI Tech", "WLI Soft" };
+            for (int i = 0; i < 2; i++)
+            {
+                Symbol s = TestData.CsvSymbol("WLI" + i, 5, DateTime.Today.AddDays(-2).AddHours(9.5));
+                s.Properties.MarketSector = "WLI Tech";
+                s.Properties.Industry = industries[i];
+            }
+            WatchListContainer.Instance.CreateSystemLists();
+            List<StaticWatchList> sector = new List<StaticWatchList>();
+            foreach (WatchList wl in WatchListContainer.Instance.GetByGroup(WatchListGrop.Industry))
+                if (wl.Name == "WLI Tech" && ((StaticWatchList)wl).Parent == null)
+                    sector.Add((StaticWatchList)wl);
+            Assert.Equal(2, Assert.Single(sector).Count);
+        }
     }
 }
