@@ -153,6 +153,21 @@ namespace AlveNia.Tests
         }
 
         [Fact]
+        public void LastDaysRangeGivesEveryBarOfTheDays()
+        {
+            Assert.NotNull(App.Main);
+            Symbol s = TestData.CsvSymbol("T7DAYS", 30, Start);
+            Assert.True(Request(s, TimeFrame.TF_MINUTE).Success);
+            BarSeriesInfo bsi = Info(s, TimeFrame.TF_MINUTE);
+            bsi.RangeType = PriceRange.RangeType.LastNDays;
+            bsi.Number = 1;
+            // All 30 minute bars are of the one day, the first of them too.
+            BarSeriesProxy bars = s.CreateBarProxy(bsi);
+            Assert.Equal(30, bars.Count);
+            Assert.Equal(Start, bars[0].DateTime);
+        }
+
+        [Fact]
         public void TimeFramesRoundStepOrderAndPersistWithTheirPriceRange()
         {
             DateTime t = new DateTime(2020, 1, 6, 10, 5, 30), quarter = t.Date.AddHours(10.25);
