@@ -527,5 +527,45 @@ namespace AlveNia.Tests
                 Call(Forms.Main, "actBarSeriesPanel_Execute", null, EventArgs.Empty);
             }
         }
+
+        [Fact]
+        public void ZoomedOutChartShowsTheLastBar()
+        {
+            // More bars than pixels: the last bar shares its column with the one before, and it
+            // jumps far above the others.
+            App.Main.Activate();
+            TestData.CsvSymbol("CHLAST", 3000, Start);
+            string file = Path.Combine(Path.GetTempPath(), "CHLAST.csv");
+            string sep = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+            string[] lines = File.ReadAllLines(file);
+            string[] last = lines[lines.Length - 1].Split(new[] { sep }, StringSplitOptions.None);
+            last[2] = (double.Parse(last[2]) + 500).ToString();
+            lines[lines.Length - 1] = string.Join(sep, last);
+            File.WriteAllLines(file, lines);
+            ChartSet cs = (ChartSet)Forms.Main.CreateChartWindow();
+            cs.SetMainSymbol(new BarSeriesInfo("CHLAST", TimeFrame.TF_MINUTE, 3000));
+            App.Pump(500);
+            frmChart frm = cs.Form;
+            Call(frm, "actZoomOutMax_Execute", null, EventArgs.Empty);
+            App.Pump(300);
+
+            BarSeriesDO main = cs.ChartProperties.MainBarSeriesDO;
+            TimeAxis ta = cs.TimeAxis;
+            Rectangle r = Panel(frm).ClientRectangle;
+            int x = ta.Coord_To_Pixels(ta.FindClosestCoordinate(main.Bars.LastBar.DateTime), r);
+            Assert.Equal(ta.Coord_To_Pixels(ta.FindClosestCoordinate(main.Bars[main.Bars.Count - 2].DateTime), r), x);
+            int y = main.PriceAxis.Price_To_Pixels(main.Bars.LastBar.High, r, main.BasePrice);
+            using (Bitmap bmp = new Bitmap(r.Width, r.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                Graphics screen = main.Canvas.Graphics;
+                main.Canvas.Graphics = g;
+                main.Draw(r);
+                main.Canvas.Graphics = screen;
+                // The high of the last bar is drawn in its column.
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(x, y + 2).ToArgb());
+            }
+        }
     }
 }
