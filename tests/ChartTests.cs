@@ -567,5 +567,15 @@ namespace AlveNia.Tests
                 Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(x, y + 2).ToArgb());
             }
         }
+
+        [Fact]
+        public void ATimeBetweenBarsIsPlacedAtTheNearerBar()
+        {
+            frmChart frm = OpenChart("CHNEAR", 300);
+            TimeAxis ta = frm.ChartSet.TimeAxis;
+            int k = ta.TimeMap.Count / 2;
+            // 50 seconds after a one-minute bar is 10 seconds before the next one.
+            Assert.Equal(k + 1, ta.FindClosestCoordinate(ta.TimeMap[k].AddSeconds(50)));
+        }
     }
 }
