@@ -577,5 +577,14 @@ namespace AlveNia.Tests
             // 50 seconds after a one-minute bar is 10 seconds before the next one.
             Assert.Equal(k + 1, ta.FindClosestCoordinate(ta.TimeMap[k].AddSeconds(50)));
         }
+
+        [Fact]
+        public void PriceRetracementHasTheFibonacciLevels()
+        {
+            // From 100 to 200, the levels shown at first.
+            double[] levels = Charts.Core.DrawingTools.Fibonacci.FibonacciLevels.Default(DrawingToolType.PriceRetracement)
+                .CalculateValues(100, 200).Select(v => Math.Round(v.Number, 6)).ToArray();
+            Assert.Equal(new[] { 100, 123.6, 138.2, 150, 161.8, 200 }, levels);
+        }
     }
 }
