@@ -165,6 +165,25 @@ namespace AlveNia.Tests
             Assert.Empty(m_Messages);
         }
 
+        // A range in weeks ends now, after the last bar: the chart ends at that last bar.
+        [Fact]
+        public void ChartOfTheLastWeeksEndsAtTheLastBar()
+        {
+            App.Main.Activate();
+            DateTime first = DateTime.Today.AddDays(-1).AddHours(10);
+            TestData.CsvSymbol("CHWEEK", 60, first);
+            frmChart frm = ((ChartSet)Forms.Main.CreateChartWindow()).Form;
+            frm.ChartSet.SetMainSymbol(new BarSeriesInfo("CHWEEK", TimeFrame.TF_MINUTE, 200));
+            App.Pump(300);
+            Charts.UI.PriceRangeCombo range = Field<Charts.UI.ToolStripPriceRangeCombo>(frm, "cbPriceRange").PriceRangeComboControl;
+            range.Text = "1 week";
+            Call(frm, "cbPriceRange_KeyDown", null, new KeyEventArgs(Keys.Return));
+            App.Pump(300);
+            Assert.Equal(60, Bars(frm).Count);
+            Assert.Equal(first.AddMinutes(59), Bars(frm).LastBar.DateTime);
+            Assert.Empty(m_Messages);
+        }
+
         [Fact]
         public void ChartScrollsAndZooms()
         {
