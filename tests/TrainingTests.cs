@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using AlveNia.Charts;
 using AlveNia.CommonTypes;
@@ -47,7 +48,8 @@ namespace AlveNia.Tests
             Assert.Equal(from, Trainer.CurrentTime);
             Assert.Equal(from, LastBar(chart));
 
-            // next and previous step
+            // next and previous step, from a time between two bars: the chart ends at the bar before it
+            typeof(Trainer).GetField("m_CurrentTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Trainer.Instance, from.AddSeconds(40));
             Call(main, "actTrainingModeIncreaseTime_Execute", null, EventArgs.Empty);
             Call(main, "actTrainingModeIncreaseTime_Execute", null, EventArgs.Empty);
             App.Pump(1000);
