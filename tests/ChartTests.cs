@@ -10,6 +10,7 @@ using AlveNia.Charts.Core;
 using AlveNia.Charts.Core.DrawingTools;
 using AlveNia.Charts.Core.DrawingTools.ServiceClasses;
 using AlveNia.Charts.UI;
+using AlveNia.Charts.UI.BarSeriesPanel;
 using AlveNia.CommonTypes;
 using AlveNia.Main;
 using AlveNia.Symbols;
@@ -588,6 +589,30 @@ namespace AlveNia.Tests
         }
 
         [Fact]
+        public void TimeFramePopupSeparatorLeavesTheTimeFrame()
+        {
+            frmChart frm = OpenChart("CHTFSEP", 50);
+            if (!Forms.BarSeriesPanel.Visible) Call(Forms.Main, "actBarSeriesPanel_Execute", null, EventArgs.Empty);
+            App.Pump(300);
+            try
+            {
+                TimeFrameButton button = Field<TimeFrameButton>(Forms.BarSeriesPanel.Controls.OfType<BarSeriesPanelItem>().Single(), "ctrlTimeFrame");
+                Call(button, "OnClick", EventArgs.Empty);
+                TimeFramePopup popup = Application.OpenForms.OfType<TimeFramePopup>().Last();
+                // The row between the primary and the alternative time frames is a separator line.
+                Call(popup, "Item_Click", popup.Controls.OfType<TimeFramePopupItem>().Single(i => i.TimeFrame == null), EventArgs.Empty);
+                App.Pump(300);
+                popup.Close();
+                Assert.Equal(TimeFrame.TF_MINUTE, frm.ChartSet.ChartProperties.MainBarSeriesDO.BarSeriesInfo.TimeFrame);
+                Assert.Empty(m_Messages);
+            }
+            finally
+            {
+                Call(Forms.Main, "actBarSeriesPanel_Execute", null, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
         public void ATimeBetweenBarsIsPlacedAtTheNearerBar()
         {
             frmChart frm = OpenChart("CHNEAR", 300);
@@ -604,6 +629,22 @@ namespace AlveNia.Tests
             double[] levels = Charts.Core.DrawingTools.Fibonacci.FibonacciLevels.Default(DrawingToolType.PriceRetracement)
                 .CalculateValues(100, 200).Select(v => Math.Round(v.Number, 6)).ToArray();
             Assert.Equal(new[] { 100, 123.6, 138.2, 150, 161.8, 200 }, levels);
+        }
+
+        [Fact]
+        public void DataWindowShowsAVolumeAboveTwoBillion()
+        {
+            frmChart frm = OpenChart("CHDWVOL", 50);
+            BarSeriesDO main = frm.ChartSet.ChartProperties.MainBarSeriesDO;
+            DateTime t = main.Bars.LastBar.DateTime;
+            main.GetBarByTime(t).Volume = 3000000000;
+            DataWindow dw = Forms.DataWindow;
+            dw.ChartSet = frm.ChartSet;
+            dw.ChartPoint = new ChartPoint { Time = t };
+            dw.Redraw();
+            // The series' column: name, date, time, price, then open, high, low, close and volume.
+            object volume = ((System.Collections.IList)((System.Collections.IList)Field<object>(dw, "m_BufTable"))[1])[8];
+            Assert.Equal("3000000000", (string)volume.GetType().GetField("Data").GetValue(volume));
         }
     }
 }
