@@ -39,7 +39,7 @@ namespace AlveNia.Tests
         }
 
         /// <summary>Clicks the tab of a document in its pane's tab strip, as the user does.</summary>
-        static void ClickTab(DockContent doc)
+        internal static void ClickTab(DockContent doc)
         {
             Control strip = null;
             foreach (Control c in doc.Pane.Controls)

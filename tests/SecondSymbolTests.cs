@@ -107,6 +107,20 @@ namespace AlveNia.Tests
         }
 
         [Fact]
+        public void RelativityPanelKeepsTheCustomSymbolOfAChartLeftAndComeBackTo()
+        {
+            WithRelativity("SSMAIN4", "SSKEEP", "tbSymbolName", "chbSymbol", (frm, b) =>
+            {
+                OpenChart("SSOTHER", 50);
+                MainWindowTests.ClickTab(frm);
+                App.Pump(500);
+                Assert.Same(frm.ChartSet, ChartTracker.Instance.ActiveChart);
+                Assert.True(frm.ChartSet.RelativityManager.CustomBarSeries);
+                Assert.Single(frm.ChartSet.BarSeriesList, s => s.BarSeriesInfo.Symbol == b);
+            });
+        }
+
+        [Fact]
         public void RelativityPanelRelativeStrengthToASymbolHasValues()
         {
             WithRelativity("SSMAIN3", "SSRS", "tbRS_Custom", "chbRS_Custom", (frm, c) =>
