@@ -186,10 +186,10 @@ namespace AlveNia.Charts.Orders
         }
 
         /// <summary>
-        /// With bAbovvelleMex, y is the bottom edge of the label, otherwise the top edge; the return
+        /// With bAboveSignal, y is the bottom edge of the label, otherwise the top edge; the return
         /// value is the box height.
         /// </summary>
-        private int DrawText(OrderMarkerInfo info, int x, int y, bool bAbovvelleMex)
+        private int DrawText(OrderMarkerInfo info, int x, int y, bool bAboveSignal)
         {
             Canvas.BrushColor = Color.FromArgb(150, Color.White);
             Canvas.Pen = new Pen(Color.Black, 1f);
@@ -219,7 +219,7 @@ namespace AlveNia.Charts.Orders
 
             int width = (int)Math.Max(Math.Max(Canvas.MeasureString(sz).Width, Canvas.MeasureString(sp).Width), Canvas.MeasureString(sType).Width);
 
-            if (bAbovvelleMex)
+            if (bAboveSignal)
                 y -= height + 2;
             else
                 y += 2;
