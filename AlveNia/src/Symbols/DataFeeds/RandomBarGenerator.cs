@@ -323,18 +323,16 @@ namespace AlveNia.Symbols.DataFeeds
                 if (fooLast - height / 2 < 0) 
                     fooLast += height;  // respecting MIN BARS validation
 
-                // high open low close
-                double fooHigh = GetRandomDouble(fooLast - height / 2, fooLast + height / 2);
+                // open close low high
                 double fooOpen = GetRandomDouble(fooLast - height / 2, fooLast + height / 2);
-                // Bar takes open, close, high, low: fooHigh and fooOpen become the Open and Close,
-                // drawn inside the band, and fooClose and fooLow its top and bottom (High and Low).
+                double fooClose = GetRandomDouble(fooLast - height / 2, fooLast + height / 2);
                 double fooLow = fooLast - height / 2;
-                double fooClose = fooLast + height / 2;
+                double fooHigh = fooLast + height / 2;
                 
                 // Volume
                 double fooVol = m_Rnd.Next(m_MinVolume, m_MaxVolume);
 
-                Bar tmpBar = new Bar(startTime, fooHigh, fooOpen, fooClose, fooLow, fooVol);
+                Bar tmpBar = new Bar(startTime, fooOpen, fooClose, fooHigh, fooLow, fooVol);
                 barList.Add(tmpBar);
 
                 // Session time checking:
