@@ -231,7 +231,7 @@ namespace AlveNia.Charts.Core
             // Left edge maps to VisibleRange.Min: with range 0..100 and width 200, x=50 gives
             // coordinate 25.
             double val = (double)(x - drawRect.Left) / drawRect.Width;
-            return (double)VisibleRange.Min + VisibleRange.Width * val;
+            return VisibleRange.Min + VisibleRange.Width * val;
         }
 
         /// <summary>

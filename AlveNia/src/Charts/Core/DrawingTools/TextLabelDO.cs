@@ -152,7 +152,7 @@ namespace AlveNia.Charts.Core.DrawingTools
 			}
 			if(labelSize.IsEmpty) return Rectangle.Empty;
 			SizeF size = new SizeF(labelSize.Width + 5, labelSize.Height + 5);
-			PointF upperLeft = new PointF((float)(int)(anchor.X - 3 - labelSize.Width/2), anchor.Y - 3);
+			PointF upperLeft = new PointF((int)(anchor.X - 3 - labelSize.Width/2), anchor.Y - 3);
 			return new Rectangle(Point.Round(upperLeft), Size.Round(size));
 		}
 

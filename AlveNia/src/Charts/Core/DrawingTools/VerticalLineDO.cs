@@ -119,7 +119,7 @@ namespace AlveNia.Charts.Core.DrawingTools
 
 		public override WireFrame CreateWireFrame()
 		{
-			int screenX = (int)PlaneToScreen(m_Points[0].X);
+			int screenX = PlaneToScreen(m_Points[0].X);
 			VerticalLineWF vlwf = new VerticalLineWF(m_ChartSet, screenX);
 			return vlwf;
 		}

@@ -172,9 +172,9 @@ namespace AlveNia.Charts.Core.DrawingTools.Fibonacci
 
             foreach (Line line in lines)
             {
-                int x1 = (int)(line.Point1.X - 3);
+                int x1 = line.Point1.X - 3;
                 // Selection markers sit at mid-height of each line.
-                int y1 = (int)(drawRect.Top + drawRect.Bottom) / 2;
+                int y1 = (drawRect.Top + drawRect.Bottom) / 2;
                 Rectangle r = new Rectangle(x1, y1, 6, 6 );
                 Canvas.Pen.Color=Color.White;
                 Canvas.BrushColor=Color.White;
