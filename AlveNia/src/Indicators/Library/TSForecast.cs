@@ -35,8 +35,8 @@ namespace AlveNia.Indicators.Library
                 {
                     m_DefParams = new FormalParameters();
                     m_DefParams.Add("Source", IndicatorSource.Close);
-                    m_DefParams.Add("Period", (int)5);
-                    m_DefParams.Add("TargetB", (int)7);
+                    m_DefParams.Add("Period", 5);
+                    m_DefParams.Add("TargetB", 7);
                 }
                 return m_DefParams;
             }

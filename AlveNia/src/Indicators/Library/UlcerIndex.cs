@@ -39,7 +39,7 @@ namespace AlveNia.Indicators.Library
                 {
                     m_DefParams = new FormalParameters();
                     m_DefParams.Add("Source",IndicatorSource.Close);
-                    m_DefParams.Add("Period", (int) 20);
+                    m_DefParams.Add("Period", 20);
                 }
                 return m_DefParams;
             }

@@ -35,7 +35,7 @@ namespace AlveNia.Indicators.Library
                 {
                     m_DefParams = new FormalParameters();
                     m_DefParams.Add("Source", IndicatorSource.Close);
-                    m_DefParams.Add("Period", (int)10);
+                    m_DefParams.Add("Period", 10);
                 }
                 return m_DefParams;
             }

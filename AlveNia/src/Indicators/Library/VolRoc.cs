@@ -35,7 +35,7 @@ namespace AlveNia.Indicators.Library
                 if (m_DefParams == null)
                 {
                     m_DefParams = new FormalParameters();
-                    m_DefParams.Add("Period", (int)14);
+                    m_DefParams.Add("Period", 14);
                 }
                 return m_DefParams;
             }

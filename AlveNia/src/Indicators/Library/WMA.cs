@@ -56,7 +56,7 @@ namespace AlveNia.Indicators.Library
                 if (m_DefParams == null)
                 {
                     m_DefParams = new FormalParameters();
-                    m_DefParams.Add("Period", (int)5);
+                    m_DefParams.Add("Period", 5);
                     m_DefParams.Add("Source", IndicatorSource.Close);
                 }
                 return m_DefParams;
