@@ -223,7 +223,7 @@ namespace AlveNia.CommonTypes
 				if(m_frmWatchListView == null)
 				{
 					m_frmWatchListView = new  frmWatchListView();
-					((frmWatchListView)m_frmWatchListView).InitializeByDefault();
+					m_frmWatchListView.InitializeByDefault();
 				}
 
 				return m_frmWatchListView;

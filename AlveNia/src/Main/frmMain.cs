@@ -449,7 +449,7 @@ namespace AlveNia.Main
             int groupCount = 0;
             foreach (var v in IndexMap.Instance )
             {
-                IndexerRecord rec = v as IndexerRecord;
+                IndexerRecord rec = v;
                 if(rec.Symbol == null)
                     continue;
 
@@ -473,7 +473,7 @@ namespace AlveNia.Main
 
             foreach (var v in IndexMap.Instance)
             {
-                IndexerRecord rec = v as IndexerRecord;
+                IndexerRecord rec = v;
                 if(rec.Symbol == null)
                     continue;
 
@@ -549,7 +549,7 @@ namespace AlveNia.Main
         {
             Program.CheckFunction(LicenseLib.ProductOptions.InfluenceMap, true);
 
-            frmRelstrength frmR = Forms.RelStrength as frmRelstrength;
+            frmRelstrength frmR = Forms.RelStrength;
             if (!frmR.Visible)
                 frmR.Show(m_DockPanel);
             return frmR;
@@ -598,7 +598,7 @@ namespace AlveNia.Main
         {
             Program.CheckFunction(LicenseLib.ProductOptions.InfluenceMap, true);
 
-            frmRelstrength frmR = Forms.RelStrength as frmRelstrength;
+            frmRelstrength frmR = Forms.RelStrength;
             actNewRelStrength.Checked = !actNewRelStrength.Checked;
             if (frmR.Visible)
             {
@@ -1236,7 +1236,7 @@ namespace AlveNia.Main
             SortedList<string, System.Drawing.Point> items = new SortedList<string, System.Drawing.Point>();
             foreach (Control c in all)
             {
-                Control cc = c as Control;
+                Control cc = c;
                 // Names must be unique: SortedList.Add throws on a duplicate key, and this runs
                 // before anything is written.
                 items.Add(cc.Name, cc.Location);

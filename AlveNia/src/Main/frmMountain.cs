@@ -88,7 +88,7 @@ namespace AlveNia.Main
         /// </summary>
         protected void FillDataFromGUI()
         {
-            ISymbol sym = SymbolProvider.Instance.GetSymbol((string)cbSymbol.Text);
+            ISymbol sym = SymbolProvider.Instance.GetSymbol(cbSymbol.Text);
             if (sym == null)
                 throw new Exception(ChartsDescr.InvalidSymb);
             m_Symbol = sym;

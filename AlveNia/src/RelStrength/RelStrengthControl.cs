@@ -319,7 +319,7 @@ namespace AlveNia.RelStrength
 			Hashtable ht = new Hashtable();
 			foreach (ISymbol ss in m_NumerList) 
 			{
-				ISymbol t = (ISymbol)ss;
+				ISymbol t = ss;
 				BarSeriesProxy tb = m_NumerList.GetProxy(t);
 				ht.Add(t, tb);
 				string str = t.Name;
@@ -330,7 +330,7 @@ namespace AlveNia.RelStrength
 			}
 			foreach (ISymbol ss in m_DenumerList) 
 			{
-				ISymbol t = (ISymbol)ss;
+				ISymbol t = ss;
 				BarSeriesProxy tb = m_DenumerList.GetProxy(t);
 				if (!ht.ContainsKey(t))
 					ht.Add(t, tb);
@@ -760,7 +760,7 @@ namespace AlveNia.RelStrength
 				m_NumerList.Clear();
 				foreach (ISymbol s in from_list)
 				{
-					sym =(ISymbol)s; 
+					sym =s; 
 					m_NumerList.Add(sym);
 				}
 			}
@@ -769,7 +769,7 @@ namespace AlveNia.RelStrength
 				m_DenumerList.Clear();
 				foreach (ISymbol s in to_list)
 				{
-					sym = (ISymbol)s;
+					sym = s;
 					m_DenumerList.Add(sym);
 				}
 			}

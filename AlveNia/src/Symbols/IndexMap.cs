@@ -66,11 +66,11 @@ namespace AlveNia.Symbols
 		{
 			// Restores the symbol by its saved name through SymbolProvider, so each record points
 			// at the provider's Symbol object rather than at a copy.
-			string symbolName = (string)info.GetString("Symbol");
+			string symbolName = info.GetString("Symbol");
 			SymbolProvider provider = SymbolProvider.Instance;
 			this.m_Symbol = provider.GetSymbol(symbolName);
-			this.m_Name = (string)info.GetString("MnemoName");
-			this.m_ShortName = (string)info.GetString("ShortMnemoName");
+			this.m_Name = info.GetString("MnemoName");
+			this.m_ShortName = info.GetString("ShortMnemoName");
 		}
 	}
 

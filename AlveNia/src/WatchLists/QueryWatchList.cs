@@ -157,7 +157,7 @@ namespace AlveNia.WatchLists
 
             var tmpObj = WatchListReadWriter.Instance.ReadObject("ParentWL", rw);
             // Goes through the Parent setter, so a null object read here throws.
-            Parent = tmpObj as WatchList;
+            Parent = tmpObj;
 
         }
 

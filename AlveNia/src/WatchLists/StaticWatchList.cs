@@ -107,7 +107,7 @@ namespace AlveNia.WatchLists
                 if(sym != null) m_SymbolList.Add(sym);
 
             // The parent is read last, matching the order used in Write.
-            m_Parent = WatchListReadWriter.Instance.ReadObject("ParentWL", rw) as WatchList;
+            m_Parent = WatchListReadWriter.Instance.ReadObject("ParentWL", rw);
         }
 
         public void Write(ReadWriter rw)
