@@ -392,7 +392,7 @@ namespace ReadWriteLib
         }
         protected override void WriteHeader()
         {
-            m_Writer.Write((int)HEADER);
+            m_Writer.Write(HEADER);
         }
         #endregion
 
