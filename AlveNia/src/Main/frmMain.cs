@@ -447,9 +447,8 @@ namespace AlveNia.Main
             // Group counter
             IndexGroup cur = IndexMap.Instance[0].Group;
             int groupCount = 0;
-            foreach (var v in IndexMap.Instance )
+            foreach (IndexerRecord rec in IndexMap.Instance )
             {
-                IndexerRecord rec = v;
                 if(rec.Symbol == null)
                     continue;
 
@@ -471,9 +470,8 @@ namespace AlveNia.Main
             items[0].Name = "s1ds11";
             items[0].Text = AlveNia.Symbols.UI.EnumTools.GetName(igr);
 
-            foreach (var v in IndexMap.Instance)
+            foreach (IndexerRecord rec in IndexMap.Instance)
             {
-                IndexerRecord rec = v;
                 if(rec.Symbol == null)
                     continue;
 
@@ -1236,10 +1234,9 @@ namespace AlveNia.Main
             SortedList<string, System.Drawing.Point> items = new SortedList<string, System.Drawing.Point>();
             foreach (Control c in all)
             {
-                Control cc = c;
                 // Names must be unique: SortedList.Add throws on a duplicate key, and this runs
                 // before anything is written.
-                items.Add(cc.Name, cc.Location);
+                items.Add(c.Name, c.Location);
             }
 
             ToolStrip ts = tsTrainingMode;

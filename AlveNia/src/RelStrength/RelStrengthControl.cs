@@ -317,9 +317,8 @@ namespace AlveNia.RelStrength
 			List<Pair<string,InfoType>> headers_col= new List<Pair<string,InfoType>>();
 
 			Hashtable ht = new Hashtable();
-			foreach (ISymbol ss in m_NumerList) 
+			foreach (ISymbol t in m_NumerList) 
 			{
-				ISymbol t = ss;
 				BarSeriesProxy tb = m_NumerList.GetProxy(t);
 				ht.Add(t, tb);
 				string str = t.Name;
@@ -328,9 +327,8 @@ namespace AlveNia.RelStrength
 				else
 					headers_row.Add(new Pair<string, InfoType>(str, InfoType.Err));
 			}
-			foreach (ISymbol ss in m_DenumerList) 
+			foreach (ISymbol t in m_DenumerList) 
 			{
-				ISymbol t = ss;
 				BarSeriesProxy tb = m_DenumerList.GetProxy(t);
 				if (!ht.ContainsKey(t))
 					ht.Add(t, tb);
