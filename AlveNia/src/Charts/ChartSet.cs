@@ -1222,7 +1222,7 @@ namespace AlveNia.Charts
 			List<double> lst = new List<double>();
 			// Four subwindows get 0.25 each.
 			for (int i = 0; i < nNum; i++)
-				lst.Add((double)1.0 / (double)nNum);
+				lst.Add(1.0 / (double)nNum);
 			SetSubwindowHeights(lst);
 		}
 		

@@ -52,7 +52,7 @@ namespace AlveNia.Charts.GraphicsEngine
             int x = rect.Right;
             // The y value is truncated toward zero and may lie outside the rectangle when the
             // slope is steep.
-            int y = (int)((double)a*x + b);
+            int y = (int)(a*x + b);
 
             return new Point(x, y);
         }
