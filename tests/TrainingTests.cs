@@ -73,6 +73,16 @@ namespace AlveNia.Tests
             Assert.Equal(TrainingState.Off, Trainer.State);
             Assert.Equal(start.AddMinutes(299), LastBar(chart));
             Assert.False(((Crad.Windows.Forms.Actions.Action)Get(main, "actStopTraining")).Enabled);
+
+            // saved and restored: on again at the saved time
+            string file = System.IO.Path.GetTempFileName();
+            using (System.IO.FileStream fs = System.IO.File.Create(file))
+                Trainer.Instance.SaveToStream(fs);
+            using (System.IO.FileStream fs = System.IO.File.OpenRead(file))
+                Trainer.Instance.RestoreFromStream(fs);
+            Assert.Equal(TrainingState.On, Trainer.State);
+            Assert.Equal(from.AddSeconds(100), Trainer.CurrentTime);
+            Call(main, "actStopTraining_Execute", null, EventArgs.Empty);
             main.CloseAllDocuments();
         }
     }

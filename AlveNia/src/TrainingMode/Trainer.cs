@@ -1,6 +1,7 @@
 using System;
 using System.Timers;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using AlveNia.CommonTypes;
@@ -157,6 +158,8 @@ namespace AlveNia.TrainingMode
 		public void RestoreFromStream( FileStream fs )
 		{
 			BinaryFormatter bf = new BinaryFormatter();
+			// Only the types SaveToStream writes are read back.
+			bf.Binder = new SettingsBinder();
 			try
 			{
 				m_Settings = (TrainingSettings)bf.Deserialize( fs );
@@ -172,6 +175,17 @@ namespace AlveNia.TrainingMode
 		}
 
 		#region private
+
+		private sealed class SettingsBinder : SerializationBinder
+		{
+			public override Type BindToType( string assemblyName, string typeName )
+			{
+				foreach ( Type t in new Type[] { typeof( TrainingSettings ), typeof( DateTime ), typeof( TimeSpan ) } )
+					if ( t.FullName == typeName )
+						return t;
+				throw new System.Runtime.Serialization.SerializationException( typeName );
+			}
+		}
 
 		#region Variables
 		private static Trainer m_Instance = new Trainer();
