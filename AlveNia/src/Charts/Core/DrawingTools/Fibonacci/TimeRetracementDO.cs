@@ -219,7 +219,7 @@ namespace AlveNia.Charts.Core.DrawingTools.Fibonacci
                 Line line = new Line();
                 // Pixel positions are truncated to whole pixels.
                 int x = (int)values[i].Number;
-                line.PlaneX = PriceAxis.Pixels_To_Coord( x, drawRect );
+                line.PlaneX = TimeAxis.Pixels_To_Coord( x, drawRect );
                 line.Point1 = new Point(x, drawRect.Top);
                 line.Point2 = new Point(x, drawRect.Bottom);
 
