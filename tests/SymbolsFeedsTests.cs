@@ -245,6 +245,12 @@ namespace AlveNia.Tests
             Assert.Equal(counts.Count, all.Count);
             foreach (Counter c in all)
                 Assert.Equal(counts[c.FullName], c.Value);
+
+            // Loaded again, the charts count into the loaded tree.
+            st.Load();
+            Stats.Charts.ChangeTimeFrame.Inc(TimeFrame.TF_72MINUTES);
+            all = st.GetAllCounters();
+            Assert.Equal(counts[@"head\Charts\ChangeTimeFrame\72min"] + 1, all.Find(c => c.FullName == @"head\Charts\ChangeTimeFrame\72min").Value);
         }
 
         [Fact]
@@ -287,6 +293,12 @@ namespace AlveNia.Tests
             bars = new BarSeriesProxy((BarList)list.Clone(), TimeFrame.TF_MINUTE);
             bars.ApplyWhatIfConfig(settings);
             Assert.InRange(bars.LastBar.High, last.Low - 1.4 * vol - 1e-9, last.Low - 0.4 * vol + 1e-9);
+            // A series of one bar: the gap bar takes its place, a minute after it.
+            BarList one = new BarList(TimeFrame.TF_MINUTE);
+            one.Add(last);
+            bars = new BarSeriesProxy(one, TimeFrame.TF_MINUTE);
+            bars.ApplyWhatIfConfig(settings);
+            Assert.Equal(last.DateTime.AddMinutes(1), bars.LastBar.DateTime);
 
             // Noise moves each high and low by half of strength times volatility; the bars it
             // came from stay.

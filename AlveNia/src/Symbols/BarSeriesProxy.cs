@@ -105,10 +105,10 @@ namespace AlveNia.Symbols {
                     }
             }
             if (Gb1 != null) {
-                // Drops the oldest bar so Count stays the same after the gap bar is added.
-                m_Bars.RemoveAt(0); // To make sure that m_Bars is not increasing
                 // The new bar is dated one timeframe step after the current last bar.
                 Gb1.DateTime = FromLast(0).DateTime + TimeFrame.TimeSpan; ;
+                // Drops the oldest bar so Count stays the same after the gap bar is added.
+                m_Bars.RemoveAt(0); // To make sure that m_Bars is not increasing
                 m_Bars.Add(Gb1);
             }
         }

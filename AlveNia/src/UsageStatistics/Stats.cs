@@ -138,9 +138,10 @@ namespace AlveNia.UsageStatistics
             // current session.
             ClearStat();
 
-            // Replaces the head wholly, so m_ChartCounter still points to the old tree and its
-            // increments are not in the loaded head.
+            // Replaces the head wholly; the chart counter is hung on the loaded head, so its
+            // increments are saved and uploaded with it.
             rw.Read<Counter>("H", ref m_Head);
+            m_Head.AddChild("Charts", m_ChartCounter);
 
             // close reader
             rw.EndReading();
