@@ -155,6 +155,18 @@ namespace AlveNia.Tests
             Assert.Equal(EOrderStatus.OS_BrokerPlacingAndAcknowledgingOrder, limit.Status.EOrderStatus);
             Assert.Equal(120, limit.Info.LimitPrice);
             Assert.Equal(6, c.PortfolioDataSource.GetRecordForSymbol(s).Quantity);
+            // Selling to close sells at the bid, buying to cover buys at the ask.
+            OrderInfo close = new OrderInfo(EOrderType.MARKET, 2, 0, 0, ETimeInForce.inforGTC) { Signal = VelleMex.vellemexSellToClose };
+            OrderInfo cover = new OrderInfo(EOrderType.MARKET, 1, 0, 0, ETimeInForce.inforGTC) { Signal = VelleMex.vellemexBuyToCover };
+            double account = 0;
+            c.AccountUpdate += (o, e) => account = e.Account;
+            DummyBroker.Instance.PlaceOrder(c.NameMap.GetInfoForSymbol(s), close);
+            PumpUntil(() => c.PortfolioDataSource.GetRecordForSymbol(s).Quantity == 4);
+            double before = account;
+            DummyBroker.Instance.PlaceOrder(c.NameMap.GetInfoForSymbol(s), cover);
+            PumpUntil(() => c.PortfolioDataSource.GetRecordForSymbol(s).Quantity == 5);
+            Assert.Equal(5, c.PortfolioDataSource.GetRecordForSymbol(s).Quantity);
+            Assert.Equal(before - 129.51, account, 6);
             // The history is saved after every change.
             OrderDataTable history = OrderDataTable.LoadOrDefault(Folders.DataFolder + @"\History-" + c.BrokerName + ".dat");
             Assert.Equal(new[] { 129.51, 129.49 }, history.GetFilledOrders(s).OrderBy(o => o.ID).Select(o => Math.Round(o.Status.Price, 6)));
@@ -174,6 +186,13 @@ namespace AlveNia.Tests
             c.CancelPlaceOrder(limit.ID);
             Assert.Equal(0, c.OpenOrdersDataSource.NumberOfOrders);
             Assert.Equal(EOrderStatus.OS_Cancelled, limit.Status.EOrderStatus);
+            // A market order cancelled before its fill is not filled.
+            c.PlaceOrder(s, new OrderInfo(EOrderType.MARKET, 3, 0, 0, ETimeInForce.inforGTC), TradingAction.Buy);
+            Order cancelled = c.OpenOrdersDataSource.GetOrdersForSymbol(s).Single();
+            c.CancelPlaceOrder(cancelled.ID);
+            App.Pump(500);
+            Assert.Equal(EOrderStatus.OS_Cancelled, cancelled.Status.EOrderStatus);
+            Assert.Null(c.PortfolioDataSource.GetRecordForSymbol(s));
 
             // After a reconnect the connection still follows the symbol's quotes.
             c.Disconnect();
@@ -214,6 +233,9 @@ namespace AlveNia.Tests
             Order o = c.OpenOrdersDataSource.GetOrdersForSymbol(s).Single();
 
             ITradecisionUpdate2 bridge = InteractiveBroker.Instance;
+            // Reported partly filled, the order still works.
+            bridge.OrderStatus(o.ID, EOrderStatus.OS_PartiaExecuted, 40, 10.0, DateTime.Now);
+            Assert.Contains(o, c.OpenOrdersDataSource.GetOrdersForSymbol(s));
             bridge.OrderStatus(o.ID, EOrderStatus.OS_Executed, 40, 10.0, DateTime.Now);
             Assert.Empty(c.ExecutionOndersDataSource.GetFilledOrders(s));
             bridge.OrderStatus(o.ID, EOrderStatus.OS_Executed, 60, 10.2, DateTime.Now);
@@ -309,6 +331,8 @@ namespace AlveNia.Tests
                 // A closed chart no longer follows the account, which the emulator sends on connecting.
                 Forms.Main.CloseAllDocuments();
                 App.Pump(100);
+                EventHandler<AccountEventArgs> followers = Field<EventHandler<AccountEventArgs>>(c, "AccountUpdate");
+                Assert.True(followers == null || !followers.GetInvocationList().Any(d => d.Target == cs));
                 c.Connect();
             }
             finally

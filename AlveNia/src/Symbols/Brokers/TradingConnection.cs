@@ -439,6 +439,8 @@ namespace AlveNia.Symbols.Brokers
 			switch(order.Status.EOrderStatus)
 			{
 				case EOrderStatus.OS_BrokerPlacingAndAcknowledgingOrder:
+				// A partly filled order still works, so it stays open.
+				case EOrderStatus.OS_PartiaExecuted:
 					m_OpenOrders.AddOrRefreshOrderRow(order);					
 					break;
 				case EOrderStatus.OS_Executed :					
@@ -447,8 +449,6 @@ namespace AlveNia.Symbols.Brokers
 					m_HistoryOrders.AddOrRefreshOrderRow(order);
 					break;      
 				case EOrderStatus.OS_Cancelled :
-				// Partial fills also leave the open table and go to history.
-				case EOrderStatus.OS_PartiaExecuted:
 				case EOrderStatus.OS_Rejected:
 				case EOrderStatus.OS_UnknownStatus :
 					m_OpenOrders.RemoveOrderRow(order);

@@ -326,7 +326,8 @@ namespace AlveNia.Symbols.Brokers.Dummy
                 }
 
                 Order order = objOrder as Order;
-                if (order == null)
+                // An order cancelled before this runs is no longer held: it is not reported again.
+                if (order == null || !m_Orders.ContainsKey(order.ID))
                     return;
 
                 // Submit submited event for this order
@@ -340,15 +341,15 @@ namespace AlveNia.Symbols.Brokers.Dummy
                 // fire event for order to fill and remove it from orders table
                 switch (order.Info.Signal)
                 {
-                    // BuyToOpen and SellToClose fill at the ask, and SellToOpen and BuyToCover
+                    // BuyToOpen and BuyToCover fill at the ask, and SellToOpen and SellToClose
                     // fill at the bid. Any other signal leaves the price at 0.
                     case Tradecision.VelleMex.vellemexBuyToOpen:
-                    case Tradecision.VelleMex.vellemexSellToClose:
+                    case Tradecision.VelleMex.vellemexBuyToCover:
                         price = sp.Ask;
                         break;
 
                     case Tradecision.VelleMex.vellemexSellToOpen:
-                    case Tradecision.VelleMex.vellemexBuyToCover:
+                    case Tradecision.VelleMex.vellemexSellToClose:
                         price = sp.Bid;
                         break;
                 }
@@ -366,7 +367,7 @@ namespace AlveNia.Symbols.Brokers.Dummy
                 switch (order.Info.Signal)
                 {
                     case VelleMex.vellemexBuyToOpen:
-                    case VelleMex.vellemexSellToClose:
+                    case VelleMex.vellemexBuyToCover:
                         {
                             // For example, 100 shares at an ask of 25.41 take 2541 from the
                             // account and add 100 to the item's position. The opposite branch adds
@@ -377,7 +378,7 @@ namespace AlveNia.Symbols.Brokers.Dummy
                         break;
 
                     case VelleMex.vellemexSellToOpen:
-                    case VelleMex.vellemexBuyToCover:
+                    case VelleMex.vellemexSellToClose:
                         {
                             Account += price * pos;
                             item.Position -= pos;
@@ -404,7 +405,8 @@ namespace AlveNia.Symbols.Brokers.Dummy
                 }
 
                 Order order = objOrder as Order;
-                if (order == null)
+                // An order cancelled before this runs is no longer held: it is not reported again.
+                if (order == null || !m_Orders.ContainsKey(order.ID))
                     return;
 
                 // Submit submited event for this order
