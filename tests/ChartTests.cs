@@ -540,6 +540,10 @@ namespace AlveNia.Tests
                 Assert.Empty(errors);
                 Assert.Equal(new[] { "CHBSP2" }, Forms.BarSeriesPanel.Controls.OfType<BarSeriesPanelItem>()
                     .Select(i => i.DrawingObject.BarSeriesInfo.Symbol.Name).ToArray());
+                // A panel let go no longer follows the charts.
+                frmBarSeriesPanel gone = new frmBarSeriesPanel();
+                gone.Dispose();
+                Assert.DoesNotContain(gone, Field<EventHandler>(ChartTracker.Instance, "ActiveChartChanged").GetInvocationList().Select(d => d.Target));
             }
             finally
             {

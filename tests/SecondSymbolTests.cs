@@ -121,6 +121,20 @@ namespace AlveNia.Tests
         }
 
         [Fact]
+        public void ClearingAChartWithARelativityPanelIsRefused()
+        {
+            WithRelativity("SSMAIN5", "SSCLR", "tbRS_Custom", "chbRS_Custom", (frm, c) =>
+            {
+                int count = frm.ChartSet.Subwindows.Length;
+                frm.ChartSet.Clear();
+                App.Pump(300);
+                Assert.Equal(count, frm.ChartSet.Subwindows.Length);
+                Assert.Single(m_Chart.m_Messages);
+                m_Chart.m_Messages.Clear();
+            });
+        }
+
+        [Fact]
         public void RelativityPanelRelativeStrengthToASymbolHasValues()
         {
             WithRelativity("SSMAIN3", "SSRS", "tbRS_Custom", "chbRS_Custom", (frm, c) =>

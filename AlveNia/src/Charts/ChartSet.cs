@@ -983,10 +983,12 @@ namespace AlveNia.Charts
 		//
 		public void Clear()
 		{
-			// Removes all subwindows except last one
+			// Removes all subwindows except last one; a relativity subwindow is refused, and
+			// so is the clearing.
 			while (m_SubWindows.Count > 1)
 			{
-				RemoveSubwindow(m_SubWindows[0]);
+				if (!RemoveSubwindow(m_SubWindows[0]))
+					return;
 			}
 			m_SubWindows[0].Clear();
 			m_AllBarSeries.Clear();
@@ -1964,8 +1966,8 @@ namespace AlveNia.Charts
 					// Free managed objects
 					if (m_Orders != null)
 						m_Orders.Dispose();
-					// The connection may still raise events here (another broker's, or the
-					// account update); with no orders object they update nothing.
+					// Another broker's connection may still raise events here; with no orders
+					// object they update nothing.
 					m_Orders = null;
 					foreach (var item in m_SubWindows)
 						item.Dispose();
@@ -1975,6 +1977,7 @@ namespace AlveNia.Charts
 					SymbolProvider.Instance.SymbolRemoved -= new SymbolEventHandler(Instance_SymbolRemoved);
 					WhatIfSymbols.Instance.SymbolsWhatIfChanged -= new SymbolEventHandler(Instance_SymbolModified);
 					ConnectionPool.Instance.ActiveConnection.OrderStored -= new EventHandler<PortfolioStatEventArgs>(ActiveConnection_OrderStored);
+					ConnectionPool.Instance.ActiveConnection.AccountUpdate -= new EventHandler<AccountEventArgs>(ActiveConnection_AccountUpdate);
 				}
 			}
 			disposed = true;

@@ -168,6 +168,13 @@ namespace AlveNia.Charts.UI
 				{
 					components.Dispose();
 				}
+				AlveNia.Main.ChartTracker.Instance.ActiveChartChanged -= new EventHandler( OnActiveChartChanged );
+				AlveNia.Main.ChartTracker.Instance.BarSeriesListChanged -= new
+					AlveNia.Main.ChartTracker.BarSeriesEventHandler( OnBarSeriesListChanged );
+				AlveNia.Main.ChartTracker.Instance.MainBarSeriesChanged -=
+					new AlveNia.Main.ChartTracker.BarSeriesEventHandler( OnMainBarSeriesChanged );
+				AlveNia.Main.ChartTracker.Instance.BarSeriesChanged -=
+					new AlveNia.Main.ChartTracker.BarSeriesEventHandler( OnBarSeriesChanged );
 			}
 			base.Dispose( disposing );
 		}
