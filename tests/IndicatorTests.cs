@@ -92,6 +92,8 @@ namespace AlveNia.Tests
             // EMA(2) minus EMA(3) of 2,4,6,8,12.
             Assert.Equal(new[] { 1, 1, 1.333 },
                 Calc(new MACD(), Par("PeriodFast", 2, "PeriodSlow", 3, "Source", IndicatorSource.Close), Bars(2, 4, 6, 8, 12)));
+            // Detrend(2) of the highs 3,5,7,9,13: the high two bars on less the SMA of the highs.
+            Assert.Equal(new double[] { 4, 4, 7 }, Calc(new Detrend(), Par("Period", 2, "Source", IndicatorSource.High), Bars(2, 4, 6, 8, 12)));
             // Too few bars for the period give no points.
             Assert.Empty(Calc(new RSI(), Par("Period", 5, "Source", IndicatorSource.Close), bars));
         }

@@ -554,8 +554,8 @@ namespace AlveNia.Lamps
 
         #region IDisposable Members
         /// <summary>
-        /// This hides the inherited Dispose. base.Dispose() runs the designer Dispose(bool) first,
-        /// then DisposeMy releases the subscriptions.
+        /// This hides the inherited Dispose. base.Dispose() runs the designer Dispose(bool), which
+        /// releases the subscriptions through DisposeMy.
         /// </summary>
         public new void Dispose()
         {

@@ -7,7 +7,7 @@ using AlveNia.UsageStatistics;
 namespace AlveNia.Indicators.Library
 {
   /// <summary>
-  /// Close minus the Period SMA taken from half a period plus one bars earlier.
+  /// Source price minus the Period SMA taken from half a period plus one bars earlier.
   /// </summary>
   class Detrend : IIndicator
   {
@@ -83,8 +83,8 @@ namespace AlveNia.Indicators.Library
 
         double averagePrice = SMALine[symbol1[openIndex].DateTime];
 
-        // Close is always used here, even though the SMA follows Source.
-        double currentValue = symbol1[openIndex + M].Close;
+        // The price is taken from Source, as the SMA is.
+        double currentValue = symbol1[openIndex + M].GetSourseValue(src);
         currentValue -= averagePrice;
 
         result.Add(symbol1[openIndex + M].DateTime, currentValue);
